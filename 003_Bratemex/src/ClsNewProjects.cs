@@ -1,0 +1,15 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Bratemex
+{
+    /// <summary>
+    /// Empty class with no members.
+    /// </summary>
+    class ClsNewProjects
+    {
+        public ClsNewProjects()
+        {
+        }
+    }
+}
