@@ -620,6 +620,22 @@ namespace SGlobal
             public static string G_sLaminarNorm = string.Empty;
             public static string G_sLaminarMax = string.Empty;
             public static bool G_bIsUserChange = false;
+
+            /// <summary>
+            /// Flow state stored in FlowStateCondition; equals the database id of "critical".
+            /// </summary>
+            public enum e_FlowState
+            {
+                Choked = 13
+            }
+
+            /// <summary>
+            /// Database cage-type id of the multi-stage low-dB cage.
+            /// </summary>
+            public enum e_cageType
+            {
+                Lowdb = 110
+            }
         }
         #endregion Sizing Data variables
 
@@ -780,6 +796,28 @@ namespace SGlobal
             /// These start at 101, so they cannot be confused with the small fluid type values.
             /// </summary>
             Pressure_Reducing_valve = 101, Back_Pressure_Regulator = 102
+        }
+
+        /// <summary>
+        /// Column indexes of the two cells a calculation row writes to Excel
+        /// </summary>
+        public const int excelCalArgument1 = 1;
+        public const int excelCalArgument2 = 2;
+
+        /// <summary>
+        /// Liquid flow states for the noise calculation; 0 matches none of them
+        /// </summary>
+        public enum FlowStateCondition
+        {
+            NotCritical = 1, Flowing_Critical = 2, RaynoldsDecreased100 = 3, Resize = 4, Interpolated = 5
+        }
+
+        /// <summary>
+        /// Reader ordinals of SELECT flid, xtid, fdid, rw, cvcurveid, KcLimitID FROM sizingdatalinks_c
+        /// </summary>
+        public enum eSizingDatalinks_Fields
+        {
+            Fl_Data_ID = 0, Xt_Data_ID = 1, FD_Data_ID = 2, RW = 3, CvCurveID = 4, KcLimitID = 5
         }
 
         /// <summary>

@@ -1,9 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using EngineHelper;
 using SGlobal;
-using CalcGlobal;
 using QuaroDor;
 
 namespace QuaroDor

@@ -166,7 +166,7 @@ namespace QuaroDor
             /// Use this form when the range is given as A1-style addresses; both must be non-empty
             /// for InsertData to use them.
             /// </summary>
-            public clsExcelBE(int row, int col, string text, string startCell, string endCell, string interiorColor, bool isMerge, int size, string fontColor, string format)
+            public clsExcelBE(int row, int col, string text, string startCell, string endCell, string interiorColor, bool isMerge, int size, string fontColor = "", string format = "")
             {
                 _row = row;
                 _col = col;
