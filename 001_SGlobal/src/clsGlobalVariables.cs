@@ -761,7 +761,9 @@ namespace SGlobal
         {
             Basic_Mode = 1,
             Expert_Mode = 2,
-            Expert_Plus_Mode = 3
+            Expert_Plus_Mode = 3,
+            Order = 4,
+            Sizing = 5
         }
 
         /// <summary>
@@ -795,7 +797,7 @@ namespace SGlobal
             /// <summary>
             /// These start at 101, so they cannot be confused with the small fluid type values.
             /// </summary>
-            Pressure_Reducing_valve = 101, Back_Pressure_Regulator = 102
+            Pressure_Reducing_valve = 101, Back_Pressure_Regulator = 102, Safety_Relief_Valve = 103
         }
 
         /// <summary>

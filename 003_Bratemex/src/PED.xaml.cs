@@ -8,7 +8,6 @@ using System.Windows.Media;
 using System.Data;
 using System.Data.OleDb;
 using System.Windows.Controls;
-using Bratemex.classes;
 
 namespace Bratemex
 {

@@ -8,7 +8,6 @@ using System.Windows.Media.Animation;
 
 namespace Bratemex
 {
-    using frmMessageBox = Bratemex.frmMessageBox;
     /// <summary>
     /// Interaction logic for SizingSelection.xaml
     /// </summary>

@@ -267,11 +267,11 @@ namespace Bratemex
             string sPipeSchedule = "";
             // PRV uses the inlet pipe size (Min field), PBU the outlet pipe size (Max field). Any
             // other regulator type leaves dPipeSize at 0.
-            if (SGlobal.clsGlobalVariables.ValveFinder.Instance().iRegulatorType == (int)SGlobal.clsGlobalVariables.e_RegulatorType.PressureReducing)
+            if (SGlobal.clsGlobalVariables.ValveFinder.Instance().iRegulatorType == (int)SGlobal.clsGlobalVariables.e_RegulatorType.Pressure_Reducing_valve)
             {
                 dPipeSize = Convert.ToDouble(SGlobal.clsGlobalVariables.Sizing.G_sPipeSizeMin);//Inlet pipe size for PRV valves
             }
-            if (SGlobal.clsGlobalVariables.ValveFinder.Instance().iRegulatorType == (int)SGlobal.clsGlobalVariables.e_RegulatorType.PressureBuildUp)
+            if (SGlobal.clsGlobalVariables.ValveFinder.Instance().iRegulatorType == (int)SGlobal.clsGlobalVariables.e_RegulatorType.Back_Pressure_Regulator)
             {
                 dPipeSize = Convert.ToDouble(SGlobal.clsGlobalVariables.Sizing.G_sPipeSizeMax);//Outlet pipe size for PBU valves
             }
@@ -424,11 +424,11 @@ namespace Bratemex
             SGlobal.clsGlobalVariables.PressureLoss.sInletPressureNorm = SGlobal.clsGlobalVariables.Sizing.G_sInletPressureNorm;
 
             string sPipeSchedule = "";
-            if (SGlobal.clsGlobalVariables.ValveFinder.Instance().iRegulatorType == (int)SGlobal.clsGlobalVariables.e_RegulatorType.PressureReducing)
+            if (SGlobal.clsGlobalVariables.ValveFinder.Instance().iRegulatorType == (int)SGlobal.clsGlobalVariables.e_RegulatorType.Pressure_Reducing_valve)
             {
                 dPipeSize = Convert.ToDouble(SGlobal.clsGlobalVariables.Sizing.G_sPipeSizeMin);//Inlet pipe size for PRV valves
             }
-            if (SGlobal.clsGlobalVariables.ValveFinder.Instance().iRegulatorType == (int)SGlobal.clsGlobalVariables.e_RegulatorType.PressureBuildUp)
+            if (SGlobal.clsGlobalVariables.ValveFinder.Instance().iRegulatorType == (int)SGlobal.clsGlobalVariables.e_RegulatorType.Back_Pressure_Regulator)
             {
                 dPipeSize = Convert.ToDouble(SGlobal.clsGlobalVariables.Sizing.G_sPipeSizeMax);//Outlet pipe size for PBU valves
             }
@@ -556,11 +556,11 @@ namespace Bratemex
             SGlobal.clsGlobalVariables.PressureLoss.sInletPressureMin = SGlobal.clsGlobalVariables.Sizing.G_sInletPressureMin;
 
             string sPipeSchedule = "";
-            if (SGlobal.clsGlobalVariables.ValveFinder.Instance().iRegulatorType == (int)SGlobal.clsGlobalVariables.e_RegulatorType.PressureReducing)
+            if (SGlobal.clsGlobalVariables.ValveFinder.Instance().iRegulatorType == (int)SGlobal.clsGlobalVariables.e_RegulatorType.Pressure_Reducing_valve)
             {
                 dPipeSize = Convert.ToDouble(SGlobal.clsGlobalVariables.Sizing.G_sPipeSizeMin);//Inlet pipe size for PRV valves
             }
-            if (SGlobal.clsGlobalVariables.ValveFinder.Instance().iRegulatorType == (int)SGlobal.clsGlobalVariables.e_RegulatorType.PressureBuildUp)
+            if (SGlobal.clsGlobalVariables.ValveFinder.Instance().iRegulatorType == (int)SGlobal.clsGlobalVariables.e_RegulatorType.Back_Pressure_Regulator)
             {
                 dPipeSize = Convert.ToDouble(SGlobal.clsGlobalVariables.Sizing.G_sPipeSizeMax);//Outlet pipe size for PBU valves
             }

@@ -7,7 +7,6 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using VariantGenerator;
 using QuaroDor;
 using SGlobal;
 using System.Data.SqlClient;

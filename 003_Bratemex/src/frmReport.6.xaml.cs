@@ -557,10 +557,6 @@ namespace Bratemex
 
 
 
-        /// <summary>
-        /// Not used in this file.
-        /// </summary>
-        public int QuaroDor { get; set; }
 
 
         /// <summary>

@@ -11,8 +11,6 @@ using Microsoft.Reporting.WinForms;
 using Bratemex;
 using QuaroDor;
 using SGlobal;
-using SQuoteCart.DBUtils;
-using Bratemex.Data;
 
 namespace Bratemex
 {

@@ -9,7 +9,6 @@ using System.Resources;
 using System.Configuration;
 using System.Media;
 using clsObjectClass = Bratemex.clsObjectClass;
-using clsObjectClassWPF = Bratemex.clsObjectClassWPF;
 #endregion
 namespace Bratemex
 {

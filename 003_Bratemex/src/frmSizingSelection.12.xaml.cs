@@ -10,8 +10,6 @@ namespace Bratemex
     using System.Windows.Media.Imaging;
     using SGlobal;
     using QuaroDor;
-    using Bratemex.Selection;
-    using Bratemex.SafetyValve;
 
     #endregion
 

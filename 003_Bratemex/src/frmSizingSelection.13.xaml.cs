@@ -16,7 +16,6 @@ using System.Data.Sql;
 using System.Data.SqlClient;
 
 using Bratemex.LanguageResources;
-using Bratemex.CommonObj;
 using SGlobal;
 
 #endregion

@@ -4,13 +4,10 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using SLogger;
 using SGlobal;
 using System.Windows.Controls.DataVisualization.Charting;
 using System.Windows.Controls.DataVisualization;
 using QuaroDor;
-using MessageBoxClass;
-using Bratemex.ValvePilot;
 
 namespace Bratemex
 {

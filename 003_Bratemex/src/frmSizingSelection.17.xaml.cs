@@ -8,7 +8,6 @@ using System.Windows.Controls.DataVisualization.Charting;
 
 using QuaroDor;
 using SGlobal;
-using Bratemex.WindowsFormsApplication1;
 
 using System.Windows.Input;
 using System.Windows.Media.Imaging;

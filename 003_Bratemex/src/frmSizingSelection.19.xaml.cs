@@ -1,4 +1,3 @@
-using Bratemex.OGP;
 using System;
 using System.Data.OleDb;
 using System.Windows;
@@ -6,8 +5,6 @@ using System.Windows.Controls;
 using SGlobal;
 using System.Data.SqlClient;
 using Microsoft.Win32;
-using Calculations;
-using Bratemex.Reports;
 
 
 

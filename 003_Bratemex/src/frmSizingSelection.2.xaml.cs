@@ -8,12 +8,7 @@ using System.Windows.Media;
 using SGlobal;
 using SPLPDFMerger;
 using QuaroDor;
-using clsMainClass;
-using QuaroDor.Sizing_DataStructures;
 using System.Windows.Media.Imaging;
-using SMessages;
-using frmMessageBoxDialog_namespace;
-using SUOM;
 using System.Resources;
 
 namespace Bratemex

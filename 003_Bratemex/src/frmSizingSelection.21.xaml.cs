@@ -10,7 +10,6 @@ using System.Windows.Media.Imaging;
 using System.ComponentModel;
 using Ionic.Zip;
 using Bratemex;
-using Warping;
 using System.Drawing.Printing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;

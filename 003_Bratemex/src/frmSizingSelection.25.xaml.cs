@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows;
 using SGlobal;
-using SizeIntLib;
 using System.Windows.Media.Imaging;
 using System.CodeDom.Compiler;
 using System.Windows.Controls;

@@ -12,7 +12,6 @@ using System.Windows.Media.Animation;
 using QuaroDor;
 using SGlobal;
 using Ionic.Zip;
-using Logger;
 
 
 

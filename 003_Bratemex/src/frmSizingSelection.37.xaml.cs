@@ -5,13 +5,10 @@ using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using System.Data;
 using System.Windows.Media;
-using SFoundation;
 using QuaroDor; 
 using System.Data.OleDb;
 using Bratemex.LanguageResources;
 using SGlobal;
-using Bratemex.Utilities;
-using Bratemex.ExceptionHandling.Client.UserInterface;
 using System.Windows.Forms;
 using Microsoft.CSharp;
 

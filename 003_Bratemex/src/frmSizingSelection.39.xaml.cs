@@ -4,15 +4,12 @@ using System.Windows.Controls;
 using System.Windows.Resources; // for images
 using System.Windows.Media.Imaging; // for images
 using System.Windows.Media.Animation;
-using SGlobalizeLanguage;
 using System.Windows.Media.Effects;
 using System.Windows.Media.Media3D;
 
 using SGlobal;
 using QuaroDor;
 
-using Bratemex.Dashboard;
-using Bratemex.Dashboard.ViewModel;
 
 using System.Resources;
 using System.Windows.Controls.DataVisualization.Charting;
@@ -24,7 +21,6 @@ using System.Drawing.Imaging;
 using Microsoft.CSharp;
 using Microsoft.Win32;
 // The MergeFile Assembly
-using PDFMerger;
 
 namespace Bratemex
 {

@@ -10,8 +10,6 @@ using System.IO.IsolatedStorage;
 using System.Linq.Expressions;
 using System.Windows.Controls.DataVisualization.Charting;
 using System.Windows.Controls.DataVisualization;
-using RefMasterDataModel;
-using ConvUnits;
 using System.Windows.Threading;
 namespace Bratemex
 {

@@ -20,7 +20,6 @@ using System.Windows.Threading;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
 using System.Windows.Media.Effects;
-using FormsPrint;
 using Microsoft.Reporting.WinForms;
 using System.Globalization;
 using Ionic.Zip;

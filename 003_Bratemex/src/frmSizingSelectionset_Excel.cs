@@ -4,11 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using QuaroDor;
 using SGlobal;
-using OSBP;
-using VpScript.Controllers;
-using SBLL;
-using SASBook;
-using Microsoft.Xaml;
 
 namespace Bratemex
 {
