@@ -827,7 +827,65 @@ namespace SGlobal
         /// </summary>
         public enum e_FluidType
         {
-            Liquid = 1, Gas = 2, Steam = 3, TwoPhase = 4, Water = 5
+            Liquid = 1, Gas = 2, Steam = 3, TwoPhase = 4, Water = 5,
+            /// <summary>
+            /// Further fluid type names that the sizing window compares with or assigns to
+            /// Sizing.G_sInputFluidType by name.
+            /// </summary>
+            flash = 6, nonflash = 7, gas = 8, steam = 9, Is2Phase = 10, IsLiquid = 11,
+            IsLiquidFlashingFromLiquid = 12, IsTwoPhase = 13, GAS = 14, GAS_NITROGEN = 15,
+            STEAM = 16, LiquidVapour = 17, Saturated = 18, Liquid_Condensing = 19, Other = 20,
+            VentingOfGas = 21, NaturalGas = 22, Vapour = 23, Unknown = 24, Liquid_Compressible = 25,
+            Gases = 26, Liquids = 27, Molten_Sulfur = 28, Supercritical = 29, Compressible = 30,
+            Computable = 31, UnCompressible = 32, DualPhase = 33, Liquid1 = 34, Liquid2 = 35,
+            LiquidCO2 = 36, L = 37, GasVapor = 38, RealSteam = 39, LiquidFromTwoPhase = 40,
+            DirectSteam = 41, le_FTGas_Vapor = 42, le_FTLiquid = 43, le_FTSaturatedSliquids = 44,
+            le_FTSuperHeatedSteam = 45, AMINE = 46, LIQUID = 47
+        }
+
+        /// <summary>
+        /// Calculation type of the project mode combo's selected value
+        /// </summary>
+        public enum e_CaculationType
+        {
+            SizingCheck = 1, CalculateRatedCapacity = 2, CalculateRequiredSize = 3
+        }
+
+        /// <summary>
+        /// Sizing type compared with G_iProjectMode
+        /// </summary>
+        public enum SizingType
+        {
+            Single = 1, Multi = 2, Compare = 3
+        }
+
+        /// <summary>
+        /// UnitsFor values of the unit combos
+        /// </summary>
+        public enum e_CboProperty
+        {
+            GasFlow
+        }
+
+        /// <summary>
+        /// Language names, as in the language columns of the database
+        /// </summary>
+        public enum Enum_Language
+        {
+            English = 1
+        }
+
+        /// <summary>
+        /// Brush of an image file, as the window's image buttons use for their background
+        /// </summary>
+        public static System.Windows.Media.ImageBrush GetBrushImage(string sPath)
+        {
+            return new System.Windows.Media.ImageBrush
+            {
+                ImageSource = new System.Windows.Media.Imaging.BitmapImage(new Uri(sPath, UriKind.RelativeOrAbsolute)),
+                Stretch = System.Windows.Media.Stretch.None,
+                TileMode = System.Windows.Media.TileMode.None
+            };
         }
 
         public class UserPreferances

@@ -20,7 +20,6 @@ namespace Bratemex
             {
                 string sStart;
                 sStart = System.DateTime.Now.ToString();
-                QuaroDor.clsPvCalculation objCalculation = objObjectClass.clsPvCalculation_Instance();
                 Sizing_GaquaroDorCalculations objGasCalculationLibrary = objObjectClass.clsGaquaroDorCalculations_Instance();
                 string[] arrMinData = new string[] { };
                 string[] arrNormalData = new string[] { };
@@ -64,7 +63,7 @@ namespace Bratemex
                     strArrSizingData = new string[][] { arrMinData, arrNormalData, arrMaxData };
 
                     BindSizingGrid_BasicMode(strArrSizingData);
-                    if (SGlobal.clsGlobalVariables.Sizing.G_sFluidId == ((int)SGlobal.clsGlobalVariables.e_Fluids.AIR).ToString())
+                    if (SGlobal.clsGlobalVariables.Sizing.G_sFluidId == ((int)SGlobal.clsGlobalVariables.e_FluidNames.Air).ToString())
                     {
                         // Rounded to the decimal places GetNoOfDecimalPoints gives for the same
                         // value before it is stored as a string.
@@ -137,7 +136,7 @@ namespace Bratemex
                             // per case, because the next pass overwrites the shared
                             // G_dKinameticViscosity value.
                             SGlobal.clsGlobalVariables.Sizing.G_dKinameticViscosityMin = SGlobal.clsGlobalVariables.G_dKinameticViscosity;
-                            if (SGlobal.clsGlobalVariables.Sizing.G_sFluidId == ((int)SGlobal.clsGlobalVariables.e_Fluids.AIR).ToString())
+                            if (SGlobal.clsGlobalVariables.Sizing.G_sFluidId == ((int)SGlobal.clsGlobalVariables.e_FluidNames.Air).ToString())
                             {
                                 // Relative density is stored only for air and only when this case
                                 // was actually calculated. Otherwise rho1 could still hold a value
@@ -152,7 +151,7 @@ namespace Bratemex
                         {
                             SetCalculatedValues(ref arrNormalData, bCalculated, i);
                             SGlobal.clsGlobalVariables.Sizing.G_dKinameticViscosityNorm = SGlobal.clsGlobalVariables.G_dKinameticViscosity;
-                            if (SGlobal.clsGlobalVariables.Sizing.G_sFluidId == ((int)SGlobal.clsGlobalVariables.e_Fluids.AIR).ToString())
+                            if (SGlobal.clsGlobalVariables.Sizing.G_sFluidId == ((int)SGlobal.clsGlobalVariables.e_FluidNames.Air).ToString())
                             {
                                 if (bCalculated)
                                 {
@@ -164,7 +163,7 @@ namespace Bratemex
                         {
                             SetCalculatedValues(ref arrMaxData, bCalculated, i);
                             SGlobal.clsGlobalVariables.Sizing.G_dKinameticViscosityMax = SGlobal.clsGlobalVariables.G_dKinameticViscosity;
-                            if (SGlobal.clsGlobalVariables.Sizing.G_sFluidId == ((int)SGlobal.clsGlobalVariables.e_Fluids.AIR).ToString())
+                            if (SGlobal.clsGlobalVariables.Sizing.G_sFluidId == ((int)SGlobal.clsGlobalVariables.e_FluidNames.Air).ToString())
                             {
                                 if (bCalculated)
                                 {

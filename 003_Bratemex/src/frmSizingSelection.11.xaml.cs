@@ -371,7 +371,7 @@ namespace Bratemex
                         {
                             if (!bPlsContactMank)
                             {
-                                if (SGlobal.clsGlobalVariables.Sizing.G_sFluidName == SGlobal.clsGlobalVariables.e_FluidNames.WetSteam_Saturated.ToString())
+                                if (SGlobal.clsGlobalVariables.Sizing.G_sFluidName == SGlobal.clsGlobalVariables.e_FluidNames.Saturated_steam.ToString())
                                 {
                                     // For saturated wet steam, any one of the twelve empty
                                     // property boxes ends the method silently, with no message.
@@ -388,7 +388,7 @@ namespace Bratemex
                                 if (isCalculatedFlg)
                                 {
                                     System.Windows.Forms.Application.DoEvents();
-                                    string sMsg = string.Format(SGlobal.clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resPlsContManken, SGlobal.clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
+                                    string sMsg = string.Format(SGlobal.clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resPlsContWelvatec, SGlobal.clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
                                     frmMessageBox.ShowMsg(sMsg, string.Format(SGlobal.clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resValveFinder, SGlobal.clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol), frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Info);
                                 }
                             }

@@ -517,12 +517,12 @@ namespace Bratemex
                     }
                     else if (true == chkMyFluidSimilarTo.IsChecked)
                     {
-                        if (cboSimilarFluidListForOther.SelectedValue.ToString() == ((int)clsGlobalVariables.eFluidName.WaterCompAft).ToString())
+                        if (cboSimilarFluidListForOther.SelectedValue.ToString() == ((int)clsGlobalVariables.e_FluidNames.Water).ToString())
                         {
                             clsGlobalVariables.Sizing.G_sInputFluidType = (clsGlobalVariables.e_FluidType.Liquid).ToString();
                             txtFluidType.Text = string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resFlStInComp, clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
                         }
-                        else if (cboSimilarFluidListForOther.SelectedValue.ToString() == ((int)clsGlobalVariables.eFluidName.SaturatedSteam).ToString())
+                        else if (cboSimilarFluidListForOther.SelectedValue.ToString() == ((int)clsGlobalVariables.e_FluidNames.Saturated_steam).ToString())
                         {
                             clsGlobalVariables.Sizing.G_sInputFluidType = (clsGlobalVariables.e_FluidType.Gas).ToString();
                             txtFluidType.Text = string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resFlStComp, clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
@@ -534,13 +534,13 @@ namespace Bratemex
 
                 // A fluid chosen directly as water or saturated steam always sets Liquid or Gas,
                 // whatever was set above.
-                if (cmboxFluidName.SelectedValue.ToString() == ((int)clsGlobalVariables.eFluidName.WaterCompAft).ToString())
+                if (cmboxFluidName.SelectedValue.ToString() == ((int)clsGlobalVariables.e_FluidNames.Water).ToString())
                 {
                     clsGlobalVariables.Sizing.G_sInputFluidType = (clsGlobalVariables.e_FluidType.Liquid).ToString();
                     txtFluidType.Text = string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resFlStInComp, clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
                 }
 
-                else if (cmboxFluidName.SelectedValue.ToString() == ((int)clsGlobalVariables.eFluidName.SaturatedSteam).ToString())
+                else if (cmboxFluidName.SelectedValue.ToString() == ((int)clsGlobalVariables.e_FluidNames.Saturated_steam).ToString())
                 {
                     clsGlobalVariables.Sizing.G_sInputFluidType = (clsGlobalVariables.e_FluidType.Gas).ToString();
                     txtFluidType.Text = string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resFlStComp, clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);

@@ -318,7 +318,7 @@ namespace Bratemex
                     }
                     // Looks for the text of the choked flow-state name in each slot of the three
                     // rows.
-                    if (strarrMinValue[i].Contains(QuaroDor.Sizing_DataStructures.FlowStateCondition.choked.ToString()) || strarrNormValue[i].Contains(QuaroDor.Sizing_DataStructures.FlowStateCondition.choked.ToString()) || strarrMaxValue[i].Contains(QuaroDor.Sizing_DataStructures.FlowStateCondition.choked.ToString()))
+                    if (strarrMinValue[i].Contains(QuaroDor.Sizing_DataStructures.FlowStateCondition.critical.ToString()) || strarrNormValue[i].Contains(QuaroDor.Sizing_DataStructures.FlowStateCondition.critical.ToString()) || strarrMaxValue[i].Contains(QuaroDor.Sizing_DataStructures.FlowStateCondition.critical.ToString()))
                     {
                         lblFlashingMessage.Visibility = System.Windows.Visibility.Visible;
                     }

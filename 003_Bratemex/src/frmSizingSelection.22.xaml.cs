@@ -141,7 +141,7 @@ namespace Bratemex
                         {
                             System.Windows.Forms.Application.DoEvents();
                             string MsgStr;
-                            MsgStr = string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resPlsContManken, clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
+                            MsgStr = string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resPlsContWelvatec, clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
                             frmMessageBox.ShowMsg(MsgStr, string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resValveFinder, clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol), frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Info);
                             bPlsContactMank = true;
                         }
@@ -614,7 +614,7 @@ namespace Bratemex
                             {
                                 System.Windows.Forms.Application.DoEvents();
                                 string MsgStr;
-                                MsgStr = string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resPlsContManken, clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
+                                MsgStr = string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resPlsContWelvatec, clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
                                 frmMessageBox.ShowMsg(MsgStr, string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resValveFinder, clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol), frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Info);
                             }
                         }

@@ -36,9 +36,9 @@ namespace Bratemex
                 // bIsLoadProject stays true for the whole load so other handlers can tell a load
                 // is in progress. It is cleared to false only at the end of the try block. It is
                 // also cleared once a file name has been accepted, before the version check runs.
-                clsGlobalVariables.clsGlobalVariable_Instance().bIsLoadProject = true;
-                clsGlobalVariables.clsGlobalVariable_Instance().bIsLineItemSaved = false;
-                clsGlobalVariables.clsGlobalVariable_Instance().bIsDataSaved = false;
+                clsGlobalVariables.objclsGlobalVariables.bIsLoadProject = true;
+                clsGlobalVariables.objclsGlobalVariables.bIsLineItemSaved = false;
+                clsGlobalVariables.objclsGlobalVariables.bIsDataSaved = false;
            
                 mnuLoad.Background = new ImageBrush
                 {
@@ -54,13 +54,13 @@ namespace Bratemex
 
                 // The save-first path runs only when data has changed and a project name is
                 // already set. With an empty name, the pending changes are dropped without asking.
-                if (clsGlobalVariables.clsGlobalVariable_Instance().G_bIsDataChanged == true && clsGlobalVariables.clsGlobalVariable_Instance().G_sProjectName != "")
+                if (clsGlobalVariables.objclsGlobalVariables.G_bIsDataChanged == true && clsGlobalVariables.objclsGlobalVariables.G_sProjectName != "")
                 {
 
                     // When sizing line items already exist, the revision dialog handles the save
                     // and the yes/no prompt is skipped. The dialog is modal, so the file dialog
                     // below waits until it closes.
-                    if (clsGlobalVariables.clsGlobalVariable_Instance().G_sProjectName!="" && clsObjectClass.objclsSaveData.IsLineItemExist("sizing"))
+                    if (clsGlobalVariables.objclsGlobalVariables.G_sProjectName!="" && clsObjectClass.objclsSaveData.IsLineItemExist("sizing"))
                     {
                         frmSaveRevision frmsaaverey = new frmSaveRevision();
                         frmsaaverey.Owner = this;
@@ -74,7 +74,7 @@ namespace Bratemex
                             // This save-as branch cannot run here, because line 48 already
                             // requires a non-empty project name. It is kept so this block matches
                             // the New-project flow.
-                            if (clsGlobalVariables.clsGlobalVariable_Instance().G_sProjectName == string.Empty)
+                            if (clsGlobalVariables.objclsGlobalVariables.G_sProjectName == string.Empty)
                             {
                                 System.Windows.Forms.SaveFileDialog moSaveDialog = new System.Windows.Forms.SaveFileDialog();
                                 moSaveDialog.Filter = string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resProjectFile, clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol) + "|*.mkp";
@@ -91,8 +91,8 @@ namespace Bratemex
                                         // removed. For example, "Plant.mkp" gives "Plant". Replace
                                         // removes the text anywhere in the name, not only at the
                                         // end.
-                                        clsGlobalVariables.clsGlobalVariable_Instance().G_sProjectName = projectfile.Name.Trim().Replace(".mkp", "");
-                                        clsGlobalVariables.clsGlobalVariable_Instance().G_sProjectFileName =projectfile.Name.Trim();
+                                        clsGlobalVariables.objclsGlobalVariables.G_sProjectName = projectfile.Name.Trim().Replace(".mkp", "");
+                                        clsGlobalVariables.objclsGlobalVariables.G_sProjectFileName =projectfile.Name.Trim();
                                         // A freshly created project starts at line item 1.
                                         clsGlobalVariables.objclsGlobalVariables.G_iLineID = 1;
 
@@ -155,8 +155,8 @@ namespace Bratemex
                             if (chkShowAllRev.IsChecked == false)
                             {
 
-                                clsGlobalVariables.clsGlobalVariable_Instance().bIsLineItemSaved = true;
-                                clsGlobalVariables.clsGlobalVariable_Instance().bIsDataSaved = true;
+                                clsGlobalVariables.objclsGlobalVariables.bIsLineItemSaved = true;
+                                clsGlobalVariables.objclsGlobalVariables.bIsDataSaved = true;
                                 // bInInitializeComponent is set to true around the list reload.
                                 // This lets the combo box's selection-change handler tell the
                                 // change comes from code and skip its own work.
@@ -425,7 +425,7 @@ namespace Bratemex
                 // G_bIsProjectOpen is true only when a project was just opened by this call. It is
                 // reset to false at the end of this block. The else-if branch handles re-showing a
                 // project that was already open after a cancelled dialog.
-                if (clsGlobalVariables.clsGlobalVariable_Instance().G_bIsProjectOpen)
+                if (clsGlobalVariables.objclsGlobalVariables.G_bIsProjectOpen)
                 {
                     // If the project name stored in the file does not match its file name, the
                     // file was saved or renamed under a different name. The stored name is updated

@@ -38,7 +38,7 @@ namespace Bratemex
             string strOldFluidType = SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType;
             // In Expert mode the temperature is always read from the first temperature box,
             // whatever txtno is.
-            if (SGlobal.clsGlobalVariables.G_iProjectMode == ((int)SGlobal.clsGlobalVariables.e_enUnitSelectionModes.Expert))
+            if (SGlobal.clsGlobalVariables.G_iProjectMode == ((int)SGlobal.clsGlobalVariables.eProjectMode.Expert_Mode))
             {
                 currentTemprature = txtTemperature1.Text;
             }
@@ -259,7 +259,7 @@ namespace Bratemex
 
                         }
                     }
-                    else if(SGlobal.clsGlobalVariables.G_iProjectMode ==((int)SGlobal.clsGlobalVariables.e_enUnitSelectionModes.Expert))
+                    else if(SGlobal.clsGlobalVariables.G_iProjectMode ==((int)SGlobal.clsGlobalVariables.eProjectMode.Expert_Mode))
                     {
                         // Expert mode with an empty first temperature box gets the default
                         // temperature, as with the per-row box below.
@@ -630,7 +630,7 @@ namespace Bratemex
                 {
                     if (txtInletPressure1.Text != string.Empty && txtOutletPressure3.Text != string.Empty && result == false)
                     {
-                        if (SGlobal.clsGlobalVariables.Sizing.G_sFluidId != ((int)SGlobal.clsGlobalVariables.e_FluidName.Gas).ToString())
+                        if (SGlobal.clsGlobalVariables.Sizing.G_sFluidId != ((int)SGlobal.clsGlobalVariables.e_FluidNames.Gas).ToString())
                         {
                             // The default temperature is set before the fluid type is determined,
                             // and both happen before the velocity limits are computed from the
@@ -684,7 +684,7 @@ namespace Bratemex
                     {
                         if (txtInletPressure1.Text != string.Empty && txtOutletPressure1.Text != string.Empty)
                         {
-                            if (SGlobal.clsGlobalVariables.Sizing.G_sFluidId != ((int)SGlobal.clsGlobalVariables.e_FluidName.Gas).ToString())
+                            if (SGlobal.clsGlobalVariables.Sizing.G_sFluidId != ((int)SGlobal.clsGlobalVariables.e_FluidNames.Gas).ToString())
                             {
                                 // For fluids other than gas, a row with both pressures but no
                                 // temperature gets the default temperature, and its leave handler
@@ -718,7 +718,7 @@ namespace Bratemex
                     {
                         if (txtInletPressure2.Text != string.Empty && txtOutletPressure2.Text != string.Empty)
                         {
-                            if (SGlobal.clsGlobalVariables.Sizing.G_sFluidId != ((int)SGlobal.clsGlobalVariables.e_FluidName.Gas).ToString())
+                            if (SGlobal.clsGlobalVariables.Sizing.G_sFluidId != ((int)SGlobal.clsGlobalVariables.e_FluidNames.Gas).ToString())
                             {
                                 SetDefaultTempValue(2);
                                 onTempLeave(2);
@@ -746,7 +746,7 @@ namespace Bratemex
                     {
                         if (txtInletPressure3.Text != string.Empty && txtOutletPressure3.Text != string.Empty)
                         {
-                            if (SGlobal.clsGlobalVariables.Sizing.G_sFluidId != ((int)SGlobal.clsGlobalVariables.e_FluidName.Gas).ToString())
+                            if (SGlobal.clsGlobalVariables.Sizing.G_sFluidId != ((int)SGlobal.clsGlobalVariables.e_FluidNames.Gas).ToString())
                             {
                                 SetDefaultTempValue(3);
                                 onTempLeave(3);

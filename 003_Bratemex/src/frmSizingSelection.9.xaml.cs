@@ -45,7 +45,7 @@ namespace Bratemex
 
                 // In expert mode the database values are only applied when G_bIsUserChange is
                 // false, so values the user has changed are not overwritten.
-                if(clsGlobalVariables.G_iProjectMode == (int)clsGlobalVariables.e_ProjectMode.EXPERTMODE)
+                if(clsGlobalVariables.G_iProjectMode == (int)clsGlobalVariables.eProjectMode.Expert_Mode)
                 {
                     if (clsGlobalVariables.Sizing.G_bIsUserChange == false)
                     {
@@ -68,7 +68,7 @@ namespace Bratemex
                 // This block also runs in expert mode when "my fluid similar to" is checked. If
                 // G_bIsUserChange is false too, it writes the same value the block above just
                 // wrote.
-                if (clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.e_ProjectMode.EXPERTMODE || (chkMyFluidSimilarTo.IsChecked == true))
+                if (clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.eProjectMode.Expert_Mode || (chkMyFluidSimilarTo.IsChecked == true))
                 {
                     // The three property blocks below follow the same store rule as the vapour
                     // pressure block above.
@@ -80,12 +80,12 @@ namespace Bratemex
                         else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Liquid.ToString())
                             arrVapourPressureOrSpecificHeatRatio[txtNo - 1, 1] = string.Empty;
                     }
-                    else if (clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.e_ProjectMode.EXPERTMODE)
+                    else if (clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.eProjectMode.Expert_Mode)
                         arrVapourPressureOrSpecificHeatRatio[txtNo - 1, 0] = string.Empty;
                 }
                 
 
-                if (clsGlobalVariables.G_iProjectMode == (int)clsGlobalVariables.e_ProjectMode.EXPERTMODE)
+                if (clsGlobalVariables.G_iProjectMode == (int)clsGlobalVariables.eProjectMode.Expert_Mode)
                 {
                     if (clsGlobalVariables.Sizing.G_bIsUserChange == false)
                     {
@@ -97,17 +97,17 @@ namespace Bratemex
                         }
                     }  
                  }
-                if(clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.e_ProjectMode.EXPERTMODE || (chkMyFluidSimilarTo.IsChecked == true))
+                if(clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.eProjectMode.Expert_Mode || (chkMyFluidSimilarTo.IsChecked == true))
                 {
                     if ((ViscosityOrCompressZ != 0) && !double.IsInfinity(ViscosityOrCompressZ) && !(double.IsNaN(ViscosityOrCompressZ)) && IscustVisco[txtNo - 1, 0] == "-1")
                     {
                         arrViscosityOrCompressZ[txtNo - 1, 0] = ViscosityOrCompressZ.ToString();
                         arrViscosityOrCompressZ[txtNo - 1, 1] = "Centipoise";
                     }
-                    else if (clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.e_ProjectMode.EXPERTMODE)
+                    else if (clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.eProjectMode.Expert_Mode)
                         arrViscosityOrCompressZ[txtNo - 1, 0] = string.Empty;
                 }
-                if (clsGlobalVariables.G_iProjectMode == (int)clsGlobalVariables.e_ProjectMode.EXPERTMODE)
+                if (clsGlobalVariables.G_iProjectMode == (int)clsGlobalVariables.eProjectMode.Expert_Mode)
                 {
                     if (clsGlobalVariables.Sizing.G_bIsUserChange == false)
                     {
@@ -130,7 +130,7 @@ namespace Bratemex
                                       arrDensity[txtNo - 1, 0] = string.Empty;
                      }
                 }
-                if(clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.e_ProjectMode.EXPERTMODE || (chkMyFluidSimilarTo.IsChecked == true))
+                if(clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.eProjectMode.Expert_Mode || (chkMyFluidSimilarTo.IsChecked == true))
                 {
                     if ((Density != 0) && !double.IsInfinity(Density) && !(double.IsNaN(Density)) && IscustDensity[txtNo - 1, 0] == "-1")
                     {
@@ -138,14 +138,14 @@ namespace Bratemex
                         arrDensity[txtNo - 1, 1] = "kg/m3";
                         arrDensity[txtNo - 1, 0] = objUnitconv.convertDensity(Convert.ToDouble(arrDensity[txtNo - 1, 0]), arrDensity[txtNo - 1, 1], clsGlobalVariables.Sizing.G_sRelDensityUOM).ToString();
                     }
-                    else if (clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.e_ProjectMode.EXPERTMODE)
+                    else if (clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.eProjectMode.Expert_Mode)
                         arrDensity[txtNo - 1, 0] = string.Empty;
                 }
                 // Critical pressure or molecular weight is only stored when the fluid name differs
                 // from G_sOtherDesc. The comparison ignores case.
                 if (clsGlobalVariables.Sizing.G_sFluidName.ToLower() != clsGlobalVariables.G_sOtherDesc.ToLower())
                 {
-                    if (clsGlobalVariables.G_iProjectMode == (int)clsGlobalVariables.e_ProjectMode.EXPERTMODE)
+                    if (clsGlobalVariables.G_iProjectMode == (int)clsGlobalVariables.eProjectMode.Expert_Mode)
                     {
                         if (clsGlobalVariables.Sizing.G_bIsUserChange == false)
                         {
@@ -162,7 +162,7 @@ namespace Bratemex
                                   }
                         }
                      }
-                    if (clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.e_ProjectMode.EXPERTMODE || (chkMyFluidSimilarTo.IsChecked == true))
+                    if (clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.eProjectMode.Expert_Mode || (chkMyFluidSimilarTo.IsChecked == true))
                     {
                         if ((criticalpressureOrMolecularwt != 0) && !double.IsInfinity(criticalpressureOrMolecularwt) && !(double.IsNaN(criticalpressureOrMolecularwt)) && IscustCritical[txtNo - 1, 0] == "-1")
                         {
@@ -172,7 +172,7 @@ namespace Bratemex
                             else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Liquid.ToString())
                                 arrcriticalPressureOrMoleculatwt[txtNo - 1, 1] = "kg/Kmol";
                         }
-                        else if (clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.e_ProjectMode.EXPERTMODE)
+                        else if (clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.eProjectMode.Expert_Mode)
                             arrcriticalPressureOrMoleculatwt[txtNo - 1, 0] = string.Empty;
                     }
                 }
@@ -183,7 +183,7 @@ namespace Bratemex
  
 
                     //Populating textbox wiith appropriate values
-    if(clsGlobalVariables.G_iProjectMode == (int)clsGlobalVariables.e_ProjectMode.EXPERTMODE)
+    if(clsGlobalVariables.G_iProjectMode == (int)clsGlobalVariables.eProjectMode.Expert_Mode)
     {
         if (clsGlobalVariables.Sizing.G_bIsUserChange == false)
         {
@@ -200,7 +200,7 @@ namespace Bratemex
                 }
         }
     }
-    if(clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.e_ProjectMode.EXPERTMODE || (chkMyFluidSimilarTo.IsChecked == true))
+    if(clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.eProjectMode.Expert_Mode || (chkMyFluidSimilarTo.IsChecked == true))
     {
         if ((VapourPressureOrSpecHeatRatio != 0) && !double.IsInfinity(VapourPressureOrSpecHeatRatio) && !(double.IsNaN(VapourPressureOrSpecHeatRatio)) && IscustVapour[txtNo - 1, 0] == "-1")
         {
@@ -211,13 +211,13 @@ namespace Bratemex
             // cboInletPressureUOM. The box then shows a different unit than the array holds.
             txtVaporPressure.Text = Math.Round(VapourPressureOrSpecHeatRatio, GetNoOfDecimalPoints(VapourPressureOrSpecHeatRatio)).ToString();
         }
-        else if (clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.e_ProjectMode.EXPERTMODE)
+        else if (clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.eProjectMode.Expert_Mode)
             txtVaporPressure.Text = string.Empty;
                     }
 
 
 
- if (clsGlobalVariables.G_iProjectMode == (int)clsGlobalVariables.e_ProjectMode.EXPERTMODE)
+ if (clsGlobalVariables.G_iProjectMode == (int)clsGlobalVariables.eProjectMode.Expert_Mode)
  {
      if (clsGlobalVariables.Sizing.G_bIsUserChange == false)
      {
@@ -238,7 +238,7 @@ namespace Bratemex
                }
      }   
  }
-                if(clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.e_ProjectMode.EXPERTMODE || (chkMyFluidSimilarTo.IsChecked == true))
+                if(clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.eProjectMode.Expert_Mode || (chkMyFluidSimilarTo.IsChecked == true))
                 {
                    if ((ViscosityOrCompressZ != 0) && !double.IsInfinity(ViscosityOrCompressZ) && !(double.IsNaN(ViscosityOrCompressZ)) && IscustVisco[txtNo - 1, 0] == "-1")
                    {
@@ -250,12 +250,12 @@ namespace Bratemex
                        }
                        txtAbsoluteViscosityOrZ.Text = Math.Round(ViscosityOrCompressZ, GetNoOfDecimalPoints(ViscosityOrCompressZ)).ToString();
                    }
-                   else if (clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.e_ProjectMode.EXPERTMODE)
+                   else if (clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.eProjectMode.Expert_Mode)
                        txtAbsoluteViscosityOrZ.Text = string.Empty;
                 }
 
 
-                    if(clsGlobalVariables.G_iProjectMode == (int)clsGlobalVariables.e_ProjectMode.EXPERTMODE)
+                    if(clsGlobalVariables.G_iProjectMode == (int)clsGlobalVariables.eProjectMode.Expert_Mode)
                     {
                             if (clsGlobalVariables.Sizing.G_bIsUserChange == false)
                             {
@@ -272,7 +272,7 @@ namespace Bratemex
                              }
                     }
 
-                   if(clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.e_ProjectMode.EXPERTMODE || (chkMyFluidSimilarTo.IsChecked == true))
+                   if(clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.eProjectMode.Expert_Mode || (chkMyFluidSimilarTo.IsChecked == true))
                    {
                           if ((Density != 0) && !double.IsInfinity(Density) && !(double.IsNaN(Density)) && IscustDensity[txtNo - 1, 0] == "-1")
                           {
@@ -283,11 +283,11 @@ namespace Bratemex
                               // value stored earlier.
                               arrDensity[txtNo - 1, 0] = Density.ToString();
                           }
-                          else if (clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.e_ProjectMode.EXPERTMODE)
+                          else if (clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.eProjectMode.Expert_Mode)
                               txtDensity.Text = string.Empty;
                     }
 
-                    if(clsGlobalVariables.G_iProjectMode == (int)clsGlobalVariables.e_ProjectMode.EXPERTMODE)
+                    if(clsGlobalVariables.G_iProjectMode == (int)clsGlobalVariables.eProjectMode.Expert_Mode)
                     {
                         if (clsGlobalVariables.Sizing.G_bIsUserChange == false)
                         {
@@ -303,7 +303,7 @@ namespace Bratemex
                                      }
                          }
                      }
-                    if(clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.e_ProjectMode.EXPERTMODE || (chkMyFluidSimilarTo.IsChecked == true))
+                    if(clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.eProjectMode.Expert_Mode || (chkMyFluidSimilarTo.IsChecked == true))
                     {
                         if ((criticalpressureOrMolecularwt != 0) && !double.IsInfinity(criticalpressureOrMolecularwt) && !(double.IsNaN(criticalpressureOrMolecularwt)) && IscustCritical[txtNo - 1, 0] == "-1")
                         {
@@ -312,7 +312,7 @@ namespace Bratemex
                                 criticalpressureOrMolecularwt = ConvertPressure(criticalpressureOrMolecularwt, arrInletPressure[txtNo - 1, 1], cboInletPressureUOM.SelectedValue.ToString());
                             txtCriticalPressureOrMolecularWt.Text = Math.Round(criticalpressureOrMolecularwt, GetNoOfDecimalPoints(criticalpressureOrMolecularwt)).ToString();
                         }
-                        else if (clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.e_ProjectMode.EXPERTMODE)
+                        else if (clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.eProjectMode.Expert_Mode)
                             txtCriticalPressureOrMolecularWt.Text = string.Empty;
                     }
                   // The culture is reset again on the way out, after all conversions and

@@ -66,6 +66,7 @@ namespace Microsoft.Office.Interop.Excel
         public object NumberFormat { get; set; }
         public object Value { get; set; }
         public Range Columns { get { return this; } }
+        public Range Rows { get { return this; } }
         public Range EntireColumn { get { return this; } }
         public int Count { get { return 0; } }
         public object AutoFit() { return null; }
