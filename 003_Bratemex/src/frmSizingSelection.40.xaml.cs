@@ -172,6 +172,18 @@ namespace Bratemex
             }
         }
 
+        /// <summary>
+        /// Shows the report of the current sizing, which the report grid lists no line item for:
+        /// its PDF is made as the report window does for quick sizing.
+        /// </summary>
+        public void ShowReport(RoutedEventArgs e)
+        {
+            frmReport objfrmReport = new frmReport();
+            objfrmReport.Owner = this;
+            objfrmReport.bIsCallFromReportForm = true;
+            objfrmReport.btnSavePDF_Click(mnuReport, e);
+        }
+
         #endregion
 
         #region Results of one operating point
