@@ -16,10 +16,9 @@ namespace Bratemex
         private readonly double[] dPressRedPer = { 0, 10, 20, 40, 60, 80, 100 };
         private readonly double[] dBackPressPer = { 0, 10, 30, 50, 70, 90, 100 };
 
-        // Proportional deviation of the controlled pressure at full Kvs, and the width of the
-        // band between lower and upper characteristic, both as a share of the set pressure.
+        // Proportional deviation of the controlled pressure at full Kvs, as a share of the pressure
+        // at Kv 0.
         private const double dDeviation = 0.2;
-        private const double dBand = 0.05;
 
         public void Calculate_BackPress_KvsPer(double dKvs, ref double[] dPerKvs)
         {
@@ -34,26 +33,26 @@ namespace Bratemex
         }
 
         /// <summary>
-        /// Lower characteristic: the set pressure of the chosen valve at Kv 0, falling (pressure
-        /// reducing) or rising (back pressure) by the deviation towards Kvs.
+        /// Lower characteristic: from the lower end of the chosen valve's set range at Kv 0,
+        /// falling (pressure reducing) or rising (back pressure) by the deviation towards Kvs.
         /// </summary>
         public void Calculate_P2Min(ref double[] dPerKvs, ref Hashtable htP2Min)
         {
             double dKvs = dPerKvs[dPerKvs.Length - 1];
-            double dSetPressure = IsBackPressure() ? clsGlobalVariables.objclsGlobalVariables.G_dValveInletPres : clsGlobalVariables.objclsGlobalVariables.G_dValveOutletPres;
-            double dSign = IsBackPressure() ? 1 : -1;
+            double dSetPressure = clsGlobalVariables.objclsGlobalVariables.G_dValveInletPres;
+            double dSign = clsGlobalVariables.ValveFinder.Instance().iRegulatorType == (int)clsGlobalVariables.e_RegulatorType.Back_Pressure_Regulator ? 1 : -1;
             foreach (double dKv in dPerKvs)
                 htP2Min[dKv] = dSetPressure * (1 + dSign * dDeviation * dKv / dKvs);
         }
 
         /// <summary>
-        /// Upper characteristic: the lower one raised by the band.
+        /// Upper characteristic: the lower one moved up to the upper end of the set range.
         /// </summary>
         public void Calculate_P2Max(ref double[] dPerKvs, ref Hashtable htP2Min, ref Hashtable htP2Max)
         {
-            double dSetPressure = (double)htP2Min[dPerKvs[0]];
+            double dRange = clsGlobalVariables.objclsGlobalVariables.G_dValveOutletPres - clsGlobalVariables.objclsGlobalVariables.G_dValveInletPres;
             foreach (double dKv in dPerKvs)
-                htP2Max[dKv] = (double)htP2Min[dKv] + dSetPressure * dBand;
+                htP2Max[dKv] = (double)htP2Min[dKv] + dRange;
         }
 
         /// <summary>
@@ -65,11 +64,6 @@ namespace Bratemex
             double dShift = dPressure - (double)htP2Min[dPerKvs[3]];
             foreach (double dKv in dPerKvs)
                 htP2Norm[dKv] = (double)htP2Min[dKv] + dShift;
-        }
-
-        private bool IsBackPressure()
-        {
-            return clsGlobalVariables.ValveFinder.Instance().iRegulatorType == (int)clsGlobalVariables.e_RegulatorType.Back_Pressure_Regulator;
         }
     }
 }

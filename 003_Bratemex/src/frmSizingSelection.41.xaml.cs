@@ -1,0 +1,643 @@
+using System;
+using System.Data;
+using System.Data.OleDb;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using SGlobal;
+
+namespace Bratemex
+{
+    /// <summary>
+    /// Event handlers of the sizing window: start and close, the valve finder and article
+    /// selection, the numeric boxes and the commands of the menu rows.
+    /// </summary>
+    public partial class frmSizingSelection : Window
+    {
+        #region Window
+
+        /// <summary>
+        /// Creates the data objects, shows the preferred project mode with its combos and the
+        /// initial line item, then lets the handlers work.
+        /// </summary>
+        private void Window_Loaded(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                InitializeObjects();
+                int iMode = clsGlobalVariables.UserPreferances.Instance().iApplModeID;
+                cboProjectMode.SelectedValue = iMode >= 1 && iMode <= 3 ? iMode : clsGlobalVariables.G_iProjectMode;
+                SetMode();
+                SetButtonBackgroundOnLoad();
+                SetInitialLineItemList();
+                bIsDataLoaded = true;
+            }
+            catch (Exception ex)
+            {
+                frmMessageBox.ShowMsg(ex.ToString(), "Sizing Selection Error", frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Error, true);
+            }
+        }
+
+        /// <summary>
+        /// Offers to save a changed line item of the open project, then releases the project file.
+        /// </summary>
+        private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            try
+            {
+                if (clsGlobalVariables.objclsGlobalVariables.G_bIsDataChanged && clsGlobalVariables.objclsGlobalVariables.G_sProjectName != "")
+                {
+                    if (clsObjectClass.objclsSaveData == null)
+                        clsObjectClass.clsSaveData_Instance();
+                    if (clsObjectClass.objclsSaveData.IsLineItemExist("sizing"))
+                    {
+                        frmSaveRevision objfrmSaveRevision = new frmSaveRevision();
+                        objfrmSaveRevision.Owner = this;
+                        objfrmSaveRevision.ShowDialog();
+                    }
+                    else if (frmMessageBox.ShowMsg(string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resWant2SaveChange, clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol), "ValvePilot", frmMessageBox.MessageBoxButtons.YesNo, frmMessageBox.MessageBoxIcons.Question) == System.Windows.Forms.DialogResult.Yes)
+                    {
+                        clsObjectClass.objclsSaveData.SaveLineItem();
+                    }
+                }
+                if (clsGlobalVariables.objclsGlobalVariables.sProjectFilePath != null)
+                    clsObjectClass.objCommon.UnlockProject(clsGlobalVariables.objclsGlobalVariables.sProjectFilePath);
+            }
+            catch (Exception ex)
+            {
+                frmMessageBox.ShowMsg(ex.ToString(), "Sizing Selection Error", frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Error, true);
+            }
+        }
+
+        private void mnuExit_Click(object sender, RoutedEventArgs e)
+        {
+            this.Close();
+        }
+
+        #endregion
+
+        #region Valve finder
+
+        private void comboMaterial_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (bInInitializeComponent || comboMaterial.SelectedValue == null)
+                return;
+            clsGlobalVariables.ValveFinder.Instance().sMaterial = comboMaterial.SelectedValue.ToString();
+            string sSql = BuildRuleQ();
+            if (sSql != string.Empty)
+                popConnection(sSql);
+        }
+
+        private void comboConn_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (bInInitializeComponent || comboConn.SelectedValue == null)
+                return;
+            clsGlobalVariables.ValveFinder.Instance().sCategories = comboConn.SelectedValue.ToString();
+            clsGlobalVariables.ValveFinder.Instance().sConnection = comboConn.Text;
+            string sSql = BuildRuleQ();
+            if (sSql != string.Empty)
+                popElastomers(sSql);
+        }
+
+        private void comboElasto_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (bInInitializeComponent || comboElasto.SelectedValue == null)
+                return;
+            clsGlobalVariables.ValveFinder.Instance().sElastomers = comboElasto.SelectedValue.ToString() == "0" ? comboElasto.Text : comboElasto.SelectedValue.ToString();
+            string sSql = BuildRuleQ();
+            if (sSql != string.Empty)
+                popType(sSql);
+        }
+
+        /// <summary>
+        /// A type node selects the type; an article node selects the article and takes its Kvs,
+        /// pressures, rating, size and temperature limit from the valve finder data into
+        /// ValveFinder and the globals that the pressure loss, graph, PED and report windows read.
+        /// </summary>
+        private void TreeViewApplicationType_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
+        {
+            TreeViewItem trvSelected = TreeViewApplicationType.SelectedItem as TreeViewItem;
+            if (bInInitializeComponent || trvSelected == null)
+                return;
+            try
+            {
+                clsGlobalVariables.ValveFinder objValveFinder = clsGlobalVariables.ValveFinder.Instance();
+                if (trvSelected.Parent == TreeViewApplicationType)
+                {
+                    objValveFinder.sType = trvSelected.Header.ToString();
+                    return;
+                }
+                if (trvSelected.Items.Count > 0)
+                    return;
+                string sArticle = trvSelected.Header.ToString();
+                sArticle = sArticle.Substring(0, sArticle.LastIndexOf(" (") < 0 ? sArticle.Length : sArticle.LastIndexOf(" ("));
+
+                DataTable dtArticle = new DataTable();
+                using (OleDbConnection conn = new OleDbConnection(clsGlobalVariables.objclsGlobalVariables.sInputConnString))
+                using (OleDbDataAdapter da = new OleDbDataAdapter("SELECT * FROM VeriantGenerator_Data WHERE Article = ?", conn))
+                {
+                    da.SelectCommand.Parameters.AddWithValue("@Article", sArticle);
+                    da.Fill(dtArticle);
+                }
+                if (dtArticle.Rows.Count == 0)
+                    return;
+                DataRow drArticle = dtArticle.Rows[0];
+                Func<string, double> Value = sColumn =>
+                {
+                    double dValue;
+                    string sValue = drArticle[sColumn].ToString();
+                    if (sValue == "-9999" && dtArticle.Columns.Contains(sColumn + "_Sonder"))
+                        sValue = drArticle[sColumn + "_Sonder"].ToString();
+                    return double.TryParse(sValue.Replace(",", "."), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out dValue) && dValue > 0 ? dValue : 0;
+                };
+
+                objValveFinder.sArticle = objValveFinder.sSelectedArticle = sArticle;
+                objValveFinder.dVfKvs = Value("Kvs_Value");
+                objValveFinder.dInletPressuer = Value("Inlet_Pressure");
+                objValveFinder.dOutletPressuer = Value("Outlet_Pressure");
+                objValveFinder.dPressRetingInOutMax = Math.Max(Value("Pressure_Rating_Inlet"), Value("Pressure_Ratingl_Outlet"));
+                objValveFinder.dMaxValvePressuer = Value("Max_Permitted_OutIn_Pres");
+                objValveFinder.dMaxTemp = Value("ART_TMAX");
+                objValveFinder.dReductionRatio = Value("ReductionRatio");
+                objValveFinder.iValveSize = (int)Value("ValveSize_mm");
+                objValveFinder.sArticleDescription = drArticle["Description"].ToString();
+                objValveFinder.sArtDescKvs = drArticle["Description"].ToString() + " Kvs " + objValveFinder.dVfKvs;
+
+                clsGlobalVariables.objclsGlobalVariables.G_dValveKvs = objValveFinder.dVfKvs;
+                clsGlobalVariables.objclsGlobalVariables.G_dValveInletPres = objValveFinder.dInletPressuer;
+                clsGlobalVariables.objclsGlobalVariables.G_dValveOutletPres = objValveFinder.dOutletPressuer;
+
+                System.Windows.Forms.RichTextBox rTextBox = new System.Windows.Forms.RichTextBox();
+                rTextBox.Rtf = drArticle["Article_Text_Eng"].ToString().StartsWith("{\\rtf") ? drArticle["Article_Text_Eng"].ToString() : null;
+                txtArtDescription.Text = rTextBox.Rtf == null ? drArticle["Article_Text_Eng"].ToString() : rTextBox.Text;
+                clsGlobalVariables.objclsGlobalVariables.G_bIsDataChanged = true;
+            }
+            catch (Exception ex)
+            {
+                frmMessageBox.ShowMsg(ex.ToString(), "Sizing Selection Error", frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Error, true);
+            }
+        }
+
+        /// <summary>
+        /// A new regulator type (101 pressure reducing, 102 back pressure) restarts the valve
+        /// finder for it.
+        /// </summary>
+        private void comboxRegulatorType_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (!bIsDataLoaded || comboxRegulatorType.SelectedValue == null)
+                return;
+            try
+            {
+                iRegulatorType = clsGlobalVariables.ValveFinder.Instance().iRegulatorType = Convert.ToInt32(comboxRegulatorType.SelectedValue);
+                clsGlobalVariables.objclsGlobalVariables.G_bIsDataChanged = true;
+                ClearValveFinderdata();
+                RefreshValveFinder();
+            }
+            catch (Exception ex)
+            {
+                frmMessageBox.ShowMsg(ex.ToString(), "Sizing Selection Error", frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Error, true);
+            }
+        }
+
+        #endregion
+
+        #region Numeric boxes
+
+        /// <summary>
+        /// Lets only decimal input through to the numeric boxes.
+        /// </summary>
+        private void txtbox_KeyDown(object sender, KeyEventArgs e)
+        {
+            e.Handled = ValidateDecimal(e);
+        }
+
+        /// <summary>
+        /// The row (0 to 2) of a numeric box, from the digit its name ends with.
+        /// </summary>
+        private static int GetBoxRow(object sender)
+        {
+            string sName = ((FrameworkElement)sender).Name;
+            return Convert.ToInt32(sName.Substring(sName.Length - 1)) - 1;
+        }
+
+        /// <summary>
+        /// Formats a box as its siblings do when it is left, and keeps its text with the unit in
+        /// row iRow of the array.
+        /// </summary>
+        private void StoreBoxValue(TextBox txtBox, string[,] arrValues, int iRow, ComboBox cboUOM)
+        {
+            if (!bIsDataLoaded)
+                return;
+            try
+            {
+                if (clsGlobalVariables.objclsGlobalVariables.CurrentCulture.NumberFormat.NumberDecimalSeparator == ",")
+                    txtBox.Text = txtBox.Text.Replace('.', ',');
+                setDecimalText(txtBox);
+                arrValues[iRow, 0] = txtBox.Text;
+                if (cboUOM.SelectedValue != null)
+                    arrValues[iRow, 1] = cboUOM.SelectedValue.ToString();
+            }
+            catch (Exception ex)
+            {
+                frmMessageBox.ShowMsg(ex.ToString(), "Sizing Selection Error", frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Error, true);
+            }
+        }
+
+        /// <summary>
+        /// Inlet pressure of condition 2 or 3, as txtInletPressure1_LostFocus for condition 1.
+        /// </summary>
+        private void InletPressureLostFocus(int iNo)
+        {
+            TextBox txtInletPressure = (TextBox)pnlServiceCondition.FindName("txtInletPressure" + iNo);
+            if (!bIsDataLoaded || (txtInletPressure.Text == arrInletPressure[iNo - 1, 0] && arrInletPressure[iNo - 1, 1] == cboInletPressureUOM.SelectedValue.ToString()))
+                return;
+            sPrevFluidType = sPrevFluidTypeForSimilar = sPrevFluidTypeTemp = clsGlobalVariables.Sizing.G_sInputFluidType;
+            StoreBoxValue(txtInletPressure, arrInletPressure, iNo - 1, cboInletPressureUOM);
+            try
+            {
+                if (txtInletPressure.Text != "" && (clsGlobalVariables.G_iProjectMode == 2 || clsGlobalVariables.G_iProjectMode == 3))
+                    SetVelocityLimit_ExpertMode(txtPipeSizeOrVelocity1, arrInletPressure);
+                else if (txtInletPressure.Text != "" && clsGlobalVariables.G_iProjectMode == 1)
+                    SetVelocityLimit(txtPipeSizeOrVelocity1, Convert.ToDouble(arrInletPressure[iNo - 1, 0]), arrInletPressure[iNo - 1, 1]);
+                DetermineFluidType(iNo);
+                if (txtInletPressure.Text == "")
+                {
+                    foreach (string sPrefix in new string[] { "txtCriticalPressureOrMolecularWt", "txtDensity", "txtVapourPressure", "txtAbsoluteViscosityOrZ" })
+                        ((TextBox)pnlServiceCondition.FindName(sPrefix + iNo)).Text = string.Empty;
+                    arrcriticalPressureOrMoleculatwt[iNo - 1, 0] = arrDensity[iNo - 1, 0] = arrVapourPressureOrSpecificHeatRatio[iNo - 1, 0] = arrViscosityOrCompressZ[iNo - 1, 0] = string.Empty;
+                }
+                ShowFluidStateChangeNotice();
+                OnInletPressureLeave(iNo);
+            }
+            catch (Exception ex)
+            {
+                frmMessageBox.ShowMsg(ex.ToString(), "Sizing Selection Error", frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Error, true);
+            }
+        }
+
+        /// <summary>
+        /// After an input changed the fluid state, tells that the flow rate entered was not
+        /// converted; changes between Liquid and Supercritical or Steam and Vapour don't count.
+        /// </summary>
+        private void ShowFluidStateChangeNotice()
+        {
+            string sFluidType = clsGlobalVariables.Sizing.G_sInputFluidType;
+            string sPair = sPrevFluidTypeTemp + "/" + sFluidType;
+            if ((txtTotalFlowrate1.Text != "" || txtTotalFlowrate2.Text != "" || txtTotalFlowrate3.Text != "")
+                && sPrevFluidTypeTemp != "" && sPrevFluidTypeTemp != sFluidType
+                && sPair != "Liquid/Supercritical" && sPair != "Supercritical/Liquid" && sPair != "Steam/Vapour" && sPair != "Vapour/Steam")
+            {
+                System.Windows.Forms.Application.DoEvents();
+                frmMessageBox.ShowMsg("Fluid state changed and appropriate UOM has been set, flowrate value not converted.", "Flow Rate", frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Info);
+            }
+        }
+
+        private void txtInletPressure2_LostFocus(object sender, RoutedEventArgs e)
+        {
+            InletPressureLostFocus(2);
+        }
+
+        private void txtInletPressure3_LostFocus(object sender, RoutedEventArgs e)
+        {
+            InletPressureLostFocus(3);
+        }
+
+        /// <summary>
+        /// Outlet pressures share the inlet pressure unit; they set the outlet velocity limit as
+        /// the inlet pressures set the inlet one.
+        /// </summary>
+        private void OutletPressureLostFocus(object sender)
+        {
+            TextBox txtOutletPressure = (TextBox)sender;
+            int iRow = GetBoxRow(sender);
+            if (!bIsDataLoaded || (txtOutletPressure.Text == arrOutletPressure[iRow, 0] && arrOutletPressure[iRow, 1] == cboInletPressureUOM.SelectedValue.ToString()))
+                return;
+            StoreBoxValue(txtOutletPressure, arrOutletPressure, iRow, cboInletPressureUOM);
+            try
+            {
+                if (txtOutletPressure.Text != "" && clsGlobalVariables.G_iProjectMode == 1)
+                    SetVelocityLimit(txtPipeSizeOrVelocity3, Convert.ToDouble(arrOutletPressure[iRow, 0]), arrOutletPressure[iRow, 1]);
+                else if (txtOutletPressure.Text != "")
+                    SetVelocityLimit_ExpertMode(txtPipeSizeOrVelocity3, arrOutletPressure);
+            }
+            catch (Exception ex)
+            {
+                frmMessageBox.ShowMsg(ex.ToString(), "Sizing Selection Error", frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Error, true);
+            }
+        }
+
+        /// <summary>
+        /// Temperature of condition 1 or 3, as txtTemperature2_LostFocus for condition 2.
+        /// </summary>
+        private void TemperatureLostFocus(int iNo)
+        {
+            TextBox txtTemperature = (TextBox)pnlServiceCondition.FindName("txtTemperature" + iNo);
+            if (!bIsDataLoaded || (txtTemperature.Text == arrTemperature[iNo - 1, 0] && arrTemperature[iNo - 1, 1] == cboTempUOM.SelectedValue.ToString()))
+                return;
+            StoreBoxValue(txtTemperature, arrTemperature, iNo - 1, cboTempUOM);
+            try
+            {
+                arrFlowRate[0, 0] = txtTotalFlowrate1.Text;
+                arrFlowRate[0, 1] = cboFlowRateUOM.SelectedValue.ToString();
+                onTempLeave(iNo);
+                if (txtTemperature.Text != "")
+                {
+                    sPrevFluidType = sPrevFluidTypeForSimilar = sPrevFluidTypeTemp = clsGlobalVariables.Sizing.G_sInputFluidType;
+                    DetermineFluidType(iNo);
+                    if (clsGlobalVariables.G_iProjectMode == 2 || clsGlobalVariables.G_iProjectMode == 3)
+                    {
+                        SetVelocityLimit_ExpertMode(txtPipeSizeOrVelocity1, arrInletPressure);
+                        SetVelocityLimit_ExpertMode(txtPipeSizeOrVelocity3, arrOutletPressure);
+                    }
+                    ShowFluidStateChangeNotice();
+                    typeof(clsGlobalVariables.Sizing).GetField("G_sTemperature" + new string[] { "Min", "Norm", "Max" }[iNo - 1]).SetValue(null, txtTemperature.Text);
+                }
+            }
+            catch (Exception ex)
+            {
+                frmMessageBox.ShowMsg(ex.ToString(), "Sizing Selection Error", frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Error, true);
+            }
+        }
+
+        private void txtTemperature1_LostFocus(object sender, RoutedEventArgs e)
+        {
+            TemperatureLostFocus(1);
+        }
+
+        private void txtTemperature3_LostFocus(object sender, RoutedEventArgs e)
+        {
+            TemperatureLostFocus(3);
+        }
+
+        /// <summary>
+        /// Temperature of condition 1 or 2 typed, as txtTemperature3_TextChanged for condition 3.
+        /// </summary>
+        private void TemperatureTextChanged(int iNo)
+        {
+            if (!bIsDataLoaded)
+                return;
+            try
+            {
+                TextBox txtTemperature = (TextBox)pnlServiceCondition.FindName("txtTemperature" + iNo);
+                TextBox txtInletPressure = (TextBox)pnlServiceCondition.FindName("txtInletPressure" + iNo);
+                double dTemperature;
+                if (txtInletPressure.Text != string.Empty)
+                {
+                    isSat = txtTemperature.Text.Contains("(Sat)");
+                    if (!isSat && !double.TryParse(txtTemperature.Text, out dTemperature))
+                    {
+                        isTempFlg = false;
+                    }
+                    else
+                    {
+                        OnTemperaturechange(iNo);
+                        if (clsGlobalVariables.Sizing.G_sFluidId != 40.ToString())
+                            CommonThermodynamicPropCalc(iNo);
+                    }
+                }
+                typeof(clsGlobalVariables.Sizing).GetField("G_sTemperature" + new string[] { "Min", "Norm", "Max" }[iNo - 1]).SetValue(null, txtTemperature.Text);
+                ShowFluidProperties();
+                if (isCalculatedFlg)
+                    SetBtnRecalculate_Txtbox(txtTemperature);
+                clsGlobalVariables.objclsGlobalVariables.G_bIsDataChanged = true;
+            }
+            catch (Exception ex)
+            {
+                frmMessageBox.ShowMsg(ex.ToString(), "Sizing Selection Error", frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Error, true);
+            }
+        }
+
+        private void txtTemperature1_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            TemperatureTextChanged(1);
+        }
+
+        private void txtTemperature2_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            TemperatureTextChanged(2);
+        }
+
+        private void txtOutletPressure1_LostFocus(object sender, RoutedEventArgs e)
+        {
+            OutletPressureLostFocus(sender);
+        }
+
+        private void txtOutletPressure2_LostFocus(object sender, RoutedEventArgs e)
+        {
+            OutletPressureLostFocus(sender);
+        }
+
+        private void txtOutletPressure3_LostFocus(object sender, RoutedEventArgs e)
+        {
+            OutletPressureLostFocus(sender);
+        }
+
+        private void txtTotalFlowrate1_LostFocus(object sender, RoutedEventArgs e)
+        {
+            StoreBoxValue(txtTotalFlowrate1, arrFlowRate, 0, cboFlowRateUOM);
+        }
+
+        private void txtTotalFlowrate2_LostFocus(object sender, RoutedEventArgs e)
+        {
+            StoreBoxValue(txtTotalFlowrate2, arrFlowRate, 1, cboFlowRateUOM);
+        }
+
+        private void txtTotalFlowrate3_LostFocus(object sender, RoutedEventArgs e)
+        {
+            StoreBoxValue(txtTotalFlowrate3, arrFlowRate, 2, cboFlowRateUOM);
+        }
+
+        /// <summary>
+        /// Velocity limits keep their unit; pipe sizes are taken from the pipe size combos.
+        /// </summary>
+        private void txtPipeSizeOrVelocity1_LostFocus(object sender, RoutedEventArgs e)
+        {
+            StoreBoxValue(txtPipeSizeOrVelocity1, arrVelocityLimit, 0, cboVelocityOrPipeSizeUOM);
+        }
+
+        private void txtPipeSizeOrVelocity2_LostFocus(object sender, RoutedEventArgs e)
+        {
+            StoreBoxValue(txtPipeSizeOrVelocity2, arrVelocityLimit, 1, cboVelocityOrPipeSizeUOM);
+        }
+
+        private void txtPipeSizeOrVelocity3_LostFocus(object sender, RoutedEventArgs e)
+        {
+            StoreBoxValue(txtPipeSizeOrVelocity3, arrVelocityLimit, 2, cboVelocityOrPipeSizeUOM);
+        }
+
+        /// <summary>
+        /// Vapour pressures share the inlet pressure unit.
+        /// </summary>
+        private void txtVapourPressure1_LostFocus(object sender, RoutedEventArgs e)
+        {
+            StoreBoxValue(txtVapourPressure1, arrVapourPressureOrSpecificHeatRatio, 0, cboInletPressureUOM);
+        }
+
+        private void txtVapourPressure2_LostFocus(object sender, RoutedEventArgs e)
+        {
+            StoreBoxValue(txtVapourPressure2, arrVapourPressureOrSpecificHeatRatio, 1, cboInletPressureUOM);
+        }
+
+        private void txtVapourPressure3_LostFocus(object sender, RoutedEventArgs e)
+        {
+            StoreBoxValue(txtVapourPressure3, arrVapourPressureOrSpecificHeatRatio, 2, cboInletPressureUOM);
+        }
+
+        /// <summary>
+        /// As txtCriticalPressureOrMolecularWt2_LostFocus, for the Min value.
+        /// </summary>
+        private void txtCriticalPressureOrMolecularWt1_LostFocus(object sender, RoutedEventArgs e)
+        {
+            StoreBoxValue(txtCriticalPressureOrMolecularWt1, arrcriticalPressureOrMoleculatwt, 0, cboInletPressureUOM);
+            if (!bIsDataLoaded)
+                return;
+            if ((clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Computable.ToString()) ||
+                (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.UnCompressible.ToString()))
+            {
+                clsGlobalVariables.Sizing.G_sCriticalPressureMin = txtCriticalPressureOrMolecularWt1.Text;
+                clsGlobalVariables.Sizing.G_sMolecularWtMin = string.Empty;
+            }
+            else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Compressible.ToString())
+            {
+                clsGlobalVariables.Sizing.G_sMolecularWtMin = txtCriticalPressureOrMolecularWt1.Text;
+                clsGlobalVariables.Sizing.G_sCriticalPressureMin = string.Empty;
+            }
+        }
+
+        private void txtDensity_LostFocus(object sender, RoutedEventArgs e)
+        {
+            StoreBoxValue((TextBox)sender, arrDensity, GetBoxRow(sender), cboDensityUOM);
+        }
+
+        private void txtAbsoluteViscosityOrCompressZ_LostFocus(object sender, RoutedEventArgs e)
+        {
+            StoreBoxValue((TextBox)sender, arrViscosityOrCompressZ, GetBoxRow(sender), cboAbsoluteViscosityUOM);
+        }
+
+        /// <summary>
+        /// A flow unit chosen with the mouse converts the flow rates, as cboFlowRateUOM_KeyUp does
+        /// for the keyboard.
+        /// </summary>
+        private void cboFlowRateUOM_DropDownClosed(object sender, EventArgs e)
+        {
+            setFlowrate_onUnitChange();
+        }
+
+        #endregion
+
+        #region Commands
+
+        /// <summary>
+        /// Recalculates with the Excel export switched on, which writes the Min, Norm and Max
+        /// workbooks, then merges them into one sizing sheet.
+        /// </summary>
+        private void btnPrint_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                clsGlobalVariables.Sizing.G_bIsExcelCreate = true;
+                btnCalculate_Click(btnCalculate, e);
+                createExcelFile();
+            }
+            catch (Exception ex)
+            {
+                frmMessageBox.ShowMsg(ex.ToString(), "Sizing Selection Error", frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Error, true);
+            }
+            finally
+            {
+                clsGlobalVariables.Sizing.G_bIsExcelCreate = false;
+            }
+        }
+
+        /// <summary>
+        /// Deletes the current line item after a confirmation and shows the first remaining one.
+        /// </summary>
+        private void mnuItemDelete_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                if (frmMessageBox.ShowMsg(string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resDelete, clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol) + " " + cboLineItemList.Text + "?", "ValvePilot", frmMessageBox.MessageBoxButtons.YesNo, frmMessageBox.MessageBoxIcons.Question) != System.Windows.Forms.DialogResult.Yes)
+                    return;
+                if (clsObjectClass.objclsSaveData == null)
+                    clsObjectClass.clsSaveData_Instance();
+                clsGlobalVariables.objclsGlobalVariables.bIsDeleteLineItem = true;
+                clsObjectClass.objclsSaveData.DeleteLineItem();
+                clsGlobalVariables.objclsGlobalVariables.G_bIsDataChanged = false;
+                clsGlobalVariables.objclsGlobalVariables.bIsDeleteLineItem = false;
+                ReloadLineItems(false);
+            }
+            catch (Exception ex)
+            {
+                frmMessageBox.ShowMsg(ex.ToString(), "Sizing Selection Error", frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Error, true);
+            }
+        }
+
+        /// <summary>
+        /// Lists the line items again, only the latest revision of each, keeping the current line.
+        /// </summary>
+        private void chkShowAllRev_Unchecked(object sender, RoutedEventArgs e)
+        {
+            if (bInInitializeComponent)
+                return;
+            try
+            {
+                if (clsGlobalVariables.objclsGlobalVariables.G_bIsDataChanged && clsObjectClass.objclsSaveData != null && clsObjectClass.objclsSaveData.IsLineItemExist("sizing"))
+                {
+                    frmSaveRevision objfrmSaveRevision = new frmSaveRevision();
+                    objfrmSaveRevision.Owner = this;
+                    objfrmSaveRevision.ShowDialog();
+                }
+                ReloadLineItems(true);
+            }
+            catch (Exception ex)
+            {
+                frmMessageBox.ShowMsg(ex.ToString(), "Sizing Selection Error", frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Error, true);
+            }
+        }
+
+        /// <summary>
+        /// Fills the line item list without revisions and loads the latest revision of the
+        /// current line, or of the first line when bKeepLine is false or the line is gone.
+        /// </summary>
+        private void ReloadLineItems(bool bKeepLine)
+        {
+            int iLineID = clsGlobalVariables.objclsGlobalVariables.G_iLineID;
+            bInInitializeComponent = true;
+            cboLineItemList.ItemsSource = null;
+            cboLineItemList.Items.Clear();
+            clsObjectClass.objclquaroDorSelection.LoadProjectLineItem(ref cboLineItemList);
+            if (bKeepLine)
+                cboLineItemList.SelectedValue = iLineID;
+            if (cboLineItemList.SelectedValue == null && cboLineItemList.Items.Count > 0)
+                cboLineItemList.SelectedIndex = 0;
+            bInInitializeComponent = false;
+            ClearValveFinderdata();
+            ClearSizingGlobalData();
+            ClearServiceConditionTxtBx();
+            ResetUI();
+            if (cboLineItemList.SelectedValue == null)
+                return;
+            clsGlobalVariables.objclsGlobalVariables.G_iLineID = Convert.ToInt32(cboLineItemList.SelectedValue);
+            clsGlobalVariables.objclsGlobalVariables.G_iRevisionID = clsObjectClass.objCommon.GetMaxRevId(clsGlobalVariables.objclsGlobalVariables.G_iLineID);
+            clsObjectClass.objclquaroDorSelection.SetSizingData();
+            if (clsGlobalVariables.objclsGlobalVariables.bIquaroDorDataLoaded)
+            {
+                LoadSizingData();
+                clsObjectClass.objclquaroDorSelection.SetValvefinderData();
+                clsObjectClass.objclquaroDorSelection.SetSafetyValveData();
+                LoadValveFinderData();
+            }
+            clsGlobalVariables.objclsGlobalVariables.G_bIsDataChanged = false;
+        }
+
+        /// <summary>
+        /// The list shows its full entry as a tooltip, as the text boxes do.
+        /// </summary>
+        private void cboLineItemList_MouseMove(object sender, MouseEventArgs e)
+        {
+            cboLineItemList.ToolTip = cboLineItemList.Text != "" ? cboLineItemList.Text : null;
+        }
+
+        #endregion
+    }
+}
