@@ -150,21 +150,7 @@ namespace Bratemex
             try
             {
                 clsGlobalVariables.objclsGlobalVariables.G_bIsProjectOpen = true;
-                bInInitializeComponent = true;
-                cboLineItemList.ItemsSource = null;
-                cboLineItemList.Items.Clear();
-                clsObjectClass.objclquaroDorSelection.LoadProjectLineItem(ref cboLineItemList);
-                clsGlobalVariables.objclsGlobalVariables.G_iRevisionID = clsObjectClass.objCommon.GetMaxRevId(clsGlobalVariables.objclsGlobalVariables.G_iLineID);
-                bInInitializeComponent = false;
-                clsObjectClass.objclquaroDorSelection.SetSizingData();
-                if (clsGlobalVariables.objclsGlobalVariables.bIquaroDorDataLoaded)
-                {
-                    clsObjectClass.objclquaroDorSelection.SetPEDData();
-                    LoadSizingData();
-                    clsObjectClass.objclquaroDorSelection.SetValvefinderData();
-                    clsObjectClass.objclquaroDorSelection.SetSafetyValveData();
-                    LoadValveFinderData();
-                }
+                ReloadLineItems(false);
             }
             catch (Exception ex)
             {

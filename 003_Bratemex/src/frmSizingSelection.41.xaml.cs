@@ -596,8 +596,9 @@ namespace Bratemex
         }
 
         /// <summary>
-        /// Fills the line item list without revisions and loads the latest revision of the
-        /// current line, or of the first line when bKeepLine is false or the line is gone.
+        /// Fills the line item list of the open project without revisions and loads the latest
+        /// revision of the current line, or of the first line when bKeepLine is false or the line
+        /// is gone.
         /// </summary>
         private void ReloadLineItems(bool bKeepLine)
         {
@@ -622,6 +623,7 @@ namespace Bratemex
             clsObjectClass.objclquaroDorSelection.SetSizingData();
             if (clsGlobalVariables.objclsGlobalVariables.bIquaroDorDataLoaded)
             {
+                clsObjectClass.objclquaroDorSelection.SetPEDData();
                 LoadSizingData();
                 clsObjectClass.objclquaroDorSelection.SetValvefinderData();
                 clsObjectClass.objclquaroDorSelection.SetSafetyValveData();
