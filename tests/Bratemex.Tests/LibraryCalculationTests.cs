@@ -88,6 +88,8 @@ namespace Bratemex.Tests
         {
             // Line-size pipe: Fp = 1, Cv = 100 / 0.865 = 115.607.
             Assert.Equal(115.607, TurbulentCv(objects, 100, 9), 2);
+            // A pipe diameter of 0 (none entered) counts as line size too.
+            Assert.Equal(115.607, TurbulentCv(objects, 0, 9), 2);
             // 9 bar drop exceeds FL^2 (P1 - Ff Pv) = 8.075: Cv = Q / (N1 FL) sqrt(Gf / (P1 - Ff Pv)) = 40.682.
             Assert.Equal(40.682, TurbulentCv(objects, 100, 1), 2);
         }
