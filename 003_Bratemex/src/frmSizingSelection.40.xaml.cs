@@ -223,7 +223,8 @@ namespace Bratemex
                 SetGlobal("Kv", GetRoundedText(_sizingParameters.Kv));
                 SetGlobal("Kvs", GetRoundedText(dKvs));
                 SetGlobal("Cv", GetRoundedText(_sizingParameters.Cv));
-                SetGlobal("Cvs", GetRoundedText(objUnitconv.convertKvToCv(dKvs, "Cv")));
+                string sCvs = GetRoundedText(objUnitconv.convertKvToCv(dKvs, "Cv"));
+                SetGlobal("Cvs", sCvs);
                 SetGlobal("Noise", Math.Round(dNoise).ToString());
                 SetGlobal("InletVelocity", GetRoundedText(_sizingParameters.InletVelocity));
                 SetGlobal("OutletVelocity", GetRoundedText(_sizingParameters.OutletVelocity));
@@ -241,7 +242,7 @@ namespace Bratemex
                 arrValues[0] = VelocityText(_sizingParameters.InletVelocity) + "/" + VelocityText(_sizingParameters.OutletVelocity);
                 arrValues[1] = GetRoundedText(_sizingParameters.Kv);
                 arrValues[2] = GetRoundedText(dKvs);
-                arrValues[3] = GetRoundedText(objUnitconv.convertKvToCv(dKvs, "Cv"));
+                arrValues[3] = sCvs;
                 arrValues[4] = dNoise < 70 ? "< 70" : Math.Round(dNoise).ToString();
                 arrValues[5] = dInletFlange == 0 ? string.Empty : clsObjectClass.objclquaroDorSelection.GetFlangeSize_mmAndInches(dInletFlange) + "/" + clsObjectClass.objclquaroDorSelection.GetFlangeSize_mmAndInches(dOutletFlange);
                 arrValues[6] = VelocityText(dValveInletVelocity) + "/" + VelocityText(dValveOutletVelocity);
@@ -289,15 +290,22 @@ namespace Bratemex
                 if (dKvs == 0)
                     return string.Empty;
 
-                Func<double[], string, double> MinBarG = (arr, sUOM) => { double d = double.NaN; foreach (double v in arr) if (!double.IsNaN(v)) d = double.IsNaN(d) ? v : Math.Min(d, v); return double.IsNaN(d) ? 0 : Math.Round(ConvertPressure(d, sUOM, "bar g"), 5); };
-                Func<double[], string, double> MaxBarG = (arr, sUOM) => { double d = double.NaN; foreach (double v in arr) if (!double.IsNaN(v)) d = double.IsNaN(d) ? v : Math.Max(d, v); return double.IsNaN(d) ? 0 : Math.Round(ConvertPressure(d, sUOM, "bar g"), 5); };
-                double dMaxInlet = MaxBarG(arrInlet, clsGlobalVariables.Sizing.G_sInletPressureUOM);
+                // The smallest or largest pressure entered, in bar g; 0 when none is.
+                Func<double[], string, Func<double, double, double>, double> BoundBarG = (arr, sUOM, Pick) =>
+                {
+                    double d = double.NaN;
+                    foreach (double v in arr)
+                        if (!double.IsNaN(v))
+                            d = double.IsNaN(d) ? v : Pick(d, v);
+                    return double.IsNaN(d) ? 0 : Math.Round(ConvertPressure(d, sUOM, "bar g"), 5);
+                };
+                double dMaxInlet = BoundBarG(arrInlet, clsGlobalVariables.Sizing.G_sInletPressureUOM, Math.Max);
                 // The set range of a pressure reducing valve must cover the outlet pressures, that
                 // of a back pressure regulator the inlet pressures.
                 double[] arrControlled = bIsPressureReducing ? arrOutlet : arrInlet;
                 string sControlledUOM = bIsPressureReducing ? clsGlobalVariables.Sizing.G_sOutletPressureUOM : clsGlobalVariables.Sizing.G_sInletPressureUOM;
-                double dMinControlled = MinBarG(arrControlled, sControlledUOM);
-                double dMaxControlled = MaxBarG(arrControlled, sControlledUOM);
+                double dMinControlled = BoundBarG(arrControlled, sControlledUOM, Math.Min);
+                double dMaxControlled = BoundBarG(arrControlled, sControlledUOM, Math.Max);
                 double dReductionRatio = arrInlet[0] / arrOutlet[2];
 
                 int iFluidType = 0;
