@@ -217,7 +217,9 @@ namespace Bratemex
                 if (double.TryParse(clsGlobalVariables.Sizing.G_sPipeSizeMax, out dPipeSizeId))
                     GetPipeSizeFromDatabase(ref dOutletFlange, ref sPipeSizeIn, ref dPipeSizeId);
 
-                string sWarning = _sizingParameters.FlowStateCondition == (int)Sizing_DataStructures.FlowStateCondition.Flashing ? "Flashing" : _sizingParameters.IsCavitation ? "Cavitation" : string.Empty;
+                string sFlashing = _sizingParameters.FlowStateCondition == (int)Sizing_DataStructures.FlowStateCondition.Flashing ? "Flashing" : string.Empty;
+                string sCavitation = _sizingParameters.IsCavitation ? "Cavitation" : string.Empty;
+                string sWarning = sFlashing != string.Empty ? sFlashing : sCavitation;
                 double dReductionRatio = CalculateReductionRatio(iIteration);
 
                 SetGlobal("Kv", GetRoundedText(_sizingParameters.Kv));
@@ -232,8 +234,8 @@ namespace Bratemex
                 SetGlobal("FlangeOutletVelocity", GetRoundedText(dValveOutletVelocity));
                 SetGlobal("InletFlangeDiameter", dInletFlange.ToString());
                 SetGlobal("OutletFlangeDiameter", dOutletFlange.ToString());
-                SetGlobal("Flashing", _sizingParameters.FlowStateCondition == (int)Sizing_DataStructures.FlowStateCondition.Flashing ? "Flashing" : string.Empty);
-                SetGlobal("Cavitation", _sizingParameters.IsCavitation ? "Cavitation" : string.Empty);
+                SetGlobal("Flashing", sFlashing);
+                SetGlobal("Cavitation", sCavitation);
                 SetGlobal("Warning", sWarning);
                 SetGlobal("ReductionRatio", dReductionRatio == 0 ? string.Empty : GetRoundedText(dReductionRatio));
                 SetGlobal("Laminar", _sizingParameters.RaynoldsNumber > 0 && _sizingParameters.RaynoldsNumber < 10000 ? "Laminar" : string.Empty);
