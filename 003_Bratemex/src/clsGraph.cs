@@ -12,7 +12,8 @@ namespace Bratemex
     class clsGraph
     {
         // Kv points of the curves in percent of Kvs; the graph marks the working range between
-        // the points 2 and 4 and labels the curves at point 3.
+        // the points 2 and 4 and labels the curves at point 3. The last point is Kvs itself, the
+        // key frmGraph looks the curves up by.
         private readonly double[] dPressRedPer = { 0, 10, 20, 40, 60, 80, 100 };
         private readonly double[] dBackPressPer = { 0, 10, 30, 50, 70, 90, 100 };
 
@@ -23,13 +24,13 @@ namespace Bratemex
         public void Calculate_BackPress_KvsPer(double dKvs, ref double[] dPerKvs)
         {
             for (int i = 0; i < dPerKvs.Length; i++)
-                dPerKvs[i] = dKvs * dBackPressPer[i] / 100;
+                dPerKvs[i] = dBackPressPer[i] == 100 ? dKvs : dKvs * dBackPressPer[i] / 100;
         }
 
         public void Calculate_PressRed_KvsPer(double dKvs, ref double[] dPerKvs)
         {
             for (int i = 0; i < dPerKvs.Length; i++)
-                dPerKvs[i] = dKvs * dPressRedPer[i] / 100;
+                dPerKvs[i] = dPressRedPer[i] == 100 ? dKvs : dKvs * dPressRedPer[i] / 100;
         }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace Bratemex
         public static string[] CalculationUoms;
         public static double max = 0;
 
-        frmSizingSelection objfrmSizingSelection = new frmSizingSelection();
+        frmSizingSelection objfrmSizingSelection = clsObjectClass.objfrmSizingSelection;
 
         public frmSafetyValve()
         {

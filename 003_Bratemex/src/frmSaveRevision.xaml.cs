@@ -15,6 +15,8 @@ namespace Bratemex
             InitializeComponent();
             tblockQuest.Text = string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resWant2SaveChange, clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
             chboxSaveAsRev.Content = LanguageResources.Resource.resSaveAsRevision;
+            btnYes.Content = LanguageResources.Resource.resYes;
+            btnNo.Content = LanguageResources.Resource.resNo;
             dtpkrQuoteDate.SelectedDate = DateTime.Now;
         }
 

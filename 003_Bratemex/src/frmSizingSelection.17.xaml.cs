@@ -172,7 +172,7 @@ namespace Bratemex
                         {
                             if (IscustVelocityLimit[0, 0] == "-1")
                                 SetVelocityLimit_ExpertMode(txtPipeSizeOrVelocity1, arrInletPressure);
-                            if (IscustVelocityLimit[0, 0] == "-1")
+                            if (IscustVelocityLimit[1, 0] == "-1")
                                 SetVelocityLimit_ExpertMode(txtPipeSizeOrVelocity3, arrOutletPressure);
                         }
                         #endregion

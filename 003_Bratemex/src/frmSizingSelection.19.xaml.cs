@@ -322,7 +322,7 @@ namespace Bratemex
                             isSat = false;
                             // When parsing fails, isTempFlg is cleared and no property
                             // recalculation happens. The text is still stored below.
-                            if (!double.TryParse(txtTemperature1.Text, out dbTemp))
+                            if (!double.TryParse(txtTemperature3.Text, out dbTemp))
                             {
                                 isTempFlg = false;
                             }

@@ -316,9 +316,8 @@ namespace Bratemex
                     {
                         lblCNCMessage.Visibility = System.Windows.Visibility.Visible;
                     }
-                    // Looks for the text of the choked flow-state name in each slot of the three
-                    // rows.
-                    if (strarrMinValue[i].Contains(QuaroDor.Sizing_DataStructures.FlowStateCondition.critical.ToString()) || strarrNormValue[i].Contains(QuaroDor.Sizing_DataStructures.FlowStateCondition.critical.ToString()) || strarrMaxValue[i].Contains(QuaroDor.Sizing_DataStructures.FlowStateCondition.critical.ToString()))
+                    // Looks for the flashing warning text in each slot of the three rows.
+                    if (strarrMinValue[i].Contains(QuaroDor.Sizing_DataStructures.FlowStateCondition.Flashing.ToString()) || strarrNormValue[i].Contains(QuaroDor.Sizing_DataStructures.FlowStateCondition.Flashing.ToString()) || strarrMaxValue[i].Contains(QuaroDor.Sizing_DataStructures.FlowStateCondition.Flashing.ToString()))
                     {
                         lblFlashingMessage.Visibility = System.Windows.Visibility.Visible;
                     }

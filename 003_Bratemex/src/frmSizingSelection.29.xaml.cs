@@ -377,7 +377,7 @@ namespace Bratemex
                 Stretch = Stretch.None,
                 TileMode = TileMode.None
             };
-
+            EnableDisableNextPrev();
         }
 
         /// <summary>

@@ -213,8 +213,24 @@ namespace Bratemex
 
         }
 
+        /// <summary>
+        /// Next and Previous show for a project whose line items are listed one a line (without
+        /// all revisions); each is enabled while the list holds a line after or before the
+        /// selected one.
+        /// </summary>
         private void EnableDisableNextPrev()
         {
+            Visibility visNextPrev = Visibility.Hidden;
+            btnNextB.IsEnabled = btnPrevious.IsEnabled = false;
+            if (clsGlobalVariables.objclsGlobalVariables.G_sProjectName != "" && !clsGlobalVariables.objclsGlobalVariables.bQuickSizing && chkShowAllRev.IsChecked == false
+                && cboLineItemList.SelectedValue != null && cboLineItemList.ItemsSource is DataView && ((DataView)cboLineItemList.ItemsSource).Table.Columns.Contains("LineIDTemp"))
+            {
+                DataTable dtComboContent = ((DataView)cboLineItemList.ItemsSource).Table;
+                visNextPrev = Visibility.Visible;
+                btnNextB.IsEnabled = dtComboContent.Select("LineIDTemp > " + cboLineItemList.SelectedValue.ToString()).Length > 0;
+                btnPrevious.IsEnabled = dtComboContent.Select("LineIDTemp < " + cboLineItemList.SelectedValue.ToString()).Length > 0;
+            }
+            btnNextB.Visibility = btnPrevious.Visibility = visNextPrev;
         }
 
         private void SetLineItemListComboForAdd()

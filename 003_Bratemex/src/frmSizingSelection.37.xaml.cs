@@ -888,6 +888,7 @@ namespace Bratemex
                 {
                     SGlobal.clsGlobalVariables.objclsGlobalVariables.bSavedAsRevision = false;
                 }
+                EnableDisableNextPrev();
             }
             catch (Exception ex)
             {

@@ -60,12 +60,16 @@ namespace Bratemex
 
         /// <summary>
         /// Shows a limit in m/s in the box in the selected velocity unit and keeps it in
-        /// arrVelocityLimit: row 0 for the inlet box, row 2 for the outlet box.
+        /// arrVelocityLimit: row 0 for the inlet box, row 2 for the outlet box. A limit the user
+        /// typed (IscustVelocityLimit "0") stays.
         /// </summary>
         private void ShowVelocityLimit(TextBox txtBox, double dLimit)
         {
             string sUOM = cboVelocityOrPipeSizeUOM.SelectedValue == null ? "m/s" : cboVelocityOrPipeSizeUOM.SelectedValue.ToString();
             int iRow = txtBox == txtPipeSizeOrVelocity1 ? 0 : 2;
+            if (IscustVelocityLimit[iRow / 2, 0] == "0" && txtBox.Text != "")
+                return;
+            IscustVelocityLimit[iRow / 2, 0] = "-1";
             arrVelocityLimit[iRow, 0] = txtBox.Text = Math.Round(objUnitconv.convertVelocityFromMetric(dLimit, sUOM), 4).ToString();
             arrVelocityLimit[iRow, 1] = sUOM;
         }
@@ -168,6 +172,7 @@ namespace Bratemex
             objfrmReport.Owner = this;
             objfrmReport.bIsCallFromReportForm = true;
             objfrmReport.btnSavePDF_Click(mnuReport, e);
+            objfrmReport.Close();
         }
 
         #endregion
@@ -175,85 +180,154 @@ namespace Bratemex
         #region Results of one operating point
 
         /// <summary>
-        /// Resets the sizing structures before an operating point is calculated.
+        /// Resets what the previous operating point computed before the next one is calculated.
+        /// The flow type that the unit handlers keep in _sizingDataFromDatabase stays.
         /// </summary>
         private void ClearPreviousData()
         {
+            string sFlowType = _sizingDataFromDatabase.flowType;
             _sizingDataFromUserInput = new Sizing_DataStructures.sizingDataFromUserInput();
             _sizingDataFromDatabase = new Sizing_DataStructures.sizingDataFromDatabase();
+            _sizingDataFromDatabase.flowType = sFlowType;
             _sizingParameters = new Sizing_DataStructures.sizingParameters();
+        }
+
+        /// <summary>
+        /// A velocity of the results grid; "CNC*" when it could not be calculated.
+        /// </summary>
+        private string GetVelocityText(double dVelocity)
+        {
+            return dVelocity == 0 ? "CNC*" : GetRoundedText(dVelocity);
         }
 
         /// <summary>
         /// Turns the results of operating point iIteration (1 Min, 2 Norm, 3 Max) into the nine
         /// values of the results grid, in the order of Calculation, and stores them in the
         /// Sizing globals of that point and in arrKvs. A point not calculated gives empty values.
+        /// The flow regime text of the point is the one the sizing library wrote.
         /// </summary>
         private void SetCalculatedValues(ref string[] arrValues, bool bCalculated, int iIteration)
         {
             arrValues = new string[] { "", "", "", "", "", "", "", "", "" };
-            string sSuffix = new string[] { "Min", "Norm", "Max" }[iIteration - 1];
-            Action<string, string> SetGlobal = (sName, sValue) => typeof(clsGlobalVariables.Sizing).GetField("G_s" + sName + sSuffix).SetValue(null, sValue);
-            if (!bCalculated)
-                return;
-            try
+            string sKv = "", sKvs = "", sCv = "", sCvs = "", sNoise = "", sInletVelocity = "", sOutletVelocity = "";
+            string sFlangeInletVelocity = "", sFlangeOutletVelocity = "", sInletFlange = "", sOutletFlange = "";
+            string sFlashing = "", sCavitation = "", sWarning = "", sReductionRatio = "";
+            double dKvs = 0;
+            if (bCalculated)
             {
-                bool bIsLiquid = clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Liquid.ToString()
-                    || clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Water.ToString();
-                double dKvs = _sizingParameters.Kv * 1.3;
-                double dNoise = bIsLiquid ? _sizingParameters.Lp : _sizingParameters.SL;
-                arrKvs[iIteration - 1] = dKvs;
+                try
+                {
+                    bool bIsLiquid = clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Liquid.ToString()
+                        || clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Water.ToString();
+                    dKvs = _sizingParameters.Kv * 1.3;
+                    double dNoise = bIsLiquid ? _sizingParameters.Lp : _sizingParameters.Noise;
 
-                // Velocities in the valve follow from the pipe velocities by the ratio of the areas.
-                double dValveInletDia = _sizingParameters.ValveInletDia_InStandardUnit;
-                double dValveOutletDia = _sizingParameters.ValveOutletDia_InStandardUnit != 0 ? _sizingParameters.ValveOutletDia_InStandardUnit : dValveInletDia;
-                double dValveInletVelocity = dValveInletDia == 0 ? 0 : _sizingParameters.InletVelocity * Math.Pow(_sizingParameters.InletPipeDia_MM / dValveInletDia, 2);
-                double dValveOutletVelocity = dValveOutletDia == 0 ? 0 : _sizingParameters.OutletVelocity * Math.Pow(_sizingParameters.OutletPipeDia_MM / dValveOutletDia, 2);
+                    // Velocities in the valve follow from the pipe velocities by the ratio of the areas.
+                    double dValveInletDia = _sizingParameters.ValveInletDia_InStandardUnit;
+                    double dValveOutletDia = _sizingParameters.ValveOutletDia_InStandardUnit != 0 ? _sizingParameters.ValveOutletDia_InStandardUnit : dValveInletDia;
+                    double dValveInletVelocity = dValveInletDia == 0 ? 0 : _sizingParameters.InletVelocity * Math.Pow(_sizingParameters.InletPipeDia_MM / dValveInletDia, 2);
+                    double dValveOutletVelocity = dValveOutletDia == 0 ? 0 : _sizingParameters.OutletVelocity * Math.Pow(_sizingParameters.OutletPipeDia_MM / dValveOutletDia, 2);
 
-                double dInletFlange = 0, dOutletFlange = 0, dPipeSizeId;
-                string sPipeSizeIn = string.Empty;
-                if (double.TryParse(clsGlobalVariables.Sizing.G_sPipeSizeMin, out dPipeSizeId))
-                    GetPipeSizeFromDatabase(ref dInletFlange, ref sPipeSizeIn, ref dPipeSizeId);
-                if (double.TryParse(clsGlobalVariables.Sizing.G_sPipeSizeMax, out dPipeSizeId))
-                    GetPipeSizeFromDatabase(ref dOutletFlange, ref sPipeSizeIn, ref dPipeSizeId);
+                    double dInletFlange = 0, dOutletFlange = 0, dPipeSizeId;
+                    string sPipeSizeIn = string.Empty;
+                    if (double.TryParse(clsGlobalVariables.Sizing.G_sPipeSizeMin, out dPipeSizeId))
+                        GetPipeSizeFromDatabase(ref dInletFlange, ref sPipeSizeIn, ref dPipeSizeId);
+                    if (double.TryParse(clsGlobalVariables.Sizing.G_sPipeSizeMax, out dPipeSizeId))
+                        GetPipeSizeFromDatabase(ref dOutletFlange, ref sPipeSizeIn, ref dPipeSizeId);
 
-                string sFlashing = _sizingParameters.FlowStateCondition == (int)Sizing_DataStructures.FlowStateCondition.Flashing ? "Flashing" : string.Empty;
-                string sCavitation = _sizingParameters.IsCavitation ? "Cavitation" : string.Empty;
-                string sWarning = sFlashing != string.Empty ? sFlashing : sCavitation;
-                double dReductionRatio = CalculateReductionRatio(iIteration);
+                    sFlashing = _sizingParameters.FlowStateCondition == (int)Sizing_DataStructures.FlowStateCondition.Flashing ? "Flashing" : string.Empty;
+                    sCavitation = _sizingParameters.IsCavitation ? "Cavitation" : string.Empty;
+                    sWarning = sFlashing != string.Empty ? sFlashing : sCavitation;
+                    double dReductionRatio = CalculateReductionRatio(iIteration);
 
-                SetGlobal("Kv", GetRoundedText(_sizingParameters.Kv));
-                SetGlobal("Kvs", GetRoundedText(dKvs));
-                SetGlobal("Cv", GetRoundedText(_sizingParameters.Cv));
-                string sCvs = GetRoundedText(objUnitconv.convertKvToCv(dKvs, "Cv"));
-                SetGlobal("Cvs", sCvs);
-                SetGlobal("Noise", Math.Round(dNoise).ToString());
-                SetGlobal("InletVelocity", GetRoundedText(_sizingParameters.InletVelocity));
-                SetGlobal("OutletVelocity", GetRoundedText(_sizingParameters.OutletVelocity));
-                SetGlobal("FlangeInletVelocity", GetRoundedText(dValveInletVelocity));
-                SetGlobal("FlangeOutletVelocity", GetRoundedText(dValveOutletVelocity));
-                SetGlobal("InletFlangeDiameter", dInletFlange.ToString());
-                SetGlobal("OutletFlangeDiameter", dOutletFlange.ToString());
-                SetGlobal("Flashing", sFlashing);
-                SetGlobal("Cavitation", sCavitation);
-                SetGlobal("Warning", sWarning);
-                SetGlobal("ReductionRatio", dReductionRatio == 0 ? string.Empty : GetRoundedText(dReductionRatio));
-                SetGlobal("Laminar", _sizingParameters.RaynoldsNumber > 0 && _sizingParameters.RaynoldsNumber < 10000 ? "Laminar" : string.Empty);
+                    sKv = GetRoundedText(_sizingParameters.Kv);
+                    sKvs = GetRoundedText(dKvs);
+                    sCv = GetRoundedText(_sizingParameters.Cv);
+                    sCvs = GetRoundedText(objUnitconv.convertKvToCv(dKvs, "Cv"));
+                    sNoise = Math.Round(dNoise).ToString();
+                    sInletVelocity = GetRoundedText(_sizingParameters.InletVelocity);
+                    sOutletVelocity = GetRoundedText(_sizingParameters.OutletVelocity);
+                    sFlangeInletVelocity = GetRoundedText(dValveInletVelocity);
+                    sFlangeOutletVelocity = GetRoundedText(dValveOutletVelocity);
+                    sInletFlange = dInletFlange == 0 ? string.Empty : dInletFlange.ToString();
+                    sOutletFlange = dOutletFlange == 0 ? string.Empty : dOutletFlange.ToString();
+                    sReductionRatio = dReductionRatio == 0 ? string.Empty : GetRoundedText(dReductionRatio);
 
-                Func<double, string> VelocityText = dVelocity => dVelocity == 0 ? "CNC*" : GetRoundedText(dVelocity);
-                arrValues[0] = VelocityText(_sizingParameters.InletVelocity) + "/" + VelocityText(_sizingParameters.OutletVelocity);
-                arrValues[1] = GetRoundedText(_sizingParameters.Kv);
-                arrValues[2] = GetRoundedText(dKvs);
-                arrValues[3] = sCvs;
-                arrValues[4] = dNoise < 70 ? "< 70" : Math.Round(dNoise).ToString();
-                arrValues[5] = dInletFlange == 0 ? string.Empty : clsObjectClass.objclquaroDorSelection.GetFlangeSize_mmAndInches(dInletFlange) + "/" + clsObjectClass.objclquaroDorSelection.GetFlangeSize_mmAndInches(dOutletFlange);
-                arrValues[6] = VelocityText(dValveInletVelocity) + "/" + VelocityText(dValveOutletVelocity);
-                arrValues[7] = dReductionRatio == 0 ? string.Empty : GetRoundedText(dReductionRatio);
-                arrValues[8] = sWarning;
+                    arrValues[0] = GetVelocityText(_sizingParameters.InletVelocity) + "/" + GetVelocityText(_sizingParameters.OutletVelocity);
+                    arrValues[1] = sKv;
+                    arrValues[2] = sKvs;
+                    arrValues[3] = sCvs;
+                    arrValues[4] = dNoise < 70 ? "< 70" : sNoise;
+                    arrValues[5] = dInletFlange == 0 ? string.Empty : clsObjectClass.objclquaroDorSelection.GetFlangeSize_mmAndInches(dInletFlange) + "/" + clsObjectClass.objclquaroDorSelection.GetFlangeSize_mmAndInches(dOutletFlange);
+                    arrValues[6] = GetVelocityText(dValveInletVelocity) + "/" + GetVelocityText(dValveOutletVelocity);
+                    arrValues[7] = sReductionRatio;
+                    arrValues[8] = sWarning;
+                }
+                catch (Exception ex)
+                {
+                    frmMessageBox.ShowMsg(ex.ToString(), "Sizing Selection Error", frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Error, true);
+                }
             }
-            catch (Exception ex)
+            arrKvs[iIteration - 1] = dKvs;
+            if (iIteration == 1)
             {
-                frmMessageBox.ShowMsg(ex.ToString(), "Sizing Selection Error", frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Error, true);
+                clsGlobalVariables.Sizing.G_sKvMin = sKv;
+                clsGlobalVariables.Sizing.G_sKvsMin = sKvs;
+                clsGlobalVariables.Sizing.G_sCvMin = sCv;
+                clsGlobalVariables.Sizing.G_sCvsMin = sCvs;
+                clsGlobalVariables.Sizing.G_sNoiseMin = clsGlobalVariables.Sizing.G_sNoiseMinValue = sNoise;
+                clsGlobalVariables.Sizing.G_sInletVelocityMin = sInletVelocity;
+                clsGlobalVariables.Sizing.G_sOutletVelocityMin = sOutletVelocity;
+                clsGlobalVariables.Sizing.G_sFlangeInletVelocityMin = sFlangeInletVelocity;
+                clsGlobalVariables.Sizing.G_sFlangeOutletVelocityMin = sFlangeOutletVelocity;
+                clsGlobalVariables.Sizing.G_sInletFlangeDiameterMin = sInletFlange;
+                clsGlobalVariables.Sizing.G_sOutletFlangeDiameterMin = sOutletFlange;
+                clsGlobalVariables.Sizing.G_sFlashingMin = sFlashing;
+                clsGlobalVariables.Sizing.G_sCavitationMin = sCavitation;
+                clsGlobalVariables.Sizing.G_sWarningMin = sWarning;
+                clsGlobalVariables.Sizing.G_sReductionRatioMin = sReductionRatio;
+                if (!bCalculated)
+                    clsGlobalVariables.Sizing.G_sLaminarMin = string.Empty;
+            }
+            else if (iIteration == 2)
+            {
+                clsGlobalVariables.Sizing.G_sKvNorm = sKv;
+                clsGlobalVariables.Sizing.G_sKvsNorm = sKvs;
+                clsGlobalVariables.Sizing.G_sCvNorm = sCv;
+                clsGlobalVariables.Sizing.G_sCvsNorm = sCvs;
+                clsGlobalVariables.Sizing.G_sNoiseNorm = clsGlobalVariables.Sizing.G_sNoiseNormValue = sNoise;
+                clsGlobalVariables.Sizing.G_sInletVelocityNorm = sInletVelocity;
+                clsGlobalVariables.Sizing.G_sOutletVelocityNorm = sOutletVelocity;
+                clsGlobalVariables.Sizing.G_sFlangeInletVelocityNorm = sFlangeInletVelocity;
+                clsGlobalVariables.Sizing.G_sFlangeOutletVelocityNorm = sFlangeOutletVelocity;
+                clsGlobalVariables.Sizing.G_sInletFlangeDiameterNorm = sInletFlange;
+                clsGlobalVariables.Sizing.G_sOutletFlangeDiameterNorm = sOutletFlange;
+                clsGlobalVariables.Sizing.G_sFlashingNorm = sFlashing;
+                clsGlobalVariables.Sizing.G_sCavitationNorm = sCavitation;
+                clsGlobalVariables.Sizing.G_sWarningNorm = sWarning;
+                clsGlobalVariables.Sizing.G_sReductionRatioNorm = sReductionRatio;
+                if (!bCalculated)
+                    clsGlobalVariables.Sizing.G_sLaminarNorm = string.Empty;
+            }
+            else
+            {
+                clsGlobalVariables.Sizing.G_sKvMax = sKv;
+                clsGlobalVariables.Sizing.G_sKvsMax = sKvs;
+                clsGlobalVariables.Sizing.G_sCvMax = sCv;
+                clsGlobalVariables.Sizing.G_sCvsMax = sCvs;
+                clsGlobalVariables.Sizing.G_sNoiseMax = clsGlobalVariables.Sizing.G_sNoiseMaxValue = sNoise;
+                clsGlobalVariables.Sizing.G_sInletVelocityMax = sInletVelocity;
+                clsGlobalVariables.Sizing.G_sOutletVelocityMax = sOutletVelocity;
+                clsGlobalVariables.Sizing.G_sFlangeInletVelocityMax = sFlangeInletVelocity;
+                clsGlobalVariables.Sizing.G_sFlangeOutletVelocityMax = sFlangeOutletVelocity;
+                clsGlobalVariables.Sizing.G_sInletFlangeDiameterMax = sInletFlange;
+                clsGlobalVariables.Sizing.G_sOutletFlangeDiameterMax = sOutletFlange;
+                clsGlobalVariables.Sizing.G_sFlashingMax = sFlashing;
+                clsGlobalVariables.Sizing.G_sCavitationMax = sCavitation;
+                clsGlobalVariables.Sizing.G_sWarningMax = sWarning;
+                clsGlobalVariables.Sizing.G_sReductionRatioMax = sReductionRatio;
+                if (!bCalculated)
+                    clsGlobalVariables.Sizing.G_sLaminarMax = string.Empty;
             }
         }
 
@@ -278,7 +352,6 @@ namespace Bratemex
                     return string.Empty;
 
                 clsGlobalVariables.objclsGlobalVariables.ResetMachineCurrentCulture();
-                Func<string, double> ToNumber = sValue => sValue == null || sValue.Trim() == string.Empty ? double.NaN : Convert.ToDouble(sValue.Replace("(Sat)", ""));
                 double[] arrInlet = { ToNumber(clsGlobalVariables.Sizing.G_sInletPressureMin), ToNumber(clsGlobalVariables.Sizing.G_sInletPressureNorm), ToNumber(clsGlobalVariables.Sizing.G_sInletPressureMax) };
                 double[] arrOutlet = { ToNumber(clsGlobalVariables.Sizing.G_sOutletPressureMin), ToNumber(clsGlobalVariables.Sizing.G_sOutletPressureNorm), ToNumber(clsGlobalVariables.Sizing.G_sOutletPressureMax) };
                 double[] arrTemperature = { ToNumber(clsGlobalVariables.Sizing.G_sTemperatureMin), ToNumber(clsGlobalVariables.Sizing.G_sTemperatureNorm), ToNumber(clsGlobalVariables.Sizing.G_sTemperatureMax) };
@@ -292,22 +365,13 @@ namespace Bratemex
                 if (dKvs == 0)
                     return string.Empty;
 
-                // The smallest or largest pressure entered, in bar g; 0 when none is.
-                Func<double[], string, Func<double, double, double>, double> BoundBarG = (arr, sUOM, Pick) =>
-                {
-                    double d = double.NaN;
-                    foreach (double v in arr)
-                        if (!double.IsNaN(v))
-                            d = double.IsNaN(d) ? v : Pick(d, v);
-                    return double.IsNaN(d) ? 0 : Math.Round(ConvertPressure(d, sUOM, "bar g"), 5);
-                };
-                double dMaxInlet = BoundBarG(arrInlet, clsGlobalVariables.Sizing.G_sInletPressureUOM, Math.Max);
+                double dMaxInlet = GetPressureBoundBarG(arrInlet, clsGlobalVariables.Sizing.G_sInletPressureUOM, true);
                 // The set range of a pressure reducing valve must cover the outlet pressures, that
                 // of a back pressure regulator the inlet pressures.
                 double[] arrControlled = bIsPressureReducing ? arrOutlet : arrInlet;
                 string sControlledUOM = bIsPressureReducing ? clsGlobalVariables.Sizing.G_sOutletPressureUOM : clsGlobalVariables.Sizing.G_sInletPressureUOM;
-                double dMinControlled = BoundBarG(arrControlled, sControlledUOM, Math.Min);
-                double dMaxControlled = BoundBarG(arrControlled, sControlledUOM, Math.Max);
+                double dMinControlled = GetPressureBoundBarG(arrControlled, sControlledUOM, false);
+                double dMaxControlled = GetPressureBoundBarG(arrControlled, sControlledUOM, true);
                 double dReductionRatio = arrInlet[0] / arrOutlet[2];
 
                 int iFluidType = 0;
@@ -392,6 +456,28 @@ namespace Bratemex
         }
 
         /// <summary>
+        /// A number entered as text, without a "(Sat)" mark; NaN when the text is empty.
+        /// </summary>
+        private static double ToNumber(string sValue)
+        {
+            return sValue == null || sValue.Trim() == string.Empty ? double.NaN : Convert.ToDouble(sValue.Replace("(Sat)", ""));
+        }
+
+        /// <summary>
+        /// The largest (bMax) or smallest pressure entered, in bar g; 0 when none is.
+        /// </summary>
+        private double GetPressureBoundBarG(double[] arrPressure, string sUOM, bool bMax)
+        {
+            double dBound = double.NaN;
+            foreach (double dPressure in arrPressure)
+            {
+                if (!double.IsNaN(dPressure) && (double.IsNaN(dBound) || (bMax ? dPressure > dBound : dPressure < dBound)))
+                    dBound = dPressure;
+            }
+            return double.IsNaN(dBound) ? 0 : Math.Round(ConvertPressure(dBound, sUOM, "bar g"), 5);
+        }
+
+        /// <summary>
         /// Binds a valve finder combo to a table whose first column is shown and whose second
         /// column is the value, with "All" (value "0") as the first entry.
         /// </summary>
@@ -430,7 +516,8 @@ namespace Bratemex
         }
 
         /// <summary>
-        /// Selects the saved article below a type node, opening the article group that holds it.
+        /// Selects the saved article below a type node, opening the article group that holds it,
+        /// and restores the article's data, which the selection handler skips while loading.
         /// </summary>
         private void SetTreeviewArticleItem(TreeViewItem trvType)
         {
@@ -445,6 +532,7 @@ namespace Bratemex
                     {
                         trvArticleGroup.IsExpanded = true;
                         trvArticle.IsSelected = true;
+                        SetArticleData(sArticle);
                     }
                 }
             }

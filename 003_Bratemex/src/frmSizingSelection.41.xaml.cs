@@ -25,11 +25,14 @@ namespace Bratemex
             try
             {
                 InitializeObjects();
-                int iMode = clsGlobalVariables.UserPreferances.Instance().iApplModeID;
+                clsObjectClass.objclquaroDorSelection.PopProjectMode(cboProjectMode);
+                int iMode = 0;
+                int.TryParse(clsGlobalVariables.UserPreferances.Instance().sApplicationModeID, out iMode);
                 cboProjectMode.SelectedValue = iMode >= 1 && iMode <= 3 ? iMode : clsGlobalVariables.G_iProjectMode;
                 SetMode();
                 SetButtonBackgroundOnLoad();
                 SetInitialLineItemList();
+                EnableDisableNextPrev();
                 bIsDataLoaded = true;
             }
             catch (Exception ex)
@@ -46,20 +49,7 @@ namespace Bratemex
             try
             {
                 if (clsGlobalVariables.objclsGlobalVariables.G_bIsDataChanged && clsGlobalVariables.objclsGlobalVariables.G_sProjectName != "")
-                {
-                    if (clsObjectClass.objclsSaveData == null)
-                        clsObjectClass.clsSaveData_Instance();
-                    if (clsObjectClass.objclsSaveData.IsLineItemExist("sizing"))
-                    {
-                        frmSaveRevision objfrmSaveRevision = new frmSaveRevision();
-                        objfrmSaveRevision.Owner = this;
-                        objfrmSaveRevision.ShowDialog();
-                    }
-                    else if (frmMessageBox.ShowMsg(string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resWant2SaveChange, clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol), "ValvePilot", frmMessageBox.MessageBoxButtons.YesNo, frmMessageBox.MessageBoxIcons.Question) == System.Windows.Forms.DialogResult.Yes)
-                    {
-                        clsObjectClass.objclsSaveData.SaveLineItem();
-                    }
-                }
+                    OfferToSaveLineItem(LanguageResources.Resource.resWant2SaveChange);
                 if (clsGlobalVariables.objclsGlobalVariables.sProjectFilePath != null)
                     clsObjectClass.objCommon.UnlockProject(clsGlobalVariables.objclsGlobalVariables.sProjectFilePath);
             }
@@ -67,6 +57,33 @@ namespace Bratemex
             {
                 frmMessageBox.ShowMsg(ex.ToString(), "Sizing Selection Error", frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Error, true);
             }
+        }
+
+        /// <summary>
+        /// Offers to save the changed line item: through the revision dialog when the line item is
+        /// saved already, else with the Yes/No question sQuestion.
+        /// </summary>
+        private void OfferToSaveLineItem(string sQuestion)
+        {
+            clsObjectClass.clsSaveData_Instance();
+            if (clsObjectClass.objclsSaveData.IsLineItemExist("sizing"))
+            {
+                frmSaveRevision objfrmSaveRevision = new frmSaveRevision();
+                objfrmSaveRevision.Owner = this;
+                objfrmSaveRevision.ShowDialog();
+            }
+            else if (frmMessageBox.ShowMsg(string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, sQuestion, clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol), "ValvePilot", frmMessageBox.MessageBoxButtons.YesNo, frmMessageBox.MessageBoxIcons.Question) == System.Windows.Forms.DialogResult.Yes)
+            {
+                clsObjectClass.objclsSaveData.SaveLineItem();
+            }
+        }
+
+        /// <summary>
+        /// Closing the main window ends the program, whatever other windows are still open.
+        /// </summary>
+        private void Window_Closed(object sender, EventArgs e)
+        {
+            Application.Current.Shutdown();
         }
 
         private void mnuExit_Click(object sender, RoutedEventArgs e)
@@ -93,7 +110,7 @@ namespace Bratemex
             if (bInInitializeComponent || comboConn.SelectedValue == null)
                 return;
             clsGlobalVariables.ValveFinder.Instance().sCategories = comboConn.SelectedValue.ToString();
-            clsGlobalVariables.ValveFinder.Instance().sConnection = comboConn.Text;
+            clsGlobalVariables.ValveFinder.Instance().sConnection = ((DataRowView)comboConn.SelectedItem)[0].ToString();
             string sSql = BuildRuleQ();
             if (sSql != string.Empty)
                 popElastomers(sSql);
@@ -101,18 +118,17 @@ namespace Bratemex
 
         private void comboElasto_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (bInInitializeComponent || comboElasto.SelectedValue == null)
+            if (bInInitializeComponent || bElast || comboElasto.SelectedValue == null)
                 return;
-            clsGlobalVariables.ValveFinder.Instance().sElastomers = comboElasto.SelectedValue.ToString() == "0" ? comboElasto.Text : comboElasto.SelectedValue.ToString();
+            clsGlobalVariables.ValveFinder.Instance().sElastomers = comboElasto.SelectedValue.ToString() == "0" ? ((DataRowView)comboElasto.SelectedItem)[0].ToString() : comboElasto.SelectedValue.ToString();
             string sSql = BuildRuleQ();
             if (sSql != string.Empty)
                 popType(sSql);
         }
 
         /// <summary>
-        /// A type node selects the type; an article node selects the article and takes its Kvs,
-        /// pressures, rating, size and temperature limit from the valve finder data into
-        /// ValveFinder and the globals that the pressure loss, graph, PED and report windows read.
+        /// A type node selects the type; an article node selects the article and sizes again with
+        /// its valve size.
         /// </summary>
         private void TreeViewApplicationType_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
@@ -121,56 +137,18 @@ namespace Bratemex
                 return;
             try
             {
-                clsGlobalVariables.ValveFinder objValveFinder = clsGlobalVariables.ValveFinder.Instance();
                 if (trvSelected.Parent == TreeViewApplicationType)
                 {
-                    objValveFinder.sType = trvSelected.Header.ToString();
+                    clsGlobalVariables.ValveFinder.Instance().sType = trvSelected.Header.ToString();
                     return;
                 }
                 if (trvSelected.Items.Count > 0)
                     return;
                 string sArticle = trvSelected.Header.ToString();
-                sArticle = sArticle.Substring(0, sArticle.LastIndexOf(" (") < 0 ? sArticle.Length : sArticle.LastIndexOf(" ("));
-
-                DataTable dtArticle = new DataTable();
-                using (OleDbConnection conn = new OleDbConnection(clsGlobalVariables.objclsGlobalVariables.sInputConnString))
-                using (OleDbDataAdapter da = new OleDbDataAdapter("SELECT * FROM VeriantGenerator_Data WHERE Article = ?", conn))
-                {
-                    da.SelectCommand.Parameters.AddWithValue("@Article", sArticle);
-                    da.Fill(dtArticle);
-                }
-                if (dtArticle.Rows.Count == 0)
-                    return;
-                DataRow drArticle = dtArticle.Rows[0];
-                Func<string, double> Value = sColumn =>
-                {
-                    double dValue;
-                    string sValue = drArticle[sColumn].ToString();
-                    if (sValue == "-9999" && dtArticle.Columns.Contains(sColumn + "_Sonder"))
-                        sValue = drArticle[sColumn + "_Sonder"].ToString();
-                    return double.TryParse(sValue.Replace(",", "."), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out dValue) && dValue > 0 ? dValue : 0;
-                };
-
-                objValveFinder.sArticle = objValveFinder.sSelectedArticle = sArticle;
-                objValveFinder.dVfKvs = Value("Kvs_Value");
-                objValveFinder.dInletPressuer = Value("Inlet_Pressure");
-                objValveFinder.dOutletPressuer = Value("Outlet_Pressure");
-                objValveFinder.dPressRetingInOutMax = Math.Max(Value("Pressure_Rating_Inlet"), Value("Pressure_Ratingl_Outlet"));
-                objValveFinder.dMaxValvePressuer = Value("Max_Permitted_OutIn_Pres");
-                objValveFinder.dMaxTemp = Value("ART_TMAX");
-                objValveFinder.dReductionRatio = Value("ReductionRatio");
-                objValveFinder.iValveSize = (int)Value("ValveSize_mm");
-                objValveFinder.sArticleDescription = drArticle["Description"].ToString();
-                objValveFinder.sArtDescKvs = drArticle["Description"].ToString() + " Kvs " + objValveFinder.dVfKvs;
-
-                clsGlobalVariables.objclsGlobalVariables.G_dValveKvs = objValveFinder.dVfKvs;
-                clsGlobalVariables.objclsGlobalVariables.G_dValveInletPres = objValveFinder.dInletPressuer;
-                clsGlobalVariables.objclsGlobalVariables.G_dValveOutletPres = objValveFinder.dOutletPressuer;
-
-                System.Windows.Forms.RichTextBox rTextBox = new System.Windows.Forms.RichTextBox();
-                rTextBox.Rtf = drArticle["Article_Text_Eng"].ToString().StartsWith("{\\rtf") ? drArticle["Article_Text_Eng"].ToString() : null;
-                txtArtDescription.Text = rTextBox.Rtf == null ? drArticle["Article_Text_Eng"].ToString() : rTextBox.Text;
+                SetArticleData(sArticle.Substring(0, sArticle.LastIndexOf(" (") < 0 ? sArticle.Length : sArticle.LastIndexOf(" (")));
                 clsGlobalVariables.objclsGlobalVariables.G_bIsDataChanged = true;
+                bIsArticleSelected = true;
+                CalculateSizing();
             }
             catch (Exception ex)
             {
@@ -179,12 +157,73 @@ namespace Bratemex
         }
 
         /// <summary>
+        /// Takes the article's Kvs, pressures, rating, size and temperature limit from the valve
+        /// finder data into ValveFinder and the globals that the pressure loss, graph, PED and
+        /// report windows read, and shows the buttons of the windows that apply to it: the graph
+        /// for a set range, the pressure loss for an inlet pressure, the safety valve behind a
+        /// pressure reducing valve.
+        /// </summary>
+        private void SetArticleData(string sArticle)
+        {
+            DataTable dtArticle = new DataTable();
+            using (OleDbConnection conn = new OleDbConnection(clsGlobalVariables.objclsGlobalVariables.sInputConnString))
+            using (OleDbDataAdapter da = new OleDbDataAdapter("SELECT * FROM VeriantGenerator_Data WHERE Article = ?", conn))
+            {
+                da.SelectCommand.Parameters.AddWithValue("@Article", sArticle);
+                da.Fill(dtArticle);
+            }
+            if (dtArticle.Rows.Count == 0)
+                return;
+            DataRow drArticle = dtArticle.Rows[0];
+            clsGlobalVariables.ValveFinder objValveFinder = clsGlobalVariables.ValveFinder.Instance();
+            objValveFinder.sArticle = objValveFinder.sSelectedArticle = sArticle;
+            objValveFinder.dVfKvs = GetArticleValue(drArticle, "Kvs_Value");
+            objValveFinder.dInletPressuer = GetArticleValue(drArticle, "Inlet_Pressure");
+            objValveFinder.dOutletPressuer = GetArticleValue(drArticle, "Outlet_Pressure");
+            objValveFinder.dPressRetingInOutMax = Math.Max(GetArticleValue(drArticle, "Pressure_Rating_Inlet"), GetArticleValue(drArticle, "Pressure_Ratingl_Outlet"));
+            objValveFinder.dMaxValvePressuer = GetArticleValue(drArticle, "Max_Permitted_OutIn_Pres");
+            objValveFinder.dMaxTemp = GetArticleValue(drArticle, "ART_TMAX");
+            objValveFinder.dReductionRatio = GetArticleValue(drArticle, "ReductionRatio");
+            objValveFinder.iValveSize = (int)GetArticleValue(drArticle, "ValveSize_mm");
+            objValveFinder.sArticleDescription = drArticle["Description"].ToString();
+            objValveFinder.sArtDescKvs = drArticle["Description"].ToString() + " Kvs " + objValveFinder.dVfKvs;
+
+            clsGlobalVariables.objclsGlobalVariables.G_dValveKvs = objValveFinder.dVfKvs;
+            clsGlobalVariables.objclsGlobalVariables.G_dValveInletPres = objValveFinder.dInletPressuer;
+            clsGlobalVariables.objclsGlobalVariables.G_dValveOutletPres = objValveFinder.dOutletPressuer;
+
+            System.Windows.Forms.RichTextBox rTextBox = new System.Windows.Forms.RichTextBox();
+            rTextBox.Rtf = drArticle["Article_Text_Eng"].ToString().StartsWith("{\\rtf") ? drArticle["Article_Text_Eng"].ToString() : null;
+            txtArtDescription.Text = rTextBox.Rtf == null ? drArticle["Article_Text_Eng"].ToString() : rTextBox.Text;
+
+            btnGraph.Visibility = objValveFinder.dVfKvs != 0 && objValveFinder.dInletPressuer != 0 && objValveFinder.dOutletPressuer != 0 ? Visibility.Visible : Visibility.Hidden;
+            btnPressureLoss.Visibility = objValveFinder.dInletPressuer != 0 ? Visibility.Visible : Visibility.Hidden;
+            btnSafetyValve.Visibility = objValveFinder.iRegulatorType == (int)clsGlobalVariables.e_RegulatorType.Pressure_Reducing_valve ? Visibility.Visible : Visibility.Hidden;
+            ShowAllWarningMessagesPressureLoss();
+        }
+
+        /// <summary>
+        /// A positive number of the article's column, or 0. The catalogue marks a special value
+        /// with -9999 and keeps it in the column's special column: Inlet_Pressure_Sonder and the
+        /// like, Pressure_Rating_Inlet_S and the like.
+        /// </summary>
+        private static double GetArticleValue(DataRow drArticle, string sColumn)
+        {
+            double dValue;
+            string sValue = drArticle[sColumn].ToString();
+            string sSpecialColumn = drArticle.Table.Columns.Contains(sColumn + "_Sonder") ? sColumn + "_Sonder" : sColumn + "_S";
+            if (sValue == "-9999" && drArticle.Table.Columns.Contains(sSpecialColumn))
+                sValue = drArticle[sSpecialColumn].ToString();
+            return double.TryParse(sValue.Replace(",", "."), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out dValue) && dValue > 0 ? dValue : 0;
+        }
+
+        /// <summary>
         /// A new regulator type (101 pressure reducing, 102 back pressure) restarts the valve
         /// finder for it.
         /// </summary>
         private void comboxRegulatorType_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (!bIsDataLoaded || comboxRegulatorType.SelectedValue == null)
+            if (!bIsDataLoaded || bInInitializeComponent || comboxRegulatorType.SelectedValue == null)
                 return;
             try
             {
@@ -222,12 +261,13 @@ namespace Bratemex
 
         /// <summary>
         /// Formats a box as its siblings do when it is left, and keeps its text with the unit in
-        /// row iRow of the array.
+        /// row iRow of the array. Leaving a box whose text and unit are those kept changes nothing;
+        /// returns whether the box was stored.
         /// </summary>
-        private void StoreBoxValue(TextBox txtBox, string[,] arrValues, int iRow, ComboBox cboUOM)
+        private bool StoreBoxValue(TextBox txtBox, string[,] arrValues, int iRow, ComboBox cboUOM)
         {
-            if (!bIsDataLoaded)
-                return;
+            if (!bIsDataLoaded || (txtBox.Text == arrValues[iRow, 0] && (cboUOM.SelectedValue == null || arrValues[iRow, 1] == cboUOM.SelectedValue.ToString())))
+                return false;
             try
             {
                 if (clsGlobalVariables.objclsGlobalVariables.CurrentCulture.NumberFormat.NumberDecimalSeparator == ",")
@@ -241,6 +281,7 @@ namespace Bratemex
             {
                 frmMessageBox.ShowMsg(ex.ToString(), "Sizing Selection Error", frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Error, true);
             }
+            return true;
         }
 
         /// <summary>
@@ -350,13 +391,26 @@ namespace Bratemex
                         SetVelocityLimit_ExpertMode(txtPipeSizeOrVelocity3, arrOutletPressure);
                     }
                     ShowFluidStateChangeNotice();
-                    typeof(clsGlobalVariables.Sizing).GetField("G_sTemperature" + new string[] { "Min", "Norm", "Max" }[iNo - 1]).SetValue(null, txtTemperature.Text);
+                    SetTemperatureGlobal(iNo, txtTemperature.Text);
                 }
             }
             catch (Exception ex)
             {
                 frmMessageBox.ShowMsg(ex.ToString(), "Sizing Selection Error", frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Error, true);
             }
+        }
+
+        /// <summary>
+        /// The temperature text of condition 1 (Min), 2 (Norm) or 3 (Max) in its Sizing global.
+        /// </summary>
+        private static void SetTemperatureGlobal(int iNo, string sTemperature)
+        {
+            if (iNo == 1)
+                clsGlobalVariables.Sizing.G_sTemperatureMin = sTemperature;
+            else if (iNo == 2)
+                clsGlobalVariables.Sizing.G_sTemperatureNorm = sTemperature;
+            else
+                clsGlobalVariables.Sizing.G_sTemperatureMax = sTemperature;
         }
 
         private void txtTemperature1_LostFocus(object sender, RoutedEventArgs e)
@@ -395,7 +449,7 @@ namespace Bratemex
                             CommonThermodynamicPropCalc(iNo);
                     }
                 }
-                typeof(clsGlobalVariables.Sizing).GetField("G_sTemperature" + new string[] { "Min", "Norm", "Max" }[iNo - 1]).SetValue(null, txtTemperature.Text);
+                SetTemperatureGlobal(iNo, txtTemperature.Text);
                 ShowFluidProperties();
                 if (isCalculatedFlg)
                     SetBtnRecalculate_Txtbox(txtTemperature);
@@ -448,11 +502,14 @@ namespace Bratemex
         }
 
         /// <summary>
-        /// Velocity limits keep their unit; pipe sizes are taken from the pipe size combos.
+        /// Velocity limits keep their unit; pipe sizes are taken from the pipe size combos. A limit
+        /// typed into the inlet or outlet box is marked in IscustVelocityLimit ("0" edited, "-1"
+        /// default), so the default limits don't overwrite it.
         /// </summary>
         private void txtPipeSizeOrVelocity1_LostFocus(object sender, RoutedEventArgs e)
         {
-            StoreBoxValue(txtPipeSizeOrVelocity1, arrVelocityLimit, 0, cboVelocityOrPipeSizeUOM);
+            if (StoreBoxValue(txtPipeSizeOrVelocity1, arrVelocityLimit, 0, cboVelocityOrPipeSizeUOM))
+                IscustVelocityLimit[0, 0] = txtPipeSizeOrVelocity1.Text == "" ? "-1" : "0";
         }
 
         private void txtPipeSizeOrVelocity2_LostFocus(object sender, RoutedEventArgs e)
@@ -462,7 +519,8 @@ namespace Bratemex
 
         private void txtPipeSizeOrVelocity3_LostFocus(object sender, RoutedEventArgs e)
         {
-            StoreBoxValue(txtPipeSizeOrVelocity3, arrVelocityLimit, 2, cboVelocityOrPipeSizeUOM);
+            if (StoreBoxValue(txtPipeSizeOrVelocity3, arrVelocityLimit, 2, cboVelocityOrPipeSizeUOM))
+                IscustVelocityLimit[1, 0] = txtPipeSizeOrVelocity3.Text == "" ? "-1" : "0";
         }
 
         /// <summary>
@@ -488,8 +546,7 @@ namespace Bratemex
         /// </summary>
         private void txtCriticalPressureOrMolecularWt1_LostFocus(object sender, RoutedEventArgs e)
         {
-            StoreBoxValue(txtCriticalPressureOrMolecularWt1, arrcriticalPressureOrMoleculatwt, 0, cboInletPressureUOM);
-            if (!bIsDataLoaded)
+            if (!StoreBoxValue(txtCriticalPressureOrMolecularWt1, arrcriticalPressureOrMoleculatwt, 0, cboInletPressureUOM))
                 return;
             if ((clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Computable.ToString()) ||
                 (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.UnCompressible.ToString()))
@@ -536,7 +593,7 @@ namespace Bratemex
             try
             {
                 clsGlobalVariables.Sizing.G_bIsExcelCreate = true;
-                btnCalculate_Click(btnCalculate, e);
+                CalculateSizing();
                 createExcelFile();
             }
             catch (Exception ex)
@@ -556,15 +613,15 @@ namespace Bratemex
         {
             try
             {
-                if (frmMessageBox.ShowMsg(string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resDelete, clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol) + " " + cboLineItemList.Text + "?", "ValvePilot", frmMessageBox.MessageBoxButtons.YesNo, frmMessageBox.MessageBoxIcons.Question) != System.Windows.Forms.DialogResult.Yes)
+                if (frmMessageBox.ShowMsg(string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resWantToDeleteLineItem, clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol) + "?", "ValvePilot", frmMessageBox.MessageBoxButtons.YesNo, frmMessageBox.MessageBoxIcons.Question) != System.Windows.Forms.DialogResult.Yes)
                     return;
                 if (clsObjectClass.objclsSaveData == null)
                     clsObjectClass.clsSaveData_Instance();
                 clsGlobalVariables.objclsGlobalVariables.bIsDeleteLineItem = true;
                 clsObjectClass.objclsSaveData.DeleteLineItem();
                 clsGlobalVariables.objclsGlobalVariables.G_bIsDataChanged = false;
-                clsGlobalVariables.objclsGlobalVariables.bIsDeleteLineItem = false;
                 ReloadLineItems(false);
+                clsGlobalVariables.objclsGlobalVariables.bIsDeleteLineItem = false;
             }
             catch (Exception ex)
             {
@@ -581,12 +638,8 @@ namespace Bratemex
                 return;
             try
             {
-                if (clsGlobalVariables.objclsGlobalVariables.G_bIsDataChanged && clsObjectClass.objclsSaveData != null && clsObjectClass.objclsSaveData.IsLineItemExist("sizing"))
-                {
-                    frmSaveRevision objfrmSaveRevision = new frmSaveRevision();
-                    objfrmSaveRevision.Owner = this;
-                    objfrmSaveRevision.ShowDialog();
-                }
+                if (clsGlobalVariables.objclsGlobalVariables.G_bIsDataChanged)
+                    OfferToSaveLineItem(LanguageResources.Resource.resDoUWanttoSave);
                 ReloadLineItems(true);
             }
             catch (Exception ex)
@@ -596,9 +649,9 @@ namespace Bratemex
         }
 
         /// <summary>
-        /// Fills the line item list of the open project without revisions and loads the latest
-        /// revision of the current line, or of the first line when bKeepLine is false or the line
-        /// is gone.
+        /// Fills the line item list of the open project as chkShowAllRev says, selects the current
+        /// line (bKeepLine) or the first one, and loads it as choosing it in the list does, which
+        /// also sets the item commands and Next and Previous.
         /// </summary>
         private void ReloadLineItems(bool bKeepLine)
         {
@@ -606,7 +659,10 @@ namespace Bratemex
             bInInitializeComponent = true;
             cboLineItemList.ItemsSource = null;
             cboLineItemList.Items.Clear();
-            clsObjectClass.objclquaroDorSelection.LoadProjectLineItem(ref cboLineItemList);
+            if (chkShowAllRev.IsChecked == true)
+                clsObjectClass.objclquaroDorSelection.LoadProjectLineItemWithRev(ref cboLineItemList);
+            else
+                clsObjectClass.objclquaroDorSelection.LoadProjectLineItem(ref cboLineItemList);
             if (bKeepLine)
                 cboLineItemList.SelectedValue = iLineID;
             if (cboLineItemList.SelectedValue == null && cboLineItemList.Items.Count > 0)
@@ -616,20 +672,9 @@ namespace Bratemex
             ClearSizingGlobalData();
             ClearServiceConditionTxtBx();
             ResetUI();
-            if (cboLineItemList.SelectedValue == null)
-                return;
-            clsGlobalVariables.objclsGlobalVariables.G_iLineID = Convert.ToInt32(cboLineItemList.SelectedValue);
-            clsGlobalVariables.objclsGlobalVariables.G_iRevisionID = clsObjectClass.objCommon.GetMaxRevId(clsGlobalVariables.objclsGlobalVariables.G_iLineID);
-            clsObjectClass.objclquaroDorSelection.SetSizingData();
-            if (clsGlobalVariables.objclsGlobalVariables.bIquaroDorDataLoaded)
-            {
-                clsObjectClass.objclquaroDorSelection.SetPEDData();
-                LoadSizingData();
-                clsObjectClass.objclquaroDorSelection.SetValvefinderData();
-                clsObjectClass.objclquaroDorSelection.SetSafetyValveData();
-                LoadValveFinderData();
-            }
             clsGlobalVariables.objclsGlobalVariables.G_bIsDataChanged = false;
+            cboLineItemList_SelectionChanged(cboLineItemList, null);
+            EnableDisableNextPrev();
         }
 
         /// <summary>

@@ -231,6 +231,8 @@ namespace Bratemex
             // The project preference file is copied before the preferred language symbol is read
             // on the next line.
             CopyProjectPrefFile(); 
+            clsObjectClass.clsSaveData_Instance();
+            clsObjectClass.objclsSaveData.GetUserPreferances();
             string sPrefLangSymbol = clsObjectClass.objCommon.GetPrefLanguageSymbol();
             SGlobal.clsGlobalVariables.objclsGlobalVariables.PrefLangCurrentCulture = new System.Globalization.CultureInfo(sPrefLangSymbol);
             SGlobal.clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol = clsObjectClass.objCommon.GetPrefLanguageSymbol();

@@ -82,46 +82,30 @@ namespace Bratemex
         {
             try
             {
-                string L_strQuery1 = string.Empty;
-
-                dtUserPreferances = new DataTable();
-
-                L_strQuery1 = "Select * From UserPreferances";
-
-                dtUserPreferances = clsObjectClass.objCommon.FillDataTable(L_strQuery1, clsGlobalVariables.objclsGlobalVariables.sPrefConnString);
+                dtUserPreferances = clsObjectClass.objclsSaveData.GetUserPreferances();
 
                 if (dtUserPreferances.Rows.Count > 0)
                 {
-                    clsGlobalVariables.UserPreferances.Instance().iLanguageID = Convert.ToInt32(dtUserPreferances.Rows[0]["LanguageID"]);
+                    comboxRegulatorType.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sRegulatorID;
 
-                    comboxRegulatorType.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sRegulatorID = Convert.ToString(dtUserPreferances.Rows[0]["RegulatorID"]);
+                    txtusername.Text = clsGlobalVariables.UserPreferances.Instance().sUserName;
+                    txtcompanyname.Text = clsGlobalVariables.UserPreferances.Instance().sCompanyName;
+                    txtuserLocation.Text = clsGlobalVariables.UserPreferances.Instance().sUserLocation;
+                    txtusercontact.Text = clsGlobalVariables.UserPreferances.Instance().sUserContact;
+                    txtuseremail.Text = clsGlobalVariables.UserPreferances.Instance().sUserEmail;
 
-                    txtusername.Text = clsGlobalVariables.UserPreferances.Instance().sUserName = Convert.ToString(dtUserPreferances.Rows[0]["UserName"]);
-                    txtcompanyname.Text = clsGlobalVariables.UserPreferances.Instance().sCompanyName = Convert.ToString(dtUserPreferances.Rows[0]["CompanyName"]);
-                    txtuserLocation.Text = clsGlobalVariables.UserPreferances.Instance().sUserLocation = Convert.ToString(dtUserPreferances.Rows[0]["UserLocation"]);
-                    txtusercontact.Text = clsGlobalVariables.UserPreferances.Instance().sUserContact = Convert.ToString(dtUserPreferances.Rows[0]["UserContact"]);
-                    txtuseremail.Text = clsGlobalVariables.UserPreferances.Instance().sUserEmail = Convert.ToString(dtUserPreferances.Rows[0]["UserEmail"]);
-
-                    cmbGasFlowRate.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sGasFlowRateUOM = Convert.ToString(dtUserPreferances.Rows[0]["GasFlowRateUOM"]);
-                    cmbLiquidFlowRate.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sLiquidFlowRateUOM = Convert.ToString(dtUserPreferances.Rows[0]["LiquidFlowRateUOM"]);
-                    cmbPressure.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sPressureUOM = Convert.ToString(dtUserPreferances.Rows[0]["PressureUOM"]);
-                    cmbtemperatureuom.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sTempreatureUOM = Convert.ToString(dtUserPreferances.Rows[0]["TempreatureUOM"]);
-                    cmbpipesizeuom.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sPipeSizeUOM = Convert.ToString(dtUserPreferances.Rows[0]["PipeSizeUOM"]);
-                    cmbVelocity.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sVelocityUOM = Convert.ToString(dtUserPreferances.Rows[0]["VelocityUOM"]);
+                    cmbGasFlowRate.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sGasFlowRateUOM;
+                    cmbLiquidFlowRate.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sLiquidFlowRateUOM;
+                    cmbPressure.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sPressureUOM;
+                    cmbtemperatureuom.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sTempreatureUOM;
+                    cmbpipesizeuom.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sPipeSizeUOM;
+                    cmbVelocity.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sVelocityUOM;
 
                     txtAllowSPLdBA.Text = Convert.ToString(dtUserPreferances.Rows[0]["AllowSPLdba"]);
-                    if (Convert.ToString(txtAllowSPLdBA.Text) != "")
-                    {
-                        clsGlobalVariables.UserPreferances.Instance().dAllowSPLdba = Convert.ToDouble(txtAllowSPLdBA.Text);
-                    }
-                    else
-                    {
-                        clsGlobalVariables.UserPreferances.Instance().dAllowSPLdba = 0.0;
-                    }
 
-                    cmbSizingmode.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sApplicationModeID = Convert.ToString(dtUserPreferances.Rows[0]["ApplicationModeID"]);
-                    cmbSteamFlowRate.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sSteamUOM = Convert.ToString(dtUserPreferances.Rows[0]["SteamUOM"]);
-                    cbShowPrintDialougBox.IsChecked = Convert.ToBoolean(dtUserPreferances.Rows[0]["ShowPrintDialoug"]);
+                    cmbSizingmode.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sApplicationModeID;
+                    cmbSteamFlowRate.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sSteamUOM;
+                    cbShowPrintDialougBox.IsChecked = clsGlobalVariables.UserPreferances.Instance().bShowPrintDialougBox;
 
                     cboCountry.SelectedIndex = clsGlobalVariables.UserPreferances.Instance().iLanguageID - 1;
                 }
