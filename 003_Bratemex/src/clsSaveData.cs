@@ -1040,28 +1040,36 @@ namespace Bratemex
         /// </summary>
         public DataTable GetUserPreferances()
         {
-            DataTable dtUserPreferances = clsObjectClass.objCommon.FillDataTable("Select * From UserPreferances", clsGlobalVariables.objclsGlobalVariables.sPrefConnString);
-            if (dtUserPreferances.Rows.Count > 0)
+            DataTable dtUserPreferances = new DataTable();
+            try
             {
-                DataRow drPreferances = dtUserPreferances.Rows[0];
-                clsGlobalVariables.UserPreferances objUserPreferances = clsGlobalVariables.UserPreferances.Instance();
-                objUserPreferances.iLanguageID = Convert.ToInt32(drPreferances["LanguageID"]);
-                objUserPreferances.sRegulatorID = Convert.ToString(drPreferances["RegulatorID"]);
-                objUserPreferances.sUserName = Convert.ToString(drPreferances["UserName"]);
-                objUserPreferances.sCompanyName = Convert.ToString(drPreferances["CompanyName"]);
-                objUserPreferances.sUserLocation = Convert.ToString(drPreferances["UserLocation"]);
-                objUserPreferances.sUserContact = Convert.ToString(drPreferances["UserContact"]);
-                objUserPreferances.sUserEmail = Convert.ToString(drPreferances["UserEmail"]);
-                objUserPreferances.sGasFlowRateUOM = Convert.ToString(drPreferances["GasFlowRateUOM"]);
-                objUserPreferances.sLiquidFlowRateUOM = Convert.ToString(drPreferances["LiquidFlowRateUOM"]);
-                objUserPreferances.sPressureUOM = Convert.ToString(drPreferances["PressureUOM"]);
-                objUserPreferances.sTempreatureUOM = Convert.ToString(drPreferances["TempreatureUOM"]);
-                objUserPreferances.sPipeSizeUOM = Convert.ToString(drPreferances["PipeSizeUOM"]);
-                objUserPreferances.sVelocityUOM = Convert.ToString(drPreferances["VelocityUOM"]);
-                objUserPreferances.dAllowSPLdba = Convert.ToString(drPreferances["AllowSPLdba"]) != "" ? Convert.ToDouble(Convert.ToString(drPreferances["AllowSPLdba"])) : 0.0;
-                objUserPreferances.sApplicationModeID = Convert.ToString(drPreferances["ApplicationModeID"]);
-                objUserPreferances.sSteamUOM = Convert.ToString(drPreferances["SteamUOM"]);
-                objUserPreferances.bShowPrintDialougBox = Convert.ToBoolean(drPreferances["ShowPrintDialoug"]);
+                dtUserPreferances = clsObjectClass.objCommon.FillDataTable("Select * From UserPreferances", clsGlobalVariables.objclsGlobalVariables.sPrefConnString);
+                if (dtUserPreferances.Rows.Count > 0)
+                {
+                    DataRow drPreferances = dtUserPreferances.Rows[0];
+                    clsGlobalVariables.UserPreferances objUserPreferances = clsGlobalVariables.UserPreferances.Instance();
+                    objUserPreferances.iLanguageID = Convert.ToInt32(drPreferances["LanguageID"]);
+                    objUserPreferances.sRegulatorID = Convert.ToString(drPreferances["RegulatorID"]);
+                    objUserPreferances.sUserName = Convert.ToString(drPreferances["UserName"]);
+                    objUserPreferances.sCompanyName = Convert.ToString(drPreferances["CompanyName"]);
+                    objUserPreferances.sUserLocation = Convert.ToString(drPreferances["UserLocation"]);
+                    objUserPreferances.sUserContact = Convert.ToString(drPreferances["UserContact"]);
+                    objUserPreferances.sUserEmail = Convert.ToString(drPreferances["UserEmail"]);
+                    objUserPreferances.sGasFlowRateUOM = Convert.ToString(drPreferances["GasFlowRateUOM"]);
+                    objUserPreferances.sLiquidFlowRateUOM = Convert.ToString(drPreferances["LiquidFlowRateUOM"]);
+                    objUserPreferances.sPressureUOM = Convert.ToString(drPreferances["PressureUOM"]);
+                    objUserPreferances.sTempreatureUOM = Convert.ToString(drPreferances["TempreatureUOM"]);
+                    objUserPreferances.sPipeSizeUOM = Convert.ToString(drPreferances["PipeSizeUOM"]);
+                    objUserPreferances.sVelocityUOM = Convert.ToString(drPreferances["VelocityUOM"]);
+                    objUserPreferances.dAllowSPLdba = Convert.ToString(drPreferances["AllowSPLdba"]) != "" ? Convert.ToDouble(Convert.ToString(drPreferances["AllowSPLdba"])) : 0.0;
+                    objUserPreferances.sApplicationModeID = Convert.ToString(drPreferances["ApplicationModeID"]);
+                    objUserPreferances.sSteamUOM = Convert.ToString(drPreferances["SteamUOM"]);
+                    objUserPreferances.bShowPrintDialougBox = Convert.ToBoolean(drPreferances["ShowPrintDialoug"]);
+                }
+            }
+            catch (Exception ex)
+            {
+                frmMessageBox.ShowMsg(ex.ToString(), "clsSaveData Error", frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Error, true);
             }
             return dtUserPreferances;
         }
