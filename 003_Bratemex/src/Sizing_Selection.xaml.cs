@@ -143,7 +143,7 @@ namespace Bratemex
                     if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Liquid.ToString() || clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.DirectSteam.ToString())
                     {
                         // Liquid and DirectSteam take the outlet velocity limit from
-                        // txtPipeSizeOrVelocity1. Gas and Vapour below take it from
+                        // txtPipeSizeOrVelocity1. Gas and Steam below take it from
                         // txtPipeSizeOrVelocity3. The outlet size uses P2 because it depends on
                         // pressure.
                         DeterminePipeSizeFromVelocityLimit(ref dOutletPipeID, Convert.ToDouble(this.txtPipeSizeOrVelocity1.Text), inttxtno, _sizingParameters.P2, _sizingDataFromUserInput.pressureUnit, _sizingParameters.T1, _sizingDataFromUserInput.temperatureUnit);
@@ -154,7 +154,7 @@ namespace Bratemex
                         // valveSizeID set here is later replaced by the valve size block below.
                         _sizingDataFromUserInput.valveSizeID = _sizingDataFromUserInput.outletPipeSizeId = Sizeid;
                     }else
-                         if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Gas.ToString() || clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Vapour.ToString())
+                         if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Gas.ToString() || clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Steam.ToString())
                     {
                         DeterminePipeSizeFromVelocityLimit(ref dOutletPipeID, Convert.ToDouble(this.txtPipeSizeOrVelocity3.Text), inttxtno, _sizingParameters.P2, _sizingDataFromUserInput.pressureUnit, _sizingParameters.T1, _sizingDataFromUserInput.temperatureUnit);
                         Sizeid = 0;

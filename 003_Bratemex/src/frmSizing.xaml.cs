@@ -143,12 +143,12 @@ namespace Bratemex
                         int iFluidId = Convert.ToInt32(SGlobal.clsGlobalVariables.Sizing.G_sFluidId);
                         switch (iFluidId)
                         {
-                            // Fluid id 38 is always treated as liquid from two-phase. The liquid
+                            // Fluid id 38 is always treated as a liquid. The liquid
                             // flow units are reloaded only when neither the previous type nor the
                             // previous similar-fluid type was Liquid, so a unit the user already
                             // chose for a liquid stays selected.
                             case 38:
-                                SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType = SGlobal.clsGlobalVariables.e_FluidType.LiquidFromTwoPhase.ToString();
+                                SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType = SGlobal.clsGlobalVariables.e_FluidType.Liquid.ToString();
                                 txtFluidType.Text = string.Format(SGlobal.clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resFlStInComp, SGlobal.clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
                                 if (sPrevFluidTypeTemp != SGlobal.clsGlobalVariables.e_FluidType.Liquid.ToString() && sPrevFluidTypeForSimilar != SGlobal.clsGlobalVariables.e_FluidType.Liquid.ToString())
                                 {

@@ -283,7 +283,7 @@ namespace Bratemex
                 _sizingParameters.Q = Convert.ToDouble(arrFlowRate[0, 0]);
                 _sizingParameters.W = Convert.ToDouble(arrFlowRate[0, 0]);
                 _sizingParameters.T1 = Convert.ToDouble(arrTemperature[0, 0].Replace("(Sat)", ""));
-                if (_sizingDataFromUserInput.fluidType == SGlobal.clsGlobalVariables.e_FluidType.Gas.ToString() || _sizingDataFromUserInput.fluidType == SGlobal.clsGlobalVariables.e_FluidType.Vapour.ToString())
+                if (_sizingDataFromUserInput.fluidType == SGlobal.clsGlobalVariables.e_FluidType.Liquid.ToString() || _sizingDataFromUserInput.fluidType == SGlobal.clsGlobalVariables.e_FluidType.DirectSteam.ToString())
                 {
                     _sizingDataFromDatabase.flowType = objGetDataFromDatabase.GetFlowType_FromDatabase(arrFlowRate[0, 1], "LIQUIDFLOW");
                     // Vapour pressure and critical pressure are converted together, but only when
@@ -305,12 +305,12 @@ namespace Bratemex
                     _sizingParameters.Gf = _sizingParameters.Gf / 1000;
                     _sizingParameters.Viscosity = objUnitconv.convertViscosity(arrViscosityOrCompressZ[0, 0] == "" ? 0 : Convert.ToDouble(arrViscosityOrCompressZ[0, 0]), arrViscosityOrCompressZ[0, 1], "Centipoise", _sizingParameters.Gf);
                 }
-                else if (_sizingDataFromUserInput.fluidType == SGlobal.clsGlobalVariables.e_FluidType.NaturalGas.ToString() || _sizingDataFromUserInput.fluidType == SGlobal.clsGlobalVariables.e_FluidType.Steam.ToString())
+                else if (_sizingDataFromUserInput.fluidType == SGlobal.clsGlobalVariables.e_FluidType.Gas.ToString() || _sizingDataFromUserInput.fluidType == SGlobal.clsGlobalVariables.e_FluidType.Steam.ToString())
                 {
                     _sizingDataFromDatabase.flowType = objGetDataFromDatabase.GetFlowType_FromDatabase(arrFlowRate[0, 1], "GASFLOW");
-                    // For natural gas the shared input arrays hold Mw, k and Z in place of
+                    // For a gas the shared input arrays hold Mw, k and Z in place of
                     // critical pressure, vapour pressure and viscosity. Blank fields become 0.
-                    if (_sizingDataFromUserInput.fluidType == SGlobal.clsGlobalVariables.e_FluidType.NaturalGas.ToString())
+                    if (_sizingDataFromUserInput.fluidType == SGlobal.clsGlobalVariables.e_FluidType.Gas.ToString())
                     {
                         _sizingParameters.Mw = arrcriticalPressureOrMoleculatwt[0, 0] == "" ? 0 : Convert.ToDouble(arrcriticalPressureOrMoleculatwt[0, 0]);
                         _sizingParameters.k = arrVapourPressureOrSpecificHeatRatio[0, 0] == "" ? 0 : Convert.ToDouble(arrVapourPressureOrSpecificHeatRatio[0, 0]);
@@ -375,10 +375,9 @@ namespace Bratemex
                     objGetDataFromDatabase.GetPipeODWallThickness_FromDatabase(dValve, 1, "in", ref _sizingDataFromUserInput.inletPipeOD, ref _sizingDataFromUserInput.inletPipeWallThickness);
                     _sizingDataFromUserInput.inletPipeSizeId = dValve;
 
-                    if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Vapour.ToString() || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Gas.ToString())
+                    if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Liquid.ToString() || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.DirectSteam.ToString())
                     {
-                        // Outlet size uses the same velocity box as the inlet, but with P2. For
-                        // gas or vapour a lower P2 can still change the result through density.
+                        // Outlet size uses the same velocity box as the inlet, but with P2.
                         DeterminePipeSizeFromVelocityLimit(ref dOutletPipeSize, Convert.ToDouble(txtPipeSizeOrVelocity1.Text), 1, _sizingParameters.P2, _sizingDataFromUserInput.pressureUnit, _sizingParameters.T1, _sizingDataFromUserInput.temperatureUnit);
 
                         dValve = 0;
@@ -388,9 +387,9 @@ namespace Bratemex
                         objGetDataFromDatabase.GetPipeODWallThickness_FromDatabase(dValve, 1, "in", ref _sizingDataFromUserInput.outletPipeOD, ref _sizingDataFromUserInput.outletPipeWallThickness);
                         _sizingDataFromUserInput.valveSizeID = _sizingDataFromUserInput.outletPipeSizeId = dValve;
                     }
-                    else if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.NaturalGas.ToString() || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Steam.ToString())
+                    else if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Gas.ToString() || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Steam.ToString())
                     {
-                        // Natural gas and steam take the outlet velocity limit from
+                        // Gas and steam take the outlet velocity limit from
                         // txtPipeSizeOrVelocity3, not from box 1.
                         DeterminePipeSizeFromVelocityLimit(ref dOutletPipeSize, Convert.ToDouble(txtPipeSizeOrVelocity3.Text), 1, _sizingParameters.P2, _sizingDataFromUserInput.pressureUnit, _sizingParameters.T1, _sizingDataFromUserInput.temperatureUnit);
 
@@ -449,7 +448,7 @@ namespace Bratemex
                     // The limit is converted to metric first because the constant 18.8 assumes
                     // m/s.
                     Velocitylimit = objUnitconv.convertVelocityToMetric(Velocitylimit, cboVelocityOrPipeSizeUOM.SelectedValue.ToString());
-                    if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Gas.ToString() || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Vapour.ToString())// if liquid and vapour
+                    if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Liquid.ToString() || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.DirectSteam.ToString())
                     {
                         double Density = 0;
                         double flowrate = 0;
@@ -465,7 +464,7 @@ namespace Bratemex
 
                         PipeSizemm = 18.8 * (Math.Sqrt(flowrate / Velocitylimit));
                     }
-                    else if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.NaturalGas.ToString() || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Steam.ToString())
+                    else if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Gas.ToString() || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Steam.ToString())
                     {
                         double dRho1 = 0;
                         double dQ1 = 0;
@@ -473,7 +472,7 @@ namespace Bratemex
                         double dPressureBar = 0;
                         double dTempDegK = 0;
                         double dSpecificVol;
-                        if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.NaturalGas.ToString())
+                        if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Gas.ToString())
                         {
                             dQ1 = ConvertFlowRate(itxtFlowrateNo, "Nm3/hr");
                             dRho1 = dQ1;

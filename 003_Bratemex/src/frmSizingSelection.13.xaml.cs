@@ -540,17 +540,17 @@ namespace Bratemex
           }
 
 
-          // Fluid id 38 is forced to Liquid_Compressible whatever the per-condition logic set, and
+          // Fluid id 38 is forced to Liquid whatever the per-condition logic set, and
           // its state text is set to the incompressible label. The liquid unit list is reloaded
-          // unless the move was just between the two liquid states. Only the global unit is
+          // unless the previous type was Liquid. Only the global unit is
           // updated here; the array slots are rewritten further down.
           if (clsGlobalVariables.Sizing.G_sFluidId == "38")
           {
-            clsGlobalVariables.Sizing.G_sInputFluidType = clsGlobalVariables.e_FluidType.Liquid_Compressible.ToString();
+            clsGlobalVariables.Sizing.G_sInputFluidType = clsGlobalVariables.e_FluidType.Liquid.ToString();
             txtFluidType.Text = string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo,
               Bratemex.LanguageResources.Resource.resFlStInComp, clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
             if (!(sPrevFluidTypeTemp == clsGlobalVariables.e_FluidType.Liquid.ToString() &&
-                    clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Liquid_Compressible.ToString()))
+                    clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Liquid.ToString()))
             {
               if (!(sPrevFluidTypeTemp == clsGlobalVariables.e_FluidType.Liquid_Compressible.ToString() &&
                   clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Liquid.ToString()))

@@ -117,10 +117,10 @@ namespace Bratemex
                     // The unit is captured before PopFlowrate refills the list, so the check
                     // further down can tell whether the unit actually changed.
                     string sFlowrateUnit = cboFlowRateUOM.SelectedValue.ToString();
-                    if (cboFluidStateForOther.SelectedValue.ToString() == SGlobal.clsGlobalVariables.e_FluidType.Gases.ToString())
+                    if (cboFluidStateForOther.SelectedValue.ToString() == SGlobal.clsGlobalVariables.e_FluidType.Gas.ToString())
                     {
                         sPrevFliudState = txtFluidType.Text = string.Format(SGlobal.clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resFlStComp, SGlobal.clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
-                        sPrevFluidType = SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType = SGlobal.clsGlobalVariables.e_FluidType.Gases.ToString();
+                        sPrevFluidType = SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType = SGlobal.clsGlobalVariables.e_FluidType.Gas.ToString();
                         clsObjectClass.objclquaroDorSelection.PopFlowrate(cboFlowRateUOM, "GasFlow");
                         // A stored gas-flow preference wins; without one the selection left after
                         // PopFlowrate is kept. If neither gives a value, the ToString below
@@ -130,10 +130,10 @@ namespace Bratemex
                         // All three flow-rate rows share one unit, so each gets the same value.
                         arrFlowRate[0, 1] = arrFlowRate[1, 1] = arrFlowRate[2, 1] = cboFlowRateUOM.SelectedValue.ToString();
                     }
-                    else if (cboFluidStateForOther.SelectedValue.ToString() == SGlobal.clsGlobalVariables.e_FluidType.Liquids.ToString())
+                    else if (cboFluidStateForOther.SelectedValue.ToString() == SGlobal.clsGlobalVariables.e_FluidType.Liquid.ToString())
                     {
                         sPrevFliudState = txtFluidType.Text = string.Format(SGlobal.clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resFlStInComp, SGlobal.clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
-                        sPrevFluidType = SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType = SGlobal.clsGlobalVariables.e_FluidType.Liquids.ToString();
+                        sPrevFluidType = SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType = SGlobal.clsGlobalVariables.e_FluidType.Liquid.ToString();
                         clsObjectClass.objclquaroDorSelection.PopFlowrate(cboFlowRateUOM, "LiquidFlow");
                         cboFlowRateUOM.SelectedValue = SGlobal.clsGlobalVariables.UserPreferances.Instance().sLiquidFlowRateUOM == null ? cboFlowRateUOM.SelectedValue : SGlobal.clsGlobalVariables.UserPreferances.Instance().sLiquidFlowRateUOM;
                         SGlobal.clsGlobalVariables.Sizing.G_sFlowrateUOM = cboFlowRateUOM.SelectedValue.ToString();
@@ -257,7 +257,7 @@ namespace Bratemex
 
                     // A similar-to fluid is handled as a gas, so the flow list is filled with gas
                     // units.
-                    SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType = SGlobal.clsGlobalVariables.e_FluidType.Gases.ToString();
+                    SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType = SGlobal.clsGlobalVariables.e_FluidType.Gas.ToString();
                     clsObjectClass.objclquaroDorSelection.PopFlowrate(cboFlowRateUOM, "GasFlow");
                     cboFlowRateUOM.SelectedValue = SGlobal.clsGlobalVariables.UserPreferances.Instance().sGasFlowRateUOM == null ? cboFlowRateUOM.SelectedValue : SGlobal.clsGlobalVariables.UserPreferances.Instance().sGasFlowRateUOM;
                     arrFlowRate[0, 1] = arrFlowRate[1, 1] = arrFlowRate[2, 1] = cboFlowRateUOM.SelectedValue.ToString();
@@ -328,7 +328,7 @@ namespace Bratemex
                     SGlobal.clsGlobalVariables.Sizing.G_sFluidId = SGlobal.clsGlobalVariables.Sizing.G_sPrevFluidId = cmboxFluidName.SelectedValue.ToString();
                     SGlobal.clsGlobalVariables.Sizing.G_sFluidName = clsObjectClass.objclquaroDorSelection.GetFluidNameFromId(SGlobal.clsGlobalVariables.Sizing.G_sFluidId);
 
-                    SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType = SGlobal.clsGlobalVariables.e_FluidType.Liquids.ToString();
+                    SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType = SGlobal.clsGlobalVariables.e_FluidType.Liquid.ToString();
                     clsObjectClass.objclquaroDorSelection.PopFlowrate(cboFlowRateUOM, "LiquidFlow");
                     cboFlowRateUOM.SelectedValue = SGlobal.clsGlobalVariables.UserPreferances.Instance().sLiquidFlowRateUOM == null ? cboFlowRateUOM.SelectedValue : SGlobal.clsGlobalVariables.UserPreferances.Instance().sLiquidFlowRateUOM ;
                     arrFlowRate[0, 1] = arrFlowRate[1, 1] = arrFlowRate[2, 1] = cboFlowRateUOM.SelectedValue.ToString();

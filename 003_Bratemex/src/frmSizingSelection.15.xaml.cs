@@ -263,10 +263,10 @@ namespace Bratemex
                         //Bug Fix 20160525 - Fluidstate change when one of the fluid is Molten Sulfur.
                         if (SGlobal.clsGlobalVariables.Sizing.G_sFluidId == 38.ToString())
                         {
-                            SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType = SGlobal.clsGlobalVariables.e_FluidType.Molten_Sulfur.ToString();
+                            SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType = SGlobal.clsGlobalVariables.e_FluidType.Liquid.ToString();
                             txtFluidType.Text = string.Format(SGlobal.clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, Resource.resFlStInComp, SGlobal.clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
                             //Setting UOM when Fluid Type is changed
-                            if (!(sPrevFluidTypeForSimilar == SGlobal.clsGlobalVariables.e_FluidType.Liquid.ToString() && SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Molten_Sulfur.ToString()))
+                            if (!(sPrevFluidTypeForSimilar == SGlobal.clsGlobalVariables.e_FluidType.Liquid.ToString() && SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Liquid.ToString()))
                             {
                                 if (!(sPrevFluidTypeForSimilar == SGlobal.clsGlobalVariables.e_FluidType.Molten_Sulfur.ToString() && SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Liquid.ToString()))
                                 {

@@ -139,9 +139,9 @@ namespace Bratemex
                         isServiceConditionEmpty = true;
                         return;
                     }
-                    // Gases skip this check. For the other fluid types, empty fluid properties at
-                    // point 1 stop the run.
-                    if (ValidateEmptyFluidProperties_Basic_ExpertMode(1) == true && clsGlobalVariables.Sizing.G_sInputFluidType != (clsGlobalVariables.e_FluidType.Gas).ToString())
+                    // Gas and steam skip this check. For the other fluid types, empty fluid
+                    // properties at point 1 stop the run.
+                    if (ValidateEmptyFluidProperties_Basic_ExpertMode(1) == true && clsGlobalVariables.Sizing.G_sInputFluidType != (clsGlobalVariables.e_FluidType.Gas).ToString() && clsGlobalVariables.Sizing.G_sInputFluidType != (clsGlobalVariables.e_FluidType.Steam).ToString())
                     {
                         System.Windows.Forms.Application.DoEvents();
                         string strErrService = string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resTempOutStdCal, clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
@@ -202,11 +202,11 @@ namespace Bratemex
                         return;
                     }
                     // In expert mode (2) and PED mode (3) the same empty-property check runs for
-                    // each point but shows a different message. Gas is exempt here too.
+                    // each point but shows a different message. Gas and steam are exempt here too.
                     i = 1;
                     for (; i <= 3; i++)
                     {
-                        if (ValidateEmptyFluidProperties_Basic_ExpertMode(i) == true && clsGlobalVariables.Sizing.G_sInputFluidType != (clsGlobalVariables.e_FluidType.Gas).ToString())
+                        if (ValidateEmptyFluidProperties_Basic_ExpertMode(i) == true && clsGlobalVariables.Sizing.G_sInputFluidType != (clsGlobalVariables.e_FluidType.Gas).ToString() && clsGlobalVariables.Sizing.G_sInputFluidType != (clsGlobalVariables.e_FluidType.Steam).ToString())
                         {
                             if (clsGlobalVariables.G_iProjectMode == 2)
                             {

@@ -54,13 +54,13 @@ namespace Bratemex
                              if ((VapourPressureOrSpecHeatRatio != 0) && !double.IsInfinity(VapourPressureOrSpecHeatRatio) && !(double.IsNaN(VapourPressureOrSpecHeatRatio)) && IscustVapour[txtNo - 1, 0] == "-1")
                             {
                                 arrVapourPressureOrSpecificHeatRatio[txtNo - 1, 0] = VapourPressureOrSpecHeatRatio.ToString();
-                                // For gas and venting of gas, the vapour pressure takes the unit
-                                // of this row's inlet pressure. For liquid, the unit is left
-                                // empty.
+                                // For a liquid, the vapour pressure takes the unit of this row's
+                                // inlet pressure. For gas and venting of gas the box holds k,
+                                // which has no unit.
                                 if ((clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Gas.ToString()) || (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.VentingOfGas.ToString()))
-                                    arrVapourPressureOrSpecificHeatRatio[txtNo - 1, 1] = arrInletPressure[txtNo - 1, 1];
-                                else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Liquid.ToString())
                                     arrVapourPressureOrSpecificHeatRatio[txtNo - 1, 1] = string.Empty;
+                                else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Liquid.ToString())
+                                    arrVapourPressureOrSpecificHeatRatio[txtNo - 1, 1] = arrInletPressure[txtNo - 1, 1];
                             }
                      }
                 }
@@ -76,9 +76,9 @@ namespace Bratemex
                     {
                         arrVapourPressureOrSpecificHeatRatio[txtNo - 1, 0] = VapourPressureOrSpecHeatRatio.ToString();
                         if ((clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Gas.ToString()) || (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.VentingOfGas.ToString()))
-                            arrVapourPressureOrSpecificHeatRatio[txtNo - 1, 1] = arrInletPressure[txtNo - 1, 1];
-                        else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Liquid.ToString())
                             arrVapourPressureOrSpecificHeatRatio[txtNo - 1, 1] = string.Empty;
+                        else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Liquid.ToString())
+                            arrVapourPressureOrSpecificHeatRatio[txtNo - 1, 1] = arrInletPressure[txtNo - 1, 1];
                     }
                     else if (clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.eProjectMode.Expert_Mode)
                         arrVapourPressureOrSpecificHeatRatio[txtNo - 1, 0] = string.Empty;
@@ -152,13 +152,13 @@ namespace Bratemex
                                   if ((criticalpressureOrMolecularwt != 0) && !double.IsInfinity(criticalpressureOrMolecularwt) && !(double.IsNaN(criticalpressureOrMolecularwt)) && IscustCritical[txtNo - 1, 0] == "-1")
                                   {
                                       arrcriticalPressureOrMoleculatwt[txtNo - 1, 0] = criticalpressureOrMolecularwt.ToString();
-                                      // For gas, the critical pressure takes the inlet pressure
-                                      // unit. For liquid, the value is a molecular weight in
+                                      // For liquid, the critical pressure takes the inlet pressure
+                                      // unit. For gas, the value is a molecular weight in
                                       // kg/Kmol.
                                       if ((clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Gas.ToString()) || (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.VentingOfGas.ToString()))
-                                          arrcriticalPressureOrMoleculatwt[txtNo - 1, 1] = arrInletPressure[txtNo - 1, 1];
-                                      else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Liquid.ToString())
                                           arrcriticalPressureOrMoleculatwt[txtNo - 1, 1] = "kg/Kmol";
+                                      else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Liquid.ToString())
+                                          arrcriticalPressureOrMoleculatwt[txtNo - 1, 1] = arrInletPressure[txtNo - 1, 1];
                                   }
                         }
                      }
@@ -168,9 +168,9 @@ namespace Bratemex
                         {
                             arrcriticalPressureOrMoleculatwt[txtNo - 1, 0] = criticalpressureOrMolecularwt.ToString();
                             if ((clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Gas.ToString()) || (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.VentingOfGas.ToString()))
-                                arrcriticalPressureOrMoleculatwt[txtNo - 1, 1] = arrInletPressure[txtNo - 1, 1];
-                            else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Liquid.ToString())
                                 arrcriticalPressureOrMoleculatwt[txtNo - 1, 1] = "kg/Kmol";
+                            else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Liquid.ToString())
+                                arrcriticalPressureOrMoleculatwt[txtNo - 1, 1] = arrInletPressure[txtNo - 1, 1];
                         }
                         else if (clsGlobalVariables.G_iProjectMode != (int)clsGlobalVariables.eProjectMode.Expert_Mode)
                             arrcriticalPressureOrMoleculatwt[txtNo - 1, 0] = string.Empty;
