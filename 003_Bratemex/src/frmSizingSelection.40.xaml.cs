@@ -59,6 +59,11 @@ namespace Bratemex
         }
 
         /// <summary>
+        /// The default limit last shown in the inlet (0) and outlet (1) velocity box.
+        /// </summary>
+        private string[] arrShownVelocityLimit = new string[2];
+
+        /// <summary>
         /// Shows a limit in m/s in the box in the selected velocity unit and keeps it in
         /// arrVelocityLimit: row 0 for the inlet box, row 2 for the outlet box. A limit the user
         /// typed (IscustVelocityLimit "0") stays.
@@ -70,7 +75,7 @@ namespace Bratemex
             if (IscustVelocityLimit[iRow / 2, 0] == "0" && txtBox.Text != "")
                 return;
             IscustVelocityLimit[iRow / 2, 0] = "-1";
-            arrVelocityLimit[iRow, 0] = txtBox.Text = Math.Round(objUnitconv.convertVelocityFromMetric(dLimit, sUOM), 4).ToString();
+            arrVelocityLimit[iRow, 0] = arrShownVelocityLimit[iRow / 2] = txtBox.Text = Math.Round(objUnitconv.convertVelocityFromMetric(dLimit, sUOM), 4).ToString();
             arrVelocityLimit[iRow, 1] = sUOM;
         }
 
@@ -228,13 +233,6 @@ namespace Bratemex
                     double dValveInletVelocity = dValveInletDia == 0 ? 0 : _sizingParameters.InletVelocity * Math.Pow(_sizingParameters.InletPipeDia_MM / dValveInletDia, 2);
                     double dValveOutletVelocity = dValveOutletDia == 0 ? 0 : _sizingParameters.OutletVelocity * Math.Pow(_sizingParameters.OutletPipeDia_MM / dValveOutletDia, 2);
 
-                    double dInletFlange = 0, dOutletFlange = 0, dPipeSizeId;
-                    string sPipeSizeIn = string.Empty;
-                    if (double.TryParse(clsGlobalVariables.Sizing.G_sPipeSizeMin, out dPipeSizeId))
-                        GetPipeSizeFromDatabase(ref dInletFlange, ref sPipeSizeIn, ref dPipeSizeId);
-                    if (double.TryParse(clsGlobalVariables.Sizing.G_sPipeSizeMax, out dPipeSizeId))
-                        GetPipeSizeFromDatabase(ref dOutletFlange, ref sPipeSizeIn, ref dPipeSizeId);
-
                     sFlashing = _sizingParameters.FlowStateCondition == (int)Sizing_DataStructures.FlowStateCondition.Flashing ? "Flashing" : string.Empty;
                     sCavitation = _sizingParameters.IsCavitation ? "Cavitation" : string.Empty;
                     sWarning = sFlashing != string.Empty ? sFlashing : sCavitation;
@@ -249,8 +247,9 @@ namespace Bratemex
                     sOutletVelocity = GetRoundedText(_sizingParameters.OutletVelocity);
                     sFlangeInletVelocity = GetRoundedText(dValveInletVelocity);
                     sFlangeOutletVelocity = GetRoundedText(dValveOutletVelocity);
-                    sInletFlange = dInletFlange == 0 ? string.Empty : dInletFlange.ToString();
-                    sOutletFlange = dOutletFlange == 0 ? string.Empty : dOutletFlange.ToString();
+                    // The pipe sizes this point was calculated with, as Print reads them back.
+                    sInletFlange = _sizingParameters.InletPipeDia_MM == 0 ? string.Empty : _sizingParameters.InletPipeDia_MM.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                    sOutletFlange = _sizingParameters.OutletPipeDia_MM == 0 ? string.Empty : _sizingParameters.OutletPipeDia_MM.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     sReductionRatio = dReductionRatio == 0 ? string.Empty : GetRoundedText(dReductionRatio);
 
                     arrValues[0] = GetVelocityText(_sizingParameters.InletVelocity) + "/" + GetVelocityText(_sizingParameters.OutletVelocity);
@@ -258,7 +257,7 @@ namespace Bratemex
                     arrValues[2] = sKvs;
                     arrValues[3] = sCvs;
                     arrValues[4] = dNoise < 70 ? "< 70" : sNoise;
-                    arrValues[5] = dInletFlange == 0 ? string.Empty : clsObjectClass.objclquaroDorSelection.GetFlangeSize_mmAndInches(dInletFlange) + "/" + clsObjectClass.objclquaroDorSelection.GetFlangeSize_mmAndInches(dOutletFlange);
+                    arrValues[5] = sInletFlange == string.Empty ? string.Empty : clsObjectClass.objclquaroDorSelection.GetFlangeSize_mmAndInches(_sizingParameters.InletPipeDia_MM) + "/" + clsObjectClass.objclquaroDorSelection.GetFlangeSize_mmAndInches(_sizingParameters.OutletPipeDia_MM);
                     arrValues[6] = GetVelocityText(dValveInletVelocity) + "/" + GetVelocityText(dValveOutletVelocity);
                     arrValues[7] = sReductionRatio;
                     arrValues[8] = sWarning;

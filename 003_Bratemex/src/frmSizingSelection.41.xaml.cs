@@ -28,7 +28,8 @@ namespace Bratemex
                 clsObjectClass.objclquaroDorSelection.PopProjectMode(cboProjectMode);
                 int iMode = 0;
                 int.TryParse(clsGlobalVariables.UserPreferances.Instance().sApplicationModeID, out iMode);
-                cboProjectMode.SelectedValue = iMode >= 1 && iMode <= 3 ? iMode : clsGlobalVariables.G_iProjectMode;
+                // The preferred mode is the current one, so SetMode has nothing to carry over.
+                cboProjectMode.SelectedValue = clsGlobalVariables.G_iProjectMode = iMode >= 1 && iMode <= 3 ? iMode : clsGlobalVariables.G_iProjectMode;
                 SetMode();
                 SetButtonBackgroundOnLoad();
                 SetInitialLineItemList();
@@ -127,8 +128,8 @@ namespace Bratemex
         }
 
         /// <summary>
-        /// A type node selects the type; an article node selects the article and sizes again with
-        /// its valve size.
+        /// A node selects the type that holds it; an article node also selects the article and
+        /// sizes again with its valve size.
         /// </summary>
         private void TreeViewApplicationType_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
@@ -137,11 +138,10 @@ namespace Bratemex
                 return;
             try
             {
-                if (trvSelected.Parent == TreeViewApplicationType)
-                {
-                    clsGlobalVariables.ValveFinder.Instance().sType = trvSelected.Header.ToString();
-                    return;
-                }
+                TreeViewItem trvType = trvSelected;
+                while (trvType.Parent != TreeViewApplicationType)
+                    trvType = (TreeViewItem)trvType.Parent;
+                clsGlobalVariables.ValveFinder.Instance().sType = trvType.Header.ToString();
                 if (trvSelected.Items.Count > 0)
                     return;
                 string sArticle = trvSelected.Header.ToString();
@@ -508,8 +508,8 @@ namespace Bratemex
         /// </summary>
         private void txtPipeSizeOrVelocity1_LostFocus(object sender, RoutedEventArgs e)
         {
-            if (StoreBoxValue(txtPipeSizeOrVelocity1, arrVelocityLimit, 0, cboVelocityOrPipeSizeUOM))
-                IscustVelocityLimit[0, 0] = txtPipeSizeOrVelocity1.Text == "" ? "-1" : "0";
+            StoreBoxValue(txtPipeSizeOrVelocity1, arrVelocityLimit, 0, cboVelocityOrPipeSizeUOM);
+            IscustVelocityLimit[0, 0] = txtPipeSizeOrVelocity1.Text == "" || txtPipeSizeOrVelocity1.Text == arrShownVelocityLimit[0] ? "-1" : "0";
         }
 
         private void txtPipeSizeOrVelocity2_LostFocus(object sender, RoutedEventArgs e)
@@ -519,8 +519,8 @@ namespace Bratemex
 
         private void txtPipeSizeOrVelocity3_LostFocus(object sender, RoutedEventArgs e)
         {
-            if (StoreBoxValue(txtPipeSizeOrVelocity3, arrVelocityLimit, 2, cboVelocityOrPipeSizeUOM))
-                IscustVelocityLimit[1, 0] = txtPipeSizeOrVelocity3.Text == "" ? "-1" : "0";
+            StoreBoxValue(txtPipeSizeOrVelocity3, arrVelocityLimit, 2, cboVelocityOrPipeSizeUOM);
+            IscustVelocityLimit[1, 0] = txtPipeSizeOrVelocity3.Text == "" || txtPipeSizeOrVelocity3.Text == arrShownVelocityLimit[1] ? "-1" : "0";
         }
 
         /// <summary>
