@@ -762,7 +762,6 @@ namespace SGlobal
             Basic_Mode = 1,
             Expert_Mode = 2,
             Expert_Plus_Mode = 3,
-            Order = 4,
             Sizing = 5
         }
 
@@ -832,11 +831,11 @@ namespace SGlobal
             /// Further fluid type names that the sizing window compares with or assigns to
             /// Sizing.G_sInputFluidType by name.
             /// </summary>
-            flash = 6, nonflash = 7, gas = 8, steam = 9, Is2Phase = 10, IsLiquid = 11,
+            Is2Phase = 10, IsLiquid = 11,
             IsLiquidFlashingFromLiquid = 12, IsTwoPhase = 13, GAS = 14, GAS_NITROGEN = 15,
             STEAM = 16, LiquidVapour = 17, Saturated = 18, Liquid_Condensing = 19, Other = 20,
-            VentingOfGas = 21, NaturalGas = 22, Vapour = 23, Unknown = 24, Liquid_Compressible = 25,
-            Gases = 26, Liquids = 27, Molten_Sulfur = 28, Supercritical = 29, Compressible = 30,
+            VentingOfGas = 21, Vapour = 23, Unknown = 24, Liquid_Compressible = 25,
+            Molten_Sulfur = 28, Supercritical = 29, Compressible = 30,
             Computable = 31, UnCompressible = 32, DualPhase = 33, Liquid1 = 34, Liquid2 = 35,
             LiquidCO2 = 36, L = 37, GasVapor = 38, RealSteam = 39, LiquidFromTwoPhase = 40,
             DirectSteam = 41, le_FTGas_Vapor = 42, le_FTLiquid = 43, le_FTSaturatedSliquids = 44,

@@ -32,9 +32,9 @@ namespace Bratemex
                 lineChart.Title = string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, Bratemex.LanguageResources.Resource.resGraph, clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
                 YAxis.Title = "p2(bar)";//Value in Bar always
             }
-            // In Order mode Norm cannot be chosen, and Min and Max start checked without looking
+            // In basic mode Norm cannot be chosen, and Min and Max start checked without looking
             // at the entered pressures.
-            if (clsGlobalVariables.G_iProjectMode == Convert.ToInt32(clsGlobalVariables.eProjectMode.Order))
+            if (clsGlobalVariables.G_iProjectMode == Convert.ToInt32(clsGlobalVariables.eProjectMode.Basic_Mode))
             {
                 cbxNorm.IsEnabled = false;
                 cbxMin.IsEnabled = true;
@@ -248,10 +248,10 @@ namespace Bratemex
                     dPr = objUnitconv.convertPressure(dPr, clsGlobalVariables.Sizing.G_sOutletPressureUOM, "bar g");
                 }
                 // This check uses the project mode, not whether a Max Kv was entered.
-                if (clsGlobalVariables.G_iProjectMode == Convert.ToInt32(clsGlobalVariables.eProjectMode.Order))
+                if (clsGlobalVariables.G_iProjectMode == Convert.ToInt32(clsGlobalVariables.eProjectMode.Basic_Mode))
                 {
-                    // In Order mode the Max point uses the Min Kv. This matches the constructor,
-                    // where Norm is disabled in Order mode.
+                    // In basic mode the Max point uses the Min Kv. This matches the constructor,
+                    // where Norm is disabled in basic mode.
                     dKvs = Convert.ToDouble(clsGlobalVariables.Sizing.G_sKvMin == "" || clsGlobalVariables.Sizing.G_sKvMin=="CNC*"? "0.0" : clsGlobalVariables.Sizing.G_sKvMin);
                 }
                 else

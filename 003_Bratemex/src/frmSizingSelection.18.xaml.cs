@@ -43,13 +43,12 @@ namespace Bratemex
                     // weight for compressible ones. The unused global is cleared so a stale value
                     // from the other fluid type never reaches the calculation. For any other fluid
                     // type neither global is written.
-                    if ((clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Computable.ToString()) ||
-                        (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.UnCompressible.ToString()))
+                    if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Liquid.ToString())
                     {
                         clsGlobalVariables.Sizing.G_sCriticalPressureNorm = txtCriticalPressureOrMolecularWt2.Text;
                         clsGlobalVariables.Sizing.G_sMolecularWtNorm = string.Empty;
                     }
-                    else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Compressible.ToString())
+                    else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Gas.ToString())
                     {
                         clsGlobalVariables.Sizing.G_sMolecularWtNorm = txtCriticalPressureOrMolecularWt2.Text;
                         clsGlobalVariables.Sizing.G_sCriticalPressureNorm = string.Empty;
@@ -78,13 +77,12 @@ namespace Bratemex
                     setDecimalText(txtCriticalPressureOrMolecularWt3);
                     arrcriticalPressureOrMoleculatwt[2, 0] = txtCriticalPressureOrMolecularWt3.Text;
                     arrcriticalPressureOrMoleculatwt[2, 1] = cboInletPressureUOM.SelectedValue.ToString();
-                    if ((clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Computable.ToString()) ||
-                        (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.UnCompressible.ToString()))
+                    if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Liquid.ToString())
                     {
                         clsGlobalVariables.Sizing.G_sCriticalPressureMax = txtCriticalPressureOrMolecularWt3.Text;
                         clsGlobalVariables.Sizing.G_sMolecularWtMax = string.Empty;
                     }
-                    else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Compressible.ToString())
+                    else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Gas.ToString())
                     {
                         clsGlobalVariables.Sizing.G_sMolecularWtMax = txtCriticalPressureOrMolecularWt3.Text;
                         clsGlobalVariables.Sizing.G_sCriticalPressureMax = string.Empty;
@@ -506,14 +504,13 @@ namespace Bratemex
 
                     // This box holds vapour pressure for liquid fluid types and specific heat
                     // ratio for compressible ones. The global for the other meaning is cleared,
-                    // and DualPhase writes neither.
-                    if ((clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Computable.ToString()) ||
-                        (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.UnCompressible.ToString()))
+                    // and other fluid types (steam) write neither.
+                    if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Liquid.ToString())
                     {
                         clsGlobalVariables.Sizing.G_sVapourPressureMin = txtVapourPressure1.Text;
                         clsGlobalVariables.Sizing.G_sSpecificHeatRatioMin = string.Empty;
                     }
-                    else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Compressible.ToString())
+                    else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Gas.ToString())
                     {
                         clsGlobalVariables.Sizing.G_sSpecificHeatRatioMin = txtVapourPressure1.Text;
                         clsGlobalVariables.Sizing.G_sVapourPressureMin = string.Empty;
@@ -539,13 +536,12 @@ namespace Bratemex
                         if ((arrVapourPressureOrSpecificHeatRatio[1, 0] != txtVapourPressure2.Text) && arrVapourPressureOrSpecificHeatRatio[1, 0] != null)
                             SetBtnRecalculate_Txtbox(txtVapourPressure2);
 
-                    if ((clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Computable.ToString()) ||
-                        (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.UnCompressible.ToString()))
+                    if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Liquid.ToString())
                     {
                         clsGlobalVariables.Sizing.G_sVapourPressureNorm = txtVapourPressure2.Text;
                         clsGlobalVariables.Sizing.G_sSpecificHeatRatioNorm = string.Empty;
                     }
-                    else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Compressible.ToString())
+                    else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Gas.ToString())
                     {
                         clsGlobalVariables.Sizing.G_sSpecificHeatRatioNorm = txtVapourPressure2.Text;
                         clsGlobalVariables.Sizing.G_sVapourPressureNorm = string.Empty;
@@ -571,13 +567,12 @@ namespace Bratemex
                         if (arrVapourPressureOrSpecificHeatRatio[2, 0] != txtVapourPressure3.Text && arrVapourPressureOrSpecificHeatRatio[2, 0] != null)
                             SetBtnRecalculate_Txtbox(txtVapourPressure3);
 
-                    if ((clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Computable.ToString()) ||
-                        (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.UnCompressible.ToString()))
+                    if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Liquid.ToString())
                     {
                         clsGlobalVariables.Sizing.G_sVapourPressureMax = txtVapourPressure3.Text;
                         clsGlobalVariables.Sizing.G_sSpecificHeatRatioMax = string.Empty;
                     }
-                    else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Compressible.ToString())
+                    else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Gas.ToString())
                     {
                         clsGlobalVariables.Sizing.G_sSpecificHeatRatioMax = txtVapourPressure3.Text;
                         clsGlobalVariables.Sizing.G_sVapourPressureMax = string.Empty;
@@ -611,13 +606,12 @@ namespace Bratemex
                         SetBtnRecalculate_Txtbox(txtCriticalPressureOrMolecularWt1);
                     // Critical pressure is kept for liquid types and molecular weight for
                     // compressible ones, with the unused global cleared.
-                    if ((clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Computable.ToString()) ||
-                        (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.UnCompressible.ToString()))
+                    if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Liquid.ToString())
                     {
                         clsGlobalVariables.Sizing.G_sCriticalPressureMin = txtCriticalPressureOrMolecularWt1.Text;
                         clsGlobalVariables.Sizing.G_sMolecularWtMin = string.Empty;
                     }
-                    else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Compressible.ToString())
+                    else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Gas.ToString())
                     {
                         clsGlobalVariables.Sizing.G_sMolecularWtMin = txtCriticalPressureOrMolecularWt1.Text;
                         clsGlobalVariables.Sizing.G_sCriticalPressureMin = string.Empty;
@@ -642,13 +636,12 @@ namespace Bratemex
                 {
                     if ((isCalculatedFlg == true) && txtCriticalPressureOrMolecularWt2.Text != arrcriticalPressureOrMoleculatwt[1, 0] && arrcriticalPressureOrMoleculatwt[1, 0] != null)
                         SetBtnRecalculate_Txtbox(txtCriticalPressureOrMolecularWt2);
-                    if ((clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Computable.ToString()) ||
-                        (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.UnCompressible.ToString()))
+                    if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Liquid.ToString())
                     {
                         clsGlobalVariables.Sizing.G_sCriticalPressureNorm = txtCriticalPressureOrMolecularWt2.Text;
                         clsGlobalVariables.Sizing.G_sMolecularWtNorm = string.Empty;
                     }
-                    else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Compressible.ToString())
+                    else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Gas.ToString())
                     {
                         clsGlobalVariables.Sizing.G_sMolecularWtNorm = txtCriticalPressureOrMolecularWt2.Text;
                         clsGlobalVariables.Sizing.G_sCriticalPressureNorm = string.Empty;

@@ -48,7 +48,7 @@ namespace Bratemex
                     // This one box holds critical pressure for liquids and molecular weight for
                     // gas. Setting one global clears the other so only the meaning matching the
                     // fluid type remains.
-                    if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid1) || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid2))
+                    if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid))
                     {
                         SGlobal.clsGlobalVariables.Sizing.G_sCriticalPressureMax = txtCriticalPressureOrMolecularWt3.Text;
                         SGlobal.clsGlobalVariables.Sizing.G_sMolecularWtMax = string.Empty;
@@ -195,7 +195,7 @@ namespace Bratemex
                     arrViscosityOrCompressZ[0, 1] = cboAbsoluteViscosityUOM.SelectedValue.ToString();
                     // Viscosity applies to liquids and the compressibility factor Z to gas.
                     // Whichever global does not apply is cleared to empty.
-                    if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid1) || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid2))
+                    if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid))
                     {
                         SGlobal.clsGlobalVariables.Sizing.G_sViscosityMin = txtAbsoluteViscosityOrZ1.Text;
                         SGlobal.clsGlobalVariables.Sizing.G_sCompressZMin = string.Empty;
@@ -235,7 +235,7 @@ namespace Bratemex
                     }
                     arrViscosityOrCompressZ[1, 0] = txtAbsoluteViscosityOrZ2.Text;
                     arrViscosityOrCompressZ[1, 1] = cboAbsoluteViscosityUOM.SelectedValue.ToString();
-                    if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid1) || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid2))
+                    if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid))
                     {
                         SGlobal.clsGlobalVariables.Sizing.G_sViscosityNorm = txtAbsoluteViscosityOrZ2.Text;
                         SGlobal.clsGlobalVariables.Sizing.G_sCompressZNorm = string.Empty;
@@ -276,7 +276,7 @@ namespace Bratemex
 
                     arrViscosityOrCompressZ[2, 0] = txtAbsoluteViscosityOrZ3.Text;
                     arrViscosityOrCompressZ[2, 1] = cboAbsoluteViscosityUOM.SelectedValue.ToString();
-                    if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid1) || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid2))
+                    if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid))
                     {
                         SGlobal.clsGlobalVariables.Sizing.G_sViscosityMax = txtAbsoluteViscosityOrZ3.Text;
                         SGlobal.clsGlobalVariables.Sizing.G_sCompressZMax = string.Empty;

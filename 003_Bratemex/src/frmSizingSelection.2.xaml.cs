@@ -367,7 +367,7 @@ namespace Bratemex
                 }
                 // Gas and steam are shown as "G". Every other fluid type, including an empty one,
                 // is shown as "L".
-                if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.gas.ToString() || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.steam.ToString())
+                if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Gas.ToString() || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Steam.ToString())
                 {
                     txtInputFluidState.Text = "G";
                 }
@@ -375,7 +375,7 @@ namespace Bratemex
                 {
                     txtInputFluidState.Text = "L";
                 }
-                if (SGlobal.clsGlobalVariables.Sizing.G_sOutputFluidType == SGlobal.clsGlobalVariables.e_FluidType.gas.ToString() || SGlobal.clsGlobalVariables.Sizing.G_sOutputFluidType == SGlobal.clsGlobalVariables.e_FluidType.steam.ToString())
+                if (SGlobal.clsGlobalVariables.Sizing.G_sOutputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Gas.ToString() || SGlobal.clsGlobalVariables.Sizing.G_sOutputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Steam.ToString())
                 {
                     txtOutputFluidState.Text = "G";
                 }
@@ -444,14 +444,14 @@ namespace Bratemex
                     arrVelocityLimit[0, 0] = txtPipeSizeOrVelocity1.Text = SGlobal.clsGlobalVariables.Sizing.G_sVelocityLimitMin;//VelocityLimitMin
                     arrVelocityLimit[2, 0] = txtPipeSizeOrVelocity3.Text = SGlobal.clsGlobalVariables.Sizing.G_sVelocityLimitMax;//VelocityLimitMax
 
-                    if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.gas.ToString() || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.steam.ToString())
+                    if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Gas.ToString() || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Steam.ToString())
                     {
                         txtFluidType.Text = String.Format(SGlobal.clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo,
                             LanguageResources.Resource.resFlStComp, SGlobal.clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
                         // Gas fills the four property boxes with specific heat ratio, relative
                         // density, molecular weight and Z factor. Steam fills none of them and
                         // hides the show-properties check box.
-                        if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.gas.ToString())
+                        if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Gas.ToString())
                         {
                             // The flow-rate unit list depends on the fluid type, so it must be
                             // filled before the stored unit is selected below.
@@ -462,13 +462,13 @@ namespace Bratemex
                             txtCriticalPressureOrMolecularWt1.Text = arrcriticalPressureOrMoleculatwt[0, 0] = SGlobal.clsGlobalVariables.Sizing.G_sMolecularWtMin;//Minimum
                             txtAbsoluteViscosityOrZ1.Text = arrViscosityOrCompressZ[0, 0] = SGlobal.clsGlobalVariables.Sizing.G_sCompressZMin;//Minimum
                         }
-                        else if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.steam.ToString())
+                        else if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Steam.ToString())
                         {
                             clsObjectClass.objclquaroDorSelection.PopFlowrate(cboFlowRateUOM, "SteamFlow");
                             chkShowProperties.Visibility = System.Windows.Visibility.Hidden;
                         }
                     }
-                    else if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.nonflash.ToString() || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.flash.ToString())
+                    else if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Liquid.ToString())
                     {
                         txtFluidType.Text = String.Format(SGlobal.clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resFlStInComp, SGlobal.clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
                         clsObjectClass.objclquaroDorSelection.PopFlowrate(cboFlowRateUOM, "LiquidFlow");
@@ -599,11 +599,11 @@ namespace Bratemex
                     arrVelocityLimit[0, 0] = txtPipeSizeOrVelocity1.Text = SGlobal.clsGlobalVariables.Sizing.G_sVelocityLimitMin;//VelocityLimitMin
                     arrVelocityLimit[2, 0] = txtPipeSizeOrVelocity3.Text = SGlobal.clsGlobalVariables.Sizing.G_sVelocityLimitMax;//VelocityLimitMax
 
-                    if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.gas.ToString() || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.steam.ToString())
+                    if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Gas.ToString() || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Steam.ToString())
                     {
                         txtFluidType.Text = String.Format(SGlobal.clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resFlStComp,
                             SGlobal.clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
-                        if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.gas.ToString())
+                        if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Gas.ToString())
                         {
                             clsObjectClass.objclquaroDorSelection.PopFlowrate(cboFlowRateUOM, "GasFlow");
 
@@ -623,13 +623,13 @@ namespace Bratemex
                             txtAbsoluteViscosityOrZ2.Text = arrViscosityOrCompressZ[1, 0] = SGlobal.clsGlobalVariables.Sizing.G_sCompressZNorm;//Normal
                             txtAbsoluteViscosityOrZ3.Text = arrViscosityOrCompressZ[2, 0] = SGlobal.clsGlobalVariables.Sizing.G_sCompressZMax;//Maximum
                         }
-                        else if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.steam.ToString())
+                        else if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Steam.ToString())
                         {
                             clsObjectClass.objclquaroDorSelection.PopFlowrate(cboFlowRateUOM, "SteamFlow");
                             chkShowProperties.Visibility = System.Windows.Visibility.Hidden;
                         }
                     }
-                    else if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.nonflash.ToString() || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.flash.ToString())
+                    else if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Liquid.ToString())
                     {
                         txtFluidType.Text = String.Format(SGlobal.clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resFlStInComp, SGlobal.clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
                         clsObjectClass.objclquaroDorSelection.PopFlowrate(cboFlowRateUOM, "LiquidFlow");
@@ -789,7 +789,7 @@ namespace Bratemex
                 {
                     isFluidStateNull = false;
                 }
-                if (isFluidStateNull && SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType != SGlobal.clsGlobalVariables.e_FluidType.steam.ToString())
+                if (isFluidStateNull && SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType != SGlobal.clsGlobalVariables.e_FluidType.Steam.ToString())
                 {
                     txtFluidType.Text = String.Format(SGlobal.clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resFluidState,
                         SGlobal.clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
@@ -810,7 +810,7 @@ namespace Bratemex
                     txtPipeSizeOrVelocity1.Visibility = Visibility.Visible;
                     imgVelocityLimitInfo.Visibility = Visibility.Visible;
                     // The Max velocity limit box is made visible only for gas input.
-                    if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.gas.ToString())
+                    if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Gas.ToString())
                     {
                         txtPipeSizeOrVelocity3.Visibility = Visibility.Visible;
                     }
@@ -850,6 +850,8 @@ namespace Bratemex
                     cboVelocityOrPipeSizeUOM.SelectedValue = arrVelocityLimit[0, 1] = arrVelocityLimit[2, 1] = SGlobal.clsGlobalVariables.Sizing.G_sVelocityUOM;
 
                 }
+                // The limits saved with this line item count as kept for it.
+                IscustVelocityLimit[0, 0] = IscustVelocityLimit[1, 0] = "0";
 
                 ShowFluidProperties();
                 SetValveDiagramText();

@@ -515,7 +515,7 @@ namespace Bratemex
         }
 
         /// <summary>
-        /// Selects the saved article below a type node, opening the article group that holds it,
+        /// Selects the leaf whose text is the saved article below a type node, opening the article group that holds it,
         /// and restores the article's data, which the selection handler skips while loading.
         /// </summary>
         private void SetTreeviewArticleItem(TreeViewItem trvType)
@@ -527,7 +527,7 @@ namespace Bratemex
             {
                 foreach (TreeViewItem trvArticle in trvArticleGroup.Items)
                 {
-                    if (trvArticle.Header.ToString().StartsWith(sArticle + " ("))
+                    if (trvArticle.Header.ToString() == sArticle)
                     {
                         trvArticleGroup.IsExpanded = true;
                         trvArticle.IsSelected = true;

@@ -144,8 +144,7 @@ namespace Bratemex
                 clsGlobalVariables.ValveFinder.Instance().sType = trvType.Header.ToString();
                 if (trvSelected.Items.Count > 0)
                     return;
-                string sArticle = trvSelected.Header.ToString();
-                SetArticleData(sArticle.Substring(0, sArticle.LastIndexOf(" (") < 0 ? sArticle.Length : sArticle.LastIndexOf(" (")));
+                SetArticleData(trvSelected.Header.ToString());
                 clsGlobalVariables.objclsGlobalVariables.G_bIsDataChanged = true;
                 bIsArticleSelected = true;
                 CalculateSizing();
@@ -161,7 +160,8 @@ namespace Bratemex
         /// finder data into ValveFinder and the globals that the pressure loss, graph, PED and
         /// report windows read, and shows the buttons of the windows that apply to it: the graph
         /// for a set range, the pressure loss for an inlet pressure, the safety valve behind a
-        /// pressure reducing valve.
+        /// pressure reducing valve. sArticle is the leaf's text, "article (size)", which is kept
+        /// and saved as it is; the article is looked up by the part before " (".
         /// </summary>
         private void SetArticleData(string sArticle)
         {
@@ -169,7 +169,7 @@ namespace Bratemex
             using (OleDbConnection conn = new OleDbConnection(clsGlobalVariables.objclsGlobalVariables.sInputConnString))
             using (OleDbDataAdapter da = new OleDbDataAdapter("SELECT * FROM VeriantGenerator_Data WHERE Article = ?", conn))
             {
-                da.SelectCommand.Parameters.AddWithValue("@Article", sArticle);
+                da.SelectCommand.Parameters.AddWithValue("@Article", sArticle.LastIndexOf(" (") < 0 ? sArticle : sArticle.Substring(0, sArticle.LastIndexOf(" (")));
                 da.Fill(dtArticle);
             }
             if (dtArticle.Rows.Count == 0)
@@ -548,13 +548,12 @@ namespace Bratemex
         {
             if (!StoreBoxValue(txtCriticalPressureOrMolecularWt1, arrcriticalPressureOrMoleculatwt, 0, cboInletPressureUOM))
                 return;
-            if ((clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Computable.ToString()) ||
-                (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.UnCompressible.ToString()))
+            if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Liquid.ToString())
             {
                 clsGlobalVariables.Sizing.G_sCriticalPressureMin = txtCriticalPressureOrMolecularWt1.Text;
                 clsGlobalVariables.Sizing.G_sMolecularWtMin = string.Empty;
             }
-            else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Compressible.ToString())
+            else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Gas.ToString())
             {
                 clsGlobalVariables.Sizing.G_sMolecularWtMin = txtCriticalPressureOrMolecularWt1.Text;
                 clsGlobalVariables.Sizing.G_sCriticalPressureMin = string.Empty;

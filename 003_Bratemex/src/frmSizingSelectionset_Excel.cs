@@ -94,19 +94,19 @@ namespace Bratemex
 
                     }
 
-                    // Any fluid type other than amine, liquid, gas or steam leaves the index at 0.
+                    // Any fluid type other than liquid, gas or steam leaves the index at 0.
                     // No case then matches, and the parsed flow rate is returned unconverted.
                     int fluidIndex = 0;
 
-                    if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.AMINE.ToString() || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.LIQUID.ToString())
+                    if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Liquid.ToString())
                     {
                         fluidIndex = 1;
                     }
-                    else if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.GAS.ToString())
+                    else if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Gas.ToString())
                     {
                         fluidIndex = 2;
                     }
-                    else if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.STEAM.ToString())
+                    else if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Steam.ToString())
                     {
                         fluidIndex = 3;
                     }
