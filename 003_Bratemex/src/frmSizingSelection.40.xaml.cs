@@ -515,8 +515,9 @@ namespace Bratemex
         }
 
         /// <summary>
-        /// Selects the leaf whose text is the saved article below a type node, opening the article group that holds it,
-        /// and restores the article's data, which the selection handler skips while loading.
+        /// Selects the leaf whose text is the saved article below a type node, opening the article
+        /// group that holds it, and restores the article's data, which the selection handler skips
+        /// while loading.
         /// </summary>
         private void SetTreeviewArticleItem(TreeViewItem trvType)
         {
