@@ -833,7 +833,7 @@ namespace SGlobal
             /// </summary>
             Is2Phase = 10, IsLiquid = 11,
             IsLiquidFlashingFromLiquid = 12, IsTwoPhase = 13, GAS = 14, GAS_NITROGEN = 15,
-            STEAM = 16, LiquidVapour = 17, Saturated = 18, Liquid_Condensing = 19, Other = 20,
+            LiquidVapour = 17, Saturated = 18, Liquid_Condensing = 19, Other = 20,
             VentingOfGas = 21, Vapour = 23, Unknown = 24, Liquid_Compressible = 25,
             Molten_Sulfur = 28, Supercritical = 29, Compressible = 30,
             Computable = 31, UnCompressible = 32, DualPhase = 33, Liquid1 = 34, Liquid2 = 35,

@@ -215,7 +215,7 @@ namespace Bratemex
 
                 // Only liquid and liquid-flashing inputs count as liquid. Every other input type,
                 // including two-phase, gets the gas marker "G".
-                if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.IsLiquid.ToString() || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.IsLiquidFlashingFromLiquid.ToString())
+                if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Liquid.ToString() || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.IsLiquidFlashingFromLiquid.ToString())
                 {
                     this.txtInputFluidState.Text = "L";
                 }

@@ -130,12 +130,11 @@ namespace Bratemex
 
                     }
 
-                    // Any fluid type other than GAS and GAS_NITROGEN takes this branch. Here the
-                    // shared fields are relabelled: the viscosity label becomes compressibility
+                    // A gas takes this branch; every other fluid type gets the liquid labels below.
+                    // Here the shared fields are relabelled: the viscosity label becomes compressibility
                     // factor, the vapour-pressure label becomes specific heat ratio (with no unit
                     // shown), and the critical-pressure label becomes molecular weight in kg/Kmol.
-                    if ((SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType != SGlobal.clsGlobalVariables.e_FluidType.GAS.ToString()) &&
-                         (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType != SGlobal.clsGlobalVariables.e_FluidType.GAS_NITROGEN.ToString()))
+                    if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Gas.ToString())
                     {
                         lblAbsoluteViscosityOrComressibilityFactor.Text = string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, Resource.resCompFactor, clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
 
@@ -180,7 +179,7 @@ namespace Bratemex
                     // The steam block must stay after the mode and fluid-type blocks. It hides
                     // everything those blocks made visible, including the Show Properties check
                     // box, so steam never shows fluid properties.
-                    if ((SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.STEAM.ToString()))
+                    if ((SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Steam.ToString()))
                     {
                         chkShowProperties.Visibility = Visibility.Hidden;
 
@@ -218,7 +217,7 @@ namespace Bratemex
 
                     // Steam also hides the Show Properties check box here, so the user cannot
                     // switch properties on for steam.
-                    if ((SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.STEAM.ToString()))
+                    if ((SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == SGlobal.clsGlobalVariables.e_FluidType.Steam.ToString()))
                     {
                         chkShowProperties.Visibility = Visibility.Hidden;
 
