@@ -296,7 +296,8 @@ namespace SGlobal
             }
             finally
             {
-                objOledbCon.Close();
+                if (objOledbCon != objConnection)
+                    objOledbCon.Close();
                 cmd.Dispose();
             }
             return iRowAffected;
@@ -419,12 +420,13 @@ namespace SGlobal
         /// <returns></returns>
         public DataTable FillDataTable(string sql, string conString, OleDbTransaction oleTrans)
         {
-            OleDbConnection objOledbCon = new OleDbConnection(conString);
+            OleDbConnection objOledbCon = (oleTrans != null) ? oleTrans.Connection : new OleDbConnection(conString);
             try
             {
                 DisposeFillDataTable();
                 dt = new DataTable();
-                objOledbCon.Open();
+                if (objOledbCon.State == ConnectionState.Closed)
+                    objOledbCon.Open();
                 cmd.Connection = objOledbCon;
                 cmd.CommandType = CommandType.Text;
                 cmd.CommandText = sql;
@@ -441,7 +443,8 @@ namespace SGlobal
             {
                 cmd.Dispose();
                 da.Dispose();
-                objOledbCon.Close();
+                if (oleTrans == null)
+                    objOledbCon.Close();
             }
             // A copy is returned because the dt field is disposed and replaced on the next fill,
             // which would affect the caller if the field itself were handed out.
@@ -497,8 +500,11 @@ namespace SGlobal
                 cmd.CommandType = CommandType.Text;
                 cmd.CommandText = sql;
                 cmd.Connection = objOledbCon;
+                if (objOledbCon.State == ConnectionState.Open && objOledbCon.ConnectionString != conString)
+                    objOledbCon.Close();
                 if (objOledbCon.State != ConnectionState.Open)
                 {
+                    objOledbCon.ConnectionString = conString;
                     objOledbCon.Open();
                 }
                 return cmd.ExecuteReader();
@@ -605,7 +611,7 @@ namespace SGlobal
         #region RowCount()
         public int RowCount(string sql, string conString)
         {
-            return FillDataTable(sql, objOledbCon).Rows.Count;
+            return FillDataTable(sql, conString).Rows.Count;
         }
         #endregion
 
