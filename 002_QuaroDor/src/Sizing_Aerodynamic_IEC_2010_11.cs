@@ -1481,7 +1481,6 @@ namespace QuaroDor
 
             double Wo = Math.Pow(10, -12);
             double LpiR = 0;
-            excel = new clsExcel.clsExcelBase();
             try
             {
                 if (String.IsNullOrEmpty(str_ValveLine))
