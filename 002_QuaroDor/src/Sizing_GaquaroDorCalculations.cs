@@ -185,8 +185,7 @@ namespace QuaroDor
                 // which skips the bar conversion.
                 if(_sizingParameters.Pa == 0)
                 {
-                    _sizingParameters.Pa = 101325;
-                    Pa = _sizingParameters.Pa;
+                    Pa = 101325;
                 }
 
                 string ConditionalComponentName = string.Empty;
@@ -684,9 +683,9 @@ namespace QuaroDor
             try
             {
                 //Density converted to Kg/M3
-                _sizingParameters.Mw = 0.08314 * _sizingParameters.rho1 * _sizingParameters.Temperature_InStandardUnit / _sizingParameters.P1_InStandardUnit;
-                
                 _sizingParameters.rho1 = objUnitsConversion.convertDensityToKgM3AtInlet(_sizingParameters.rho, densityUnit, _sizingParameters.Temperature_InStandardUnit, _sizingParameters.P1_InStandardUnit);
+                
+                _sizingParameters.Mw = 0.08314 * _sizingParameters.rho1 * _sizingParameters.Temperature_InStandardUnit / _sizingParameters.P1_InStandardUnit;
 
                 // Z is fixed at 1 here regardless of the gas.
                 _sizingParameters.W_InStandardUnit = objUnitsConversion.convertGasFlowRateToKgh(_sizingParameters.W, _sizingParameters.WUnit, _sizingParameters.rho1, _sizingParameters.Temperature_InStandardUnit, _sizingParameters.P1_InStandardUnit, Z);
@@ -1167,8 +1166,8 @@ namespace QuaroDor
                 {
 
                     // The critical branch starts from the choked pressure drop P1*(1 - Fk*Xtp). It
-                    // then moves P2 by 1 % of the drop per pass toward the Cv match. This loop has
-                    // no iteration limit, unlike the subcritical loop below.
+                    // then moves P2 by 1 % of the drop per pass toward the Cv match. Like the
+                    // subcritical loop below, it gives up after 50000 passes.
                     X1 = P1 * (1 - Z_Tur * Xtp);
                     str_Msg = "Critical P2 <";
                     while (true)
@@ -1182,7 +1181,8 @@ namespace QuaroDor
 
                         // The stop test compares Cv values directly. A 0.01 difference is the
                         // absolute tolerance, whatever the size of Cv.
-                        if (Math.Abs(F) < 0.01)//1% tolerance
+                        i = i + 1;
+                        if (Math.Abs(F) < 0.01 || i > 50000)//1% tolerance
                         {
                             break;
                         }
@@ -1675,7 +1675,7 @@ namespace QuaroDor
                     else
                     {
                         Cv = _sizingParameters.FlowRate_InStandardUnit / (N6 * _sizingParameters.Fp * _sizingParameters.Y * Math.Sqrt(_sizingParameters.X * _sizingParameters.P1_InStandardUnit * _sizingParameters.rho1));
-                        _sizingParameters.FlowStateCondition = (int)SGlobal.clsGlobalVariables.Sizing.e_FlowState.Choked;
+                        _sizingParameters.FlowStateCondition = 0;
                     }
                     
                     
@@ -1888,7 +1888,7 @@ namespace QuaroDor
                 Lpb = CorrectionFactor * Xsi;
                 Lpc = 10 * System.Math.Log10(3.2 * System.Math.Pow(10, 9) * Lpb * OutletDensity * C2 / System.Math.Pow(Idel_m, 2));
                 TL_att = Calculate_TransmissionLoss(C2, OutletDensity, Idel_m, OutletPipeWallThickness_m, PaPa, Strouhal);
-                Ae = 5 + Lpc + TL_att + Lg - 10 * System.Math.Log10((Idel_m + 2 * OutletPipeWallThickness_m + 2) / Idel_m + 2 * OutletPipeWallThickness_m);
+                Ae = 5 + Lpc + TL_att + Lg - 10 * System.Math.Log10((Idel_m + 2 * OutletPipeWallThickness_m + 2) / (Idel_m + 2 * OutletPipeWallThickness_m));
                 // The two sources are added on an energy basis. Two equal 80 dB levels give about
                 // 83 dB.
                 Lpae1m = 10 * System.Math.Log10(System.Math.Pow(10, LpAe1m / 10) + System.Math.Pow(10, Ae / 10));
@@ -2363,7 +2363,7 @@ namespace QuaroDor
                 }
                 else
                 {
-                    Flow = _sizingParameters.W;
+                    Flow = objUnitsConversion.convertFlowRateToKgh(_sizingParameters.Q, _sizingParameters.QUnit, _sizingParameters.rho1);
                 }
                 //Calculate The Volume AT Inlet And Outlet
                 Volume_Inlet_Calculated = Flow / _sizingParameters.rho1;
