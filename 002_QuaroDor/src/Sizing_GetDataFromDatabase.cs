@@ -1258,6 +1258,13 @@ namespace QuaroDor
                 clsGlobalVariables.objclsGlobalVariables.ExceptionMessage = clsGlobalVariables.objclsGlobalVariables.ExceptionMessage + ex.Message + "  GetGasProperties_FromDatabase()";
                 clsException.catchErr(ex);
             }
+            finally
+            {
+                if (objDR != null)
+                {
+                    objDR.Close();
+                }
+            }
         }
 
         /// <summary>
