@@ -76,9 +76,9 @@ namespace QuaroDor
                     // Every call sets all of merge, fill, border, width and format on the range,
                     // so a record left at defaults resets them: Size 0 gives column width 0.
                     workSheet_range.MergeCells = be.IsMerge;
-                    // Excel reads a colour as 0x00BBGGRR, while ToArgb returns 0xAARRGGBB, so red
-                    // and blue come out swapped and the alpha byte is also passed.
-                    workSheet_range.Interior.Color = GetColorValue(be.InteriorColor);
+                    // Excel reads a colour as 0x00BBGGRR, while ToArgb returns 0xAARRGGBB, so the
+                    // value is converted to the OLE byte order before it is passed.
+                    workSheet_range.Interior.Color = ColorTranslator.ToOle(Color.FromArgb(GetColorValue(be.InteriorColor)));
                     // Colour 0 is black in any byte order, so all borders of the range are drawn
                     // black.
                     workSheet_range.Borders.Color = 0;
