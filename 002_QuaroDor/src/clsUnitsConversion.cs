@@ -1790,6 +1790,7 @@ namespace QuaroDor
                         rtn = degInput + 273.15;
                         break;
                     case "deg f":
+                    case "°f":
                         // 9.0000 makes the division floating-point. Written as 5 / 9 it would use
                         // integer division and give 0. Example: 212 deg F gives 100 + 273.15 =
                         // 373.15 K.
@@ -1885,7 +1886,7 @@ namespace QuaroDor
                             dns = dbl_Density * 4553 * dbl_P1 / dbl_T1;
                             break;
                         case "lb/ft3 1 bar a, 0 C":
-                            dns = dbl_Density * 4613.33 * dbl_P1 / dbl_T1;
+                            dns = dbl_Density * 16.0185 * 273 * dbl_P1 / dbl_T1;
                             break;
                         case "kg/m3 14.7 psi a, 60 F":
                             dns = dbl_Density * 284.23 * dbl_P1 / dbl_T1;
@@ -2074,7 +2075,7 @@ namespace QuaroDor
                         temp = (dbl_Pressure * 0.000145037738) + 1;
                         break;
                     case "pa abs":
-                        temp = (dbl_Pressure * 0.000145037738);
+                        temp = (dbl_Pressure * 0.000145037738) - 14.6959;
                         break;
                     case "Atm":
                     case "atm":
@@ -2184,17 +2185,17 @@ namespace QuaroDor
                     switch (str_UM)
                     {
                         case "pa uber":
-                            // For "pa uber", 1 is added after scaling, mirroring the forward
+                            // For "pa uber", 1 is subtracted before scaling, undoing the forward
                             // conversion.
-                            temp = (dbl_Pressure / 0.000145037738) + 1;
+                            temp = (dbl_Pressure - 1) / 0.000145037738;
                             break;
                         case "pa abs":
-                            temp = (dbl_Pressure / 0.000145037738);
+                            temp = ((dbl_Pressure + 14.6959) / 0.000145037738);
                             break;
                         case "Atm":
                         case "atm":
-                            // Example: 14.6959 psig gives about 1.0000 here.
-                            temp = (dbl_Pressure * 0.06804596391) / 1.000000042;
+                            // Example: 0 psig gives about 1.0000 here.
+                            temp = (dbl_Pressure + 14.6959) / 14.69595;
                             break;
                         case "psi g":
                         case "psig":
@@ -2673,7 +2674,7 @@ namespace QuaroDor
                         break;
                     case "MM scfd":
                     case "MMscfd":
-                        rtn = flowIn * 60 * (1443 * SpGr);
+                        rtn = flowIn * 1000000 / 24 * (0.0346 * SpGr / 1000);
                         break;
                     case "scfd":
                         rtn = flowIn / 24 * (0.0346 * SpGr / 1000);
