@@ -203,7 +203,7 @@ namespace Bratemex
             {
                 // Here the value is converted from the initial combo unit into the project unit
                 // that is now selected.
-                dTempConverted = Math.Round(objUnitconv.ConvertTemperature(Convert.ToDouble(txtTemp.Text.Replace(',', '.')), sTmpTempSelected, Convert.ToString(cmbTempUnit.SelectedValue)), 4);
+                dTempConverted = Math.Round(objUnitconv.ConvertTemperature(Convert.ToDouble(txtTemp.Text), sTmpTempSelected, Convert.ToString(cmbTempUnit.SelectedValue)), 4);
                 txtTemp.Text = Convert.ToString(dTempConverted);
             }
             sTempratureSelected = Convert.ToString(cmbTempUnit.SelectedValue);
@@ -211,7 +211,7 @@ namespace Bratemex
             double dPressureConverted = 0;
             if (txtPressure.Text != "")
             {
-                dPressureConverted = Math.Round(ConvertPressure(Convert.ToDouble(txtPressure.Text.Replace(',', '.')), sTmpPressSelected, Convert.ToString(cmbPressureUnit.SelectedValue)), 5);
+                dPressureConverted = Math.Round(ConvertPressure(Convert.ToDouble(txtPressure.Text), sTmpPressSelected, Convert.ToString(cmbPressureUnit.SelectedValue)), 5);
                 txtPressure.Text = Convert.ToString(dPressureConverted);
             }
             sPressureselected = Convert.ToString(cmbPressureUnit.SelectedValue);
@@ -1409,9 +1409,9 @@ namespace Bratemex
                 SGlobal.clsGlobalVariables.PED.InstancePED().sDiagram = textBox1.Text;
                 SGlobal.clsGlobalVariables.PED.InstancePED().sDeviceSafetyFun = cmbDeviceWithSafty.Text;
                 SGlobal.clsGlobalVariables.PED.InstancePED().sGasorLiquid = cmbGasLiquid.Text;
-                // This throws if no group is selected, because Convert.ToInt32 of an empty string
-                // fails.
-                SGlobal.clsGlobalVariables.PED.InstancePED().iGroup = Convert.ToInt32(cmbGroupe.Text);
+                // The stored group is the one used in the calculation, so no selection counts as
+                // group 2.
+                SGlobal.clsGlobalVariables.PED.InstancePED().iGroup = Convert.ToInt32(sGroup);
                 SGlobal.clsGlobalVariables.PED.InstancePED().sPressurePN = txtPressure.Text;
                 SGlobal.clsGlobalVariables.PED.InstancePED().sPressurePNUOM = cmbPressureUnit.Text;
                 SGlobal.clsGlobalVariables.PED.InstancePED().sTemperature = txtTemp.Text;
