@@ -106,9 +106,9 @@ namespace Bratemex
                 int i;
 
                 iMaxPressData = 0.00;
-                iMinSecPressData = 0.00;
+                iMinSecPressData = double.MaxValue;
                 iMinPressData = 0.00;
-                iMaxSecPressData = 0.00;
+                iMaxSecPressData = double.MaxValue;
 
                 iMinPressArray = new double[3];
                 iSecPressArray = new double[3];
