@@ -383,6 +383,8 @@ namespace Bratemex
             }
             finally
             {
+                if (_dr != null)
+                    _dr.Close();
                 _dr = null;
             }
 
@@ -579,9 +581,9 @@ namespace Bratemex
                 }
                
                 lblOutletPressureUOM.Text = lblVapourPressureUOM.Text= cboInletPressureUOM.Text;
-                // This sets the gas flow unit from preferences again, without the null check used
+                // This sets the gas flow unit from preferences again, with the same null check used
                 // above.
-                cboFlowRateUOM.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sGasFlowRateUOM;
+                cboFlowRateUOM.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sGasFlowRateUOM == null ? this.cboFlowRateUOM.SelectedValue : clsGlobalVariables.UserPreferances.Instance().sGasFlowRateUOM;
                 sPrevInletPressureUom = cboInletPressureUOM.SelectedValue.ToString();
                 sOutletPressureUom = cboOutletPressureUOM.SelectedValue.ToString();
                 strOldcboFlowUnit = sFlowrateUom = cboFlowRateUOM.SelectedValue.ToString();
