@@ -70,7 +70,9 @@ namespace Bratemex
 
                         // After the swap the values are parsed again from the text boxes, not from
                         // the earlier converted numbers.
-                        dIPress1 = Convert.ToDouble(txtInletPressure1.Text.ToString()); dIPress2 = Convert.ToDouble(txtInletPressure3.Text.ToString());
+                        SGlobal.clsGlobalVariables.objclsGlobalVariables.SetMyCulture();
+                        dIPress1 = Convert.ToDouble(txtInletPressure1.Text.ToString().Replace(',', '.')); dIPress2 = Convert.ToDouble(txtInletPressure3.Text.ToString().Replace(',', '.'));
+                        SGlobal.clsGlobalVariables.objclsGlobalVariables.ResetMachineCurrentCulture();
                         // The fluid type is determined again after the inlet range changes,
                         // because it may depend on the inlet values.
                         DetermineFluidType(1);
@@ -88,8 +90,10 @@ namespace Bratemex
                         arrOutletPressure[0, 0] = txtOutletPressure1.Text = txtOutletPressure3.Text;
                         arrOutletPressure[2, 0] = txtOutletPressure3.Text = sTxtOpPress;
 
-                        dOPress1 = Convert.ToDouble(txtOutletPressure1.Text.ToString());
-                        dOPress2 = Convert.ToDouble(txtOutletPressure3.Text.ToString());
+                        SGlobal.clsGlobalVariables.objclsGlobalVariables.SetMyCulture();
+                        dOPress1 = Convert.ToDouble(txtOutletPressure1.Text.ToString().Replace(',', '.'));
+                        dOPress2 = Convert.ToDouble(txtOutletPressure3.Text.ToString().Replace(',', '.'));
+                        SGlobal.clsGlobalVariables.objclsGlobalVariables.ResetMachineCurrentCulture();
 
                         dOPress1 = Math.Round(objUnitconv.convertPressureToBarA(dOPress1, arrOutletPressure[0, 1]), 5);
                         dOPress2 = Math.Round(objUnitconv.convertPressureToBarA(dOPress2, arrOutletPressure[2, 1]), 5);
@@ -545,9 +549,9 @@ namespace Bratemex
                 // Any parse or conversion exception, such as non-numeric text, is shown in full in
                 // an error box.
                 frmMessageBox.ShowMsg(ex.ToString(), "Sizing Selection Error", frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Error, true);
+                return false;
             }
-            // True is reached when every rule passed, and also after an exception has been
-            // reported.
+            // True is reached only when every rule passed.
             return true;
         }
 
