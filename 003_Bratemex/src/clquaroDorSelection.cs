@@ -472,12 +472,12 @@ namespace Bratemex
                 dt.Columns.Add("LineItemDesc", typeof(string));
                 sql = "SELECT LineItemDesc as LineItemDescTemp,LineItemDesc,LineID,RevisionID,Tag FROM LineIndex order by LineID ASC,RevisionID ASC";
                 DataTable d = clsObjectClass.objCommon.FillDataTable(sql, clsGlobalVariables.objclsGlobalVariables.sProjectConnString);
-                // The current line and revision are reset to the first row, which is the lowest
-                // LineID at its lowest revision.
-                clsGlobalVariables.objclsGlobalVariables.G_iLineID = Convert.ToInt32(d.Rows[0][2]);
-                clsGlobalVariables.objclsGlobalVariables.G_iRevisionID = Convert.ToInt32(d.Rows[0][3]);//as during saveAs a new revision id is getting added
                 if (d != null && d.Rows.Count > 0)
                 {
+                    // The current line and revision are reset to the first row, which is the lowest
+                    // LineID at its lowest revision.
+                    clsGlobalVariables.objclsGlobalVariables.G_iLineID = Convert.ToInt32(d.Rows[0][2]);
+                    clsGlobalVariables.objclsGlobalVariables.G_iRevisionID = Convert.ToInt32(d.Rows[0][3]);//as during saveAs a new revision id is getting added
                     for (int i = 0; i < d.Rows.Count; i++)
                     {
                         DataRow rw1 = dt.NewRow();
@@ -1316,7 +1316,7 @@ namespace Bratemex
                 }
                 if (clsGlobalVariables.G_iProjectMode == 1)
                 {
-                    if (clsGlobalVariables.Sizing.G_sInletPressureMin != "" && clsGlobalVariables.Sizing.G_sOutletPressureMin != "")
+                    if (clsGlobalVariables.Sizing.G_sInletPressureMin != "" && clsGlobalVariables.Sizing.G_sOutletPressureMax != "")
                     {
                         // Both pressures are converted to bar g and rounded to 5 decimals before
                         // subtracting, so mixed units such as inlet in psi and outlet in bar
