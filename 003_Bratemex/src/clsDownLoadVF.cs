@@ -45,7 +45,7 @@ namespace Bratemex
                     {
                         Directory.CreateDirectory(clsGlobalVariables.objclsGlobalVariables.sDBPath + "\\DatabaseBackUp");
                     }
-                    File.Copy(clsGlobalVariables.objclsGlobalVariables.sDBPath + "\\Bratemex_DB.mdb", clsGlobalVariables.objclsGlobalVariables.sDBPath + "\\DatabaseBackUp\\Bratemex_DB.mdb");
+                    File.Copy(clsGlobalVariables.objclsGlobalVariables.sDBPath + "\\Bratemex_DB.mdb", clsGlobalVariables.objclsGlobalVariables.sDBPath + "\\DatabaseBackUp\\Bratemex_DB.mdb", true);
                     File.Delete(clsGlobalVariables.objclsGlobalVariables.sDBPath + "\\Bratemex_DB.mdb");
                 }
                 strRetVal = "Backup Complete...";
