@@ -557,9 +557,9 @@ namespace Bratemex
                                 // field separator. ValveFinder values are left unchanged.
                                 if (strAttVal != "" && drAtt["ProjectTableName"].ToString() != "ValveFinder")
                                 {
-                                    if (drAtt["AttributesDesc"].ToString() != "Tag" || drAtt["AttributesDesc"].ToString() != "TAG")
+                                    if (drAtt["AttributesDesc"].ToString() != "Tag" && drAtt["AttributesDesc"].ToString() != "TAG")
                                     {
-                                        if (drAtt["AttributesDesc"].ToString() != "Warning" || drAtt["AttributesDesc"].ToString() != "Warnung")
+                                        if (drAtt["AttributesDesc"].ToString() != "Warning" && drAtt["AttributesDesc"].ToString() != "Warnung")
                                         {
                                             // For example, with a comma culture "2.5 bar" becomes
                                             // "2,5 bar", and with a point culture "2,5 bar"
@@ -827,9 +827,9 @@ namespace Bratemex
                                 // ValveFinder values.
                                 if (strAttVal != "" && drAtt["ProjectTableName"].ToString() != "ValveFinder")
                                 {
-                                    if (drAtt["AttributesDesc"].ToString() != "Tag" || drAtt["AttributesDesc"].ToString() != "TAG")
+                                    if (drAtt["AttributesDesc"].ToString() != "Tag" && drAtt["AttributesDesc"].ToString() != "TAG")
                                     {
-                                        if (drAtt["AttributesDesc"].ToString() != "Warning" || drAtt["AttributesDesc"].ToString() != "Warnung")
+                                        if (drAtt["AttributesDesc"].ToString() != "Warning" && drAtt["AttributesDesc"].ToString() != "Warnung")
                                         {
                                             if (SGlobal.clsGlobalVariables.objclsGlobalVariables.CurrentCulture.NumberFormat.NumberDecimalSeparator == "." && strAttVal.Contains(','))
                                             {
