@@ -68,9 +68,9 @@ namespace Bratemex
         {
             try
             {
-                // Darcy-Weisbach with a fixed length of 10. velocity must already be set, since
-                // this class never computes it. rho 1000, v 2, Lambda 0.02 and D 0.1 give 4000.
-                PVR = (rho_kgperm3 * Math.Pow(velocity, 2) / 2) * Lambda * 10 / D_meters;
+                // Darcy-Weisbach with the pipe length L_meters. velocity must already be set, since
+                // this class never computes it. rho 1000, v 2, Lambda 0.02, L 10 and D 0.1 give 4000.
+                PVR = (rho_kgperm3 * Math.Pow(velocity, 2) / 2) * Lambda * L_meters / D_meters;
             }
             catch (Exception ex)
             {
