@@ -332,9 +332,10 @@ namespace Bratemex
                     dkvs = -99999;
                 }
 
+                string sArtDescKvs = clsGlobalVariables.ValveFinder.Instance().sArtDescKvs;
                 if (clsGlobalVariables.ValveFinder.Instance().sArtDescKvs != null && clsGlobalVariables.ValveFinder.Instance().sArtDescKvs.Contains("'"))
                 {
-                    clsGlobalVariables.ValveFinder.Instance().sArtDescKvs = clsGlobalVariables.ValveFinder.Instance().sArtDescKvs.Replace("'", "''");
+                    sArtDescKvs = clsGlobalVariables.ValveFinder.Instance().sArtDescKvs.Replace("'", "''");
                 }
 
                 if (!IsLineItemExist("ValveFinder") || clsGlobalVariables.objclsGlobalVariables.G_bIsSaveAsRev)
@@ -350,7 +351,7 @@ namespace Bratemex
                     sQuery += "'  ," + (clsGlobalVariables.ValveFinder.Instance().iRegulatorType <= 0 ? clsGlobalVariables.ValveFinder.Instance().iRegulatorType : clsGlobalVariables.ValveFinder.Instance().iRegulatorType);
                     sQuery += " , '" + (clsGlobalVariables.ValveFinder.Instance().sElastomers != null ? clsGlobalVariables.ValveFinder.Instance().sElastomers.Trim() : "");
                     sQuery += "'  ," + (clsGlobalVariables.ValveFinder.Instance().iValveSize <= 0 ? clsGlobalVariables.ValveFinder.Instance().iValveSize :clsGlobalVariables.ValveFinder.Instance().iValveSize);
-                    sQuery += " , '" + (clsGlobalVariables.ValveFinder.Instance().sArtDescKvs != null ? clsGlobalVariables.ValveFinder.Instance().sArtDescKvs.ToString() : "");
+                    sQuery += " , '" + (sArtDescKvs != null ? sArtDescKvs.ToString() : "");
                     sQuery += "'  , '" + (clsGlobalVariables.ValveFinder.Instance().sCategories != null ? clsGlobalVariables.ValveFinder.Instance().sCategories.Trim() : "");
                     sQuery += "'  , '" + dkvs.ToString();
                     sQuery += "' )";
@@ -366,7 +367,7 @@ namespace Bratemex
                         "'  , RegulatorType = " + (clsGlobalVariables.ValveFinder.Instance().iRegulatorType <= 0 ? clsGlobalVariables.ValveFinder.Instance().iRegulatorType : clsGlobalVariables.ValveFinder.Instance().iRegulatorType) +
                         " , Elastomers = '" + (clsGlobalVariables.ValveFinder.Instance().sElastomers != null ? clsGlobalVariables.ValveFinder.Instance().sElastomers.Trim() : "") +
                         "'  , ValveSize = " + (clsGlobalVariables.ValveFinder.Instance().iValveSize <= 0 ? clsGlobalVariables.ValveFinder.Instance().iValveSize : clsGlobalVariables.ValveFinder.Instance().iValveSize) +
-                        " , ArtDescKvs = '" + (clsGlobalVariables.ValveFinder.Instance().sArtDescKvs != null ? clsGlobalVariables.ValveFinder.Instance().sArtDescKvs.Trim() : "") +
+                        " , ArtDescKvs = '" + (sArtDescKvs != null ? sArtDescKvs.Trim() : "") +
                         "'  , dPrevKvs = '" + dkvs.ToString() +
                         "'  WHERE LineID = " + clsGlobalVariables.objclsGlobalVariables.G_iLineID
                         + " AND ProjectName = '" + EscapeSql(clsGlobalVariables.objclsGlobalVariables.G_sProjectName)
@@ -842,10 +843,11 @@ namespace Bratemex
         {
             try
             {
+                string sPEDText = clsGlobalVariables.PED.InstancePED().sPEDText;
                 if (clsGlobalVariables.PED.InstancePED().sPEDText.Contains('`') || clsGlobalVariables.PED.InstancePED().sPEDText.Contains('\''))
                 {
-                    clsGlobalVariables.PED.InstancePED().sPEDText = clsGlobalVariables.PED.InstancePED().sPEDText.Replace("`", "'");
-                    clsGlobalVariables.PED.InstancePED().sPEDText = clsGlobalVariables.PED.InstancePED().sPEDText.Replace("'", "''");
+                    sPEDText = sPEDText.Replace("`", "'");
+                    sPEDText = sPEDText.Replace("'", "''");
                 }
 
                 if (!IsLineItemExist("PED"))
@@ -855,7 +857,7 @@ namespace Bratemex
                             + "NominalDiameter,NominalDiameterUOM,PressureChamberVolume,PEDCategory,PEDCategoryMsg,Code,PEDText,GroupId,LineId,ProjectName,IsPEDExist,RevisionID)"
                             + "values('" + clsGlobalVariables.PED.InstancePED().sArticalNumber + "','" + clsGlobalVariables.PED.InstancePED().sDiagram + "','" + clsGlobalVariables.PED.InstancePED().sDeviceSafetyFun + "','" + clsGlobalVariables.PED.InstancePED().sGasorLiquid
                             + "','" + clsGlobalVariables.PED.InstancePED().sPressurePN + "','" + clsGlobalVariables.PED.InstancePED().sPressurePNUOM + "','" + clsGlobalVariables.PED.InstancePED().sTemperature + "','" + clsGlobalVariables.PED.InstancePED().sTemperatureUOM + "','" + clsGlobalVariables.PED.InstancePED().sNominalDiameter
-                            + "','" + clsGlobalVariables.PED.InstancePED().sNominalDiameterUOM + "','" + clsGlobalVariables.PED.InstancePED().sPressureChamberVolume + "','" + clsGlobalVariables.PED.InstancePED().sPEDCategory + "','" + clsGlobalVariables.PED.InstancePED().sPEDCategoryMsg + "','" + clsGlobalVariables.PED.InstancePED().sCode + "','" + clsGlobalVariables.PED.InstancePED().sPEDText
+                            + "','" + clsGlobalVariables.PED.InstancePED().sNominalDiameterUOM + "','" + clsGlobalVariables.PED.InstancePED().sPressureChamberVolume + "','" + clsGlobalVariables.PED.InstancePED().sPEDCategory + "','" + clsGlobalVariables.PED.InstancePED().sPEDCategoryMsg + "','" + clsGlobalVariables.PED.InstancePED().sCode + "','" + sPEDText
                             + "'," + clsGlobalVariables.PED.InstancePED().iGroup + "," + clsGlobalVariables.objclsGlobalVariables.G_iLineID + ",'" + EscapeSql(clsGlobalVariables.objclsGlobalVariables.G_sProjectName) + "', "
                             + clsGlobalVariables.PED.InstancePED().bIsPEDExist + "," + clsGlobalVariables.objclsGlobalVariables.G_iRevisionID + ")";
                 }
@@ -876,7 +878,7 @@ namespace Bratemex
                              "',  PEDCategory = '" + clsGlobalVariables.PED.InstancePED().sPEDCategory +
                              "', PEDCategoryMsg = '" + clsGlobalVariables.PED.InstancePED().sPEDCategoryMsg +
                                "',Code= '" + clsGlobalVariables.PED.InstancePED().sCode +
-                               "',PEDText= '" + clsGlobalVariables.PED.InstancePED().sPEDText +
+                               "',PEDText= '" + sPEDText +
                                "', GroupId = " + clsGlobalVariables.PED.InstancePED().iGroup +
                                ",IsPEDExist = " + clsGlobalVariables.PED.InstancePED().bIsPEDExist +
                            " WHERE LineID = " + clsGlobalVariables.objclsGlobalVariables.G_iLineID
