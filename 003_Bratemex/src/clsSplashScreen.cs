@@ -63,6 +63,8 @@ namespace Bratemex
             try
             {
                 dtblCompatibility = clsObjectClass.objclsSplashScreen.objWebService.GetCompatibilityData(ref sErrorMsg, SGlobal.clsGlobalVariables.objclsGlobalVariables.sSqlDBConnStr);
+                if (!string.IsNullOrEmpty(sErrorMsg) || dtblCompatibility == null || dtblCompatibility.Rows.Count == 0)
+                    return false;
                 sQuery = "";
                 // The delete runs before any insert, so a failure part way through leaves fewer
                 // rows than the server has, possibly none.
