@@ -61,6 +61,13 @@ namespace Bratemex
                 UpdateTable(dtAccess, dsXsd.Tables["Sizing"], "Sizing", SGlobal.clsGlobalVariables.objclsGlobalVariables.GetProjectFilePath(), false);
                 dtAccess.Dispose();
 
+                sSqlQuery = "SELECT * FROM SafetyValve WHERE 1 = 0";
+                dtAccess = clsObjectClass.objCommon.FillDataTable(sSqlQuery, SGlobal.clsGlobalVariables.objclsGlobalVariables.GetProjectFilePath());
+                // SafetyValve is relinked while PED is processed, so its RevisionID column must
+                // already exist by then; it is only added here if the database lacked it.
+                UpdateTable(dtAccess, dsXsd.Tables["SafetyValve"], "SafetyValve", SGlobal.clsGlobalVariables.objclsGlobalVariables.GetProjectFilePath(), false);
+                dtAccess.Dispose();
+
                 dtAccess = new DataTable();
                 sSqlQuery = "SELECT * FROM PED WHERE 1 = 0";
                 dtAccess = clsObjectClass.objCommon.FillDataTable(sSqlQuery, SGlobal.clsGlobalVariables.objclsGlobalVariables.GetProjectFilePath());
@@ -80,13 +87,6 @@ namespace Bratemex
                 sSqlQuery = "SELECT * FROM ValveFinder WHERE 1 = 0";
                 dtAccess = clsObjectClass.objCommon.FillDataTable(sSqlQuery, SGlobal.clsGlobalVariables.objclsGlobalVariables.GetProjectFilePath());
                 UpdateTable(dtAccess, dsXsd.Tables["ValveFinder"], "ValveFinder", SGlobal.clsGlobalVariables.objclsGlobalVariables.GetProjectFilePath(), false);
-                dtAccess.Dispose();
-
-                sSqlQuery = "SELECT * FROM SafetyValve WHERE 1 = 0";
-                dtAccess = clsObjectClass.objCommon.FillDataTable(sSqlQuery, SGlobal.clsGlobalVariables.objclsGlobalVariables.GetProjectFilePath());
-                // SafetyValve is relinked while PED is processed, so its RevisionID column must
-                // already exist by then; it is only added here if the database lacked it.
-                UpdateTable(dtAccess, dsXsd.Tables["SafetyValve"], "SafetyValve", SGlobal.clsGlobalVariables.objclsGlobalVariables.GetProjectFilePath(), false);
                 dtAccess.Dispose();
 
                 sSqlQuery = "SELECT * FROM Version WHERE 1 = 0";
@@ -119,11 +119,11 @@ namespace Bratemex
                 // i then indexes that last column.
                 for (i = 0; i < dtAdd.Columns.Count - 1; i++)
                 {
-                    // MaxLength is passed as 0 here, so a new table never gets a Memo column;
-                    // strings become "String".
-                    sSqlQuery = sSqlQuery + dtAdd.Columns[i].Caption + " " + GetDataType(dtAdd.Columns[i].DataType.ToString(), 0) + " , ";
+                    // The schema MaxLength is passed here, so memo-length strings get a Memo column;
+                    // other strings become "String".
+                    sSqlQuery = sSqlQuery + dtAdd.Columns[i].Caption + " " + GetDataType(dtAdd.Columns[i].DataType.ToString(), dtAdd.Columns[i].MaxLength) + " , ";
                 }
-                sSqlQuery = sSqlQuery + dtAdd.Columns[i].Caption + " " + GetDataType(dtAdd.Columns[i].DataType.ToString(), 0);
+                sSqlQuery = sSqlQuery + dtAdd.Columns[i].Caption + " " + GetDataType(dtAdd.Columns[i].DataType.ToString(), dtAdd.Columns[i].MaxLength);
 
                 sSqlQuery += AddConstraint(dtAdd);
 
