@@ -378,7 +378,7 @@ namespace Bratemex
                 }
                 else if (Convert.ToString(drSizing[0]["InletVelocityMin"]) != "0" && Convert.ToString(drSizing[0]["OutletVelocityMin"]) == "0")
                 {
-                    dr["VelocityLimitMin"] = Convert.ToString(drSizing[0]["InletVelocityMin"]) + " / CNC*";
+                    dr["VelocityLimitMin"] = Convert.ToString(drSizing[0]["FlangeInletVelocityMin"]) + " / CNC*";
                 }
                 else
                 {
