@@ -985,7 +985,7 @@ namespace Bratemex
                 // four-character article hides the labels. A null article always shows them.
                 if (clsGlobalVariables.ValveFinder.Instance().sArticle != null)
                 {
-                    if (clsGlobalVariables.ValveFinder.Instance().sType.ToString() == string.Empty || clsGlobalVariables.ValveFinder.Instance().sArticle.Length == 4)
+                    if (Convert.ToString(clsGlobalVariables.ValveFinder.Instance().sType) == string.Empty || clsGlobalVariables.ValveFinder.Instance().sArticle.Length == 4)
                     {
                         dr["lblValveType"] = "";
                         dr["lblArticleNo"] = "";
