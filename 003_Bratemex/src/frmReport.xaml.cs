@@ -292,7 +292,9 @@ namespace Bratemex
                                 // addresses or article descriptions must not become commas, hence
                                 // these exclusions.
                                 if (dtData.Rows[i][j].ToString().Contains(".") && dtData.Columns[j].ColumnName != "TagDescription"
-                                    && dtData.Columns[j].ColumnName != "ArtDescKvs" && dtData.Columns[j].ColumnName != "UserEmail")
+                                    && dtData.Columns[j].ColumnName != "ArtDescKvs" && dtData.Columns[j].ColumnName != "UserEmail"
+                                    && !dtData.Columns[j].ColumnName.Contains("Date") && dtData.Columns[j].ColumnName.Trim() != "ProjectName"
+                                    && dtData.Columns[j].ColumnName.Trim() != "VGversion" && dtData.Columns[j].ColumnName.Trim() != "ValveDataVersion")
                                 {
                                     dtData.Rows[i][j] = dtData.Rows[i][j].ToString().Replace('.', ',');
                                 }
