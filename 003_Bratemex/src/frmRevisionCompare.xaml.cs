@@ -1029,34 +1029,34 @@ namespace Bratemex
                         dtRegular = clsObjectClass.objCommon.FillDataTable(sg, SGlobal.clsGlobalVariables.objclsGlobalVariables.sProjectConnString);
                         string strprojModeSecondValue = dtRegular.Rows[0][0].ToString();
                         dtRegular = null;
-                        if (sAttributeHeader == "Service Condition Norm" || sAttributeHeader == "Service Condition Max" )
+                        if (sAttributeHeader == String.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resServCondNorm, SGlobal.clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol) || sAttributeHeader == String.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resServCondMax, SGlobal.clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol))
                         {
-                            if (strprojModeValue == clsGlobalVariables.eProjectMode.Sizing.ToString() && (sFieldName == "ReductionRatioMin" || sFieldName == "ReductionRatioNorm" || sFieldName == "ReductionRatioMax"))
+                            if (strprojModeValue == ((int)clsGlobalVariables.eProjectMode.Sizing).ToString() && (sFieldName == "ReductionRatioMin" || sFieldName == "ReductionRatioNorm" || sFieldName == "ReductionRatioMax"))
                             {
                                 FirstresValue = "";
                             }
-                            if (strprojModeSecondValue == clsGlobalVariables.eProjectMode.Sizing.ToString() && (sFieldName == "ReductionRatioMin" || sFieldName == "ReductionRatioNorm" || sFieldName == "ReductionRatioMax"))
+                            if (strprojModeSecondValue == ((int)clsGlobalVariables.eProjectMode.Sizing).ToString() && (sFieldName == "ReductionRatioMin" || sFieldName == "ReductionRatioNorm" || sFieldName == "ReductionRatioMax"))
                             {
                                 SecondresValue = "";
                             }
                         }
                         // A reduction ratio is not shown when the inlet pressure at the same load
                         // point is empty.
-                        if (sAttributeHeader == "Service Condition Min" && sFieldName == "ReductionRatioMin")
+                        if (sAttributeHeader == String.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resServCondMin, SGlobal.clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol) && sFieldName == "ReductionRatioMin")
                         {
                             string sResult = dtCurrentData.Rows[0]["InletPressureMin"].ToString();
                             string sSecondResult = dtCompareData.Rows[0]["InletPressureMin"].ToString();
                             if (sResult == string.Empty) { FirstresValue = ""; }
                             if (sSecondResult == string.Empty) { SecondresValue = ""; }
                         }
-                        if (sAttributeHeader == "Service Condition Norm" && sFieldName == "ReductionRatioNorm")
+                        if (sAttributeHeader == String.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resServCondNorm, SGlobal.clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol) && sFieldName == "ReductionRatioNorm")
                         {
                             string sResult = dtCurrentData.Rows[0]["InletPressureNorm"].ToString();
                             string sSecondResult = dtCompareData.Rows[0]["InletPressureNorm"].ToString();
                             if (sResult == string.Empty) { FirstresValue = ""; }
                             if (sSecondResult == string.Empty) { SecondresValue = ""; }
                         }
-                        if (sAttributeHeader == "Service Condition Max" && sFieldName == "ReductionRatioMax")
+                        if (sAttributeHeader == String.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resServCondMax, SGlobal.clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol) && sFieldName == "ReductionRatioMax")
                         {
                             string sResult = dtCurrentData.Rows[0]["InletPressureMax"].ToString();
                             string sSecondResult = dtCompareData.Rows[0]["InletPressureMax"].ToString();
@@ -1065,11 +1065,11 @@ namespace Bratemex
                         }
                         // For a safety relief valve the reduction ratio is always blanked,
                         // whatever happened above.
-                        if ((sFieldName == "ReductionRatioMin" || sFieldName == "ReductionRatioNorm" || sFieldName == "ReductionRatioMax") && strregValue == clsGlobalVariables.e_RegulatorType.Safety_Relief_Valve.ToString())
+                        if ((sFieldName == "ReductionRatioMin" || sFieldName == "ReductionRatioNorm" || sFieldName == "ReductionRatioMax") && strregValue == ((int)clsGlobalVariables.e_RegulatorType.Safety_Relief_Valve).ToString())
                         {
                             FirstresValue = "";
                         }
-                        if ((sFieldName == "ReductionRatioMin" || sFieldName == "ReductionRatioNorm" || sFieldName == "ReductionRatioMax") && strSecondregValue == clsGlobalVariables.e_RegulatorType.Safety_Relief_Valve.ToString())
+                        if ((sFieldName == "ReductionRatioMin" || sFieldName == "ReductionRatioNorm" || sFieldName == "ReductionRatioMax") && strSecondregValue == ((int)clsGlobalVariables.e_RegulatorType.Safety_Relief_Valve).ToString())
                         {
                             SecondresValue = "";
                         }
@@ -1969,8 +1969,8 @@ namespace Bratemex
                     da.Fill(ds, "PressureLoss");
                     da.Dispose();
 
-                    // PED rows are selected by project only. The first one found is copied.
-                    strQuery = "Select * From PED Where ProjectName= '" + SqlText(SGlobal.clsGlobalVariables.objclsGlobalVariables.G_sProjectName) + "'";
+                    // PED rows are selected by project and line. The first one found is copied.
+                    strQuery = "Select * From PED Where ProjectName= '" + SqlText(SGlobal.clsGlobalVariables.objclsGlobalVariables.G_sProjectName) + "' AND LineId=" + SGlobal.clsGlobalVariables.objclsGlobalVariables.G_iLineID;
                     da = new OleDbDataAdapter(strQuery, SGlobal.clsGlobalVariables.objclsGlobalVariables.sProjectConnString);
                     da.Fill(ds, "PED");
                     da.Dispose();
@@ -1998,6 +1998,8 @@ namespace Bratemex
                     // The rows are written one table at a time with no shared transaction. A
                     // failure partway through leaves the tables that were already written.
                     objclsSaveData.InsertQueryForCopyRevision(strQuery);
+                    if (ds.Tables["PressureLoss"].Rows.Count > 0)
+                    {
                     strQuery = " INSERT INTO PressureLoss ( ProjectName,LineID,RevisionID,FlowrateMin,FlowrateNorm,FlowrateMax,PipeSize,PressureLossMin,PressureLossNorm,"
                            + "PressureLossMax,MaxPermissibleMin,MaxPermissibleNorm,MaxPermissibleMax,kinematicViscosityMin,kinematicViscosityNorm,kinematicViscosityMax,"
                            + "DensityMin,DensityNorm,DensityMax,InletPressureMin,InletPressureNorm,InletPressureMax,WarningMin,WarningNorm,WarningMax)"
@@ -2028,6 +2030,7 @@ namespace Bratemex
                            SqlText(ds.Tables["PressureLoss"].Rows[0]["WarningMax"]) + "')";
 
                     objclsSaveData.InsertQueryForCopyRevision(strQuery);
+                    }
 
                     strQuery = " INSERT INTO Sizing ("
                                  + "ProjectName,LineID,RevisionID,ProjectMode,InputFluidType,OutputFluidType,FluidName,FluidId,InletPressureUOM, OutletPressureUOM, TemperatureUOM, FlowrateUOM, PipeSizeUOM,"
@@ -2160,6 +2163,8 @@ namespace Bratemex
 
                     objclsSaveData.InsertQueryForCopyRevision(strQuery);
 
+                    if (ds.Tables["PED"].Rows.Count > 0)
+                    {
                     string sPedText = ds.Tables["PED"].Rows[0]["PEDText"].ToString();
                     // PEDText has its quotes doubled here instead of through SqlText. The result
                     // is the same.
@@ -2192,6 +2197,7 @@ namespace Bratemex
                         ",'" + SqlText(ds.Tables["PED"].Rows[0]["ProjectName"]) + "'" +
                         "," + ds.Tables["PED"].Rows[0]["IsPEDExist"].ToString() + ")";
                     objclsSaveData.InsertQueryForCopyRevision(strQuery);
+                    }
 
                     // The combos are rebuilt so that the new highest revision becomes the default
                     // first revision. The grid is then refreshed for it.
