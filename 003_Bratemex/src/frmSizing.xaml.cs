@@ -209,6 +209,13 @@ namespace Bratemex
                                         }
                                     }
 
+                                    if (arrInletPressure[(txtNo - 1), 0] != "" && arrInletPressure[(txtNo - 1), 0] != null && arrTemperature[(txtNo - 1), 0] != "" && arrTemperature[(txtNo - 1), 0] != null)
+                                    {
+                                        clsCalculatePvRefObject.GetPv(SGlobal.clsGlobalVariables.Sizing.G_sFluidName, Convert.ToDouble(SGlobal.clsGlobalVariables.Sizing.G_sFluidId), arrTemperature[(txtNo - 1), 1], arrInletPressure[(txtNo - 1), 1],
+                                                5.0, Convert.ToDouble(arrInletPressure[(txtNo - 1), 0]), Convert.ToDouble(arrTemperature[(txtNo - 1), 0].Replace("(Sat)", "")), ref dPvBarAValue, ref dlnPsatEq);
+                                        dVapourPressure = dPvBarAValue;
+                                    }
+
                                     //Loop Calculations has to be done in function CommonThermodynamicPropCalc(txtNo);
                                     for (int i = 1; i <= 3; i++)
                                     {
@@ -467,12 +474,12 @@ namespace Bratemex
                                 SGlobal.clsGlobalVariables.objclsGlobalVariables.dConvertedFlowRate[i - 1] = dtempFlow;
                             }
                             // Fluid id 40 takes the steam path, which does not use density. For
-                            // other fluids, a NaN density is recalculated through the form's
+                            // other fluids, a NaN or infinite density is recalculated through the form's
                             // density routines, and sLiduidOrGasState is refreshed from the fluid
                             // type those routines set.
                             if (SGlobal.clsGlobalVariables.Sizing.G_sFluidId != "40")
                             {
-                                if (dDens.ToString() == "NaN" || dDens.ToString() == "n. def.")
+                                if (dDens.ToString() == "NaN" || dDens.ToString() == "n. def." || double.IsInfinity(dDens))
                                 {
                                     CalculateDensity(1);
                                     DetermineFluidForDensity(1);
