@@ -453,7 +453,7 @@ namespace Bratemex
                         double Density = 0;
                         double flowrate = 0;
 
-                        if (arrDensity[itxtFlowrateNo - 1, 0] != null || arrDensity[itxtFlowrateNo - 1, 0] != "")
+                        if (arrDensity[itxtFlowrateNo - 1, 0] != null && arrDensity[itxtFlowrateNo - 1, 0] != "")
                         {
                             Density = objUnitconv.convertDensity(Convert.ToDouble(arrDensity[itxtFlowrateNo - 1, 0]), arrDensity[itxtFlowrateNo - 1, 1], "kg/m3");
                         }
