@@ -330,9 +330,9 @@ namespace Bratemex
 
             // Setting the Max Kvs Value for search
             SGlobal.clsGlobalVariables.ValveFinder.Instance().dPrevKvs = 0;
-            // The first entry seeds the maximum without the Infinity check, and is compared with
+            // The first entry seeds the maximum only when it is not Infinity, and is compared with
             // itself at i = 0.
-            SGlobal.clsGlobalVariables.ValveFinder.Instance().dPrevKvs = Convert.ToDouble(arrKvs[0]);
+            SGlobal.clsGlobalVariables.ValveFinder.Instance().dPrevKvs = arrKvs[0].ToString() != "Infinity" ? Convert.ToDouble(arrKvs[0]) : 0;
             // Take the largest finite Kvs of the three conditions. For example, {1.2, 3.4, 2.0}
             // gives 3.4, and an "Infinity" entry is skipped in the loop.
             for (int i = 0; i < 3; i++)
