@@ -758,24 +758,23 @@ namespace Bratemex
                     }
                     else
                     {
-                      // If the gas preference is null, SelectedValue becomes null here and the
-                      // ToString on the next line throws into the catch. The null checks used
-                      // elsewhere in this method are not applied in this branch.
-                      cboFlowRateUOM.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sGasFlowRateUOM;
+                      // If the gas preference is null, the current selection is kept, as with the
+                      // null checks used elsewhere in this method.
+                      cboFlowRateUOM.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sGasFlowRateUOM == null ? cboFlowRateUOM.SelectedValue : clsGlobalVariables.UserPreferances.Instance().sGasFlowRateUOM;
                       arrFlowRate[0, 1] = arrFlowRate[1, 1] = arrFlowRate[2, 1] = cboFlowRateUOM.SelectedValue.ToString();
                       clsGlobalVariables.Sizing.G_sFlowrateUOM = arrFlowRate[0, 1] = arrFlowRate[1, 1] = arrFlowRate[2, 1];
                     }
                   }
                   else if (clsGlobalVariables.Sizing.G_sInputFluidType == clsGlobalVariables.e_FluidType.Steam.ToString())
                   {
-                    cboFlowRateUOM.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sSteamUOM;
+                    cboFlowRateUOM.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sSteamUOM == null ? cboFlowRateUOM.SelectedValue : clsGlobalVariables.UserPreferances.Instance().sSteamUOM;
                     arrFlowRate[0, 1] = arrFlowRate[1, 1] = arrFlowRate[2, 1] = cboFlowRateUOM.SelectedValue.ToString();
                     clsGlobalVariables.Sizing.G_sFlowrateUOM = arrFlowRate[0, 1] = arrFlowRate[1, 1] = arrFlowRate[2, 1];
 
                   }
                   else
                   {
-                    cboFlowRateUOM.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sLiquidFlowRateUOM;
+                    cboFlowRateUOM.SelectedValue = clsGlobalVariables.UserPreferances.Instance().sLiquidFlowRateUOM == null ? cboFlowRateUOM.SelectedValue : clsGlobalVariables.UserPreferances.Instance().sLiquidFlowRateUOM;
                     arrFlowRate[0, 1] = arrFlowRate[1, 1] = arrFlowRate[2, 1] = cboFlowRateUOM.SelectedValue.ToString();
                     clsGlobalVariables.Sizing.G_sFlowrateUOM = arrFlowRate[0, 1] = arrFlowRate[1, 1] = arrFlowRate[2, 1];
                   }
