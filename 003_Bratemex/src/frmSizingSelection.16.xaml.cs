@@ -266,7 +266,7 @@ namespace Bratemex
                     string resNoiseNormValue = clsGlobalVariables.Sizing.G_sNoiseNormValue;
                     if (clsGlobalVariables.Sizing.G_sNoiseNorm.Contains('<') == true)
                     {
-                        resNoiseNormValue = clsGlobalVariables.Sizing.G_sNoiseNorm.Remove(0, 1);
+                        resNoiseNormValue = resNoiseNormValue.Remove(0, 1);
                     }
 
                     if (resNoiseNormValue != "CNC*")
@@ -292,7 +292,7 @@ namespace Bratemex
                     string resNoiseMaxValue = clsGlobalVariables.Sizing.G_sNoiseMaxValue;
                     if (clsGlobalVariables.Sizing.G_sNoiseMax.Contains('<') == true)
                     {
-                        resNoiseMaxValue = clsGlobalVariables.Sizing.G_sNoiseMax.Remove(0, 1);
+                        resNoiseMaxValue = resNoiseMaxValue.Remove(0, 1);
                     }
 
                     if (resNoiseMaxValue != "CNC*")
