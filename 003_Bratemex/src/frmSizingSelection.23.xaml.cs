@@ -155,9 +155,8 @@ namespace Bratemex
                                 {
                                     foreach (System.Data.DataRow dr in dt.Rows)
                                     {
-                                        // This is a substring test. When several rows contain the
-                                        // saved text, the last one in table order stays selected.
-                                        if (dr["ElastomersVal"].ToString().Contains(clsGlobalVariables.ValveFinder.Instance().sElastomers))
+                                        // The whole value must match the saved text, ignoring case.
+                                        if (string.Equals(dr["ElastomersVal"].ToString(), clsGlobalVariables.ValveFinder.Instance().sElastomers, StringComparison.OrdinalIgnoreCase))
                                         {
                                             comboElasto.SelectedValue = dr["ElastomersVal"].ToString();
                                         }
@@ -285,6 +284,7 @@ namespace Bratemex
 
             catch (Exception objException)
             {
+                bInInitializeComponent = false;
                 frmMessageBox.ShowMsg(objException.ToString(), "Sizing Selection Error", frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Error, true);
             }
 
