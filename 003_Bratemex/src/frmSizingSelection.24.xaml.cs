@@ -400,7 +400,14 @@ namespace Bratemex
             }//Try
             catch (Exception ex)
             {
-
+                mnuSettings.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Project_Preferences.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                frmMessageBox.ShowMsg
+                (
+                    ex.Message,
+                    "ValvePilot",
+                    frmMessageBox.MessageBoxButtons.OK,
+                    frmMessageBox.MessageBoxIcons.Info
+                );
             }
         }//mnuSettings_Click.
 
