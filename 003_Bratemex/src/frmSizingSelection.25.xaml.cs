@@ -83,6 +83,8 @@ namespace Bratemex
                             clsGlobalVariables.objclsGlobalVariables.G_iLineID = 1;
 
                         clsObjectClass.objclsSaveData.SaveLineItem();
+                        GlobalLineID = clsGlobalVariables.objclsGlobalVariables.G_iLineID;
+                        GlobalRevId = clsGlobalVariables.objclsGlobalVariables.G_iRevisionID;
                         clsGlobalVariables.objclsGlobalVariables.bIsLineItemSaved = true;
 
                         clsGlobalVariables.objclsGlobalVariables.bIsDataSaved = true;
