@@ -122,6 +122,7 @@ namespace Bratemex
                                     }
                                     catch (Exception ex)
                                     {
+                                        clsGlobalVariables.objclsGlobalVariables.G_sProjectName = "";
                                         MessageBox.Show("mnuNew : " + ex.Message);
                                     }
 
@@ -328,13 +329,12 @@ namespace Bratemex
                                 }
                                 else
                                 {
-                                    // Declining the upgrade clears the project name and returns.
-                                    // The connection string already points at the declined file
-                                    // and is not restored here. It is also not restored on the
-                                    // outer return, and the Open button image is set back before
-                                    // returning.
+                                    // Declining the upgrade restores the previous connection string
+                                    // and project name and returns. The Open button image is set
+                                    // back before returning.
                                     bProjectToOpen = false;
-                                    clsGlobalVariables.objclsGlobalVariables.G_sProjectName = "";
+                                    clsGlobalVariables.objclsGlobalVariables.sProjectConnString = previousConnstring;
+                                    clsGlobalVariables.objclsGlobalVariables.G_sProjectName = previousprjname;
                                     mnuLoad.Background = new ImageBrush
                                     {
                                         ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Open.png", UriKind.Relative)),
@@ -419,6 +419,9 @@ namespace Bratemex
                     }
                     catch (Exception)
                     {
+                        clsGlobalVariables.objclsGlobalVariables.sProjectConnString = previousConnstring;
+                        clsGlobalVariables.objclsGlobalVariables.G_sProjectName = previousprjname;
+                        throw;
                     }
                 }
 
@@ -692,17 +695,20 @@ namespace Bratemex
                             {
                                 
                                 // The selected entry's text is used to look up its line and
-                                // revision IDs. Rows[0] assumes that LineItemDesc matches at least
-                                // one row, and throws if none does.
+                                // revision IDs. If LineItemDesc matches no row, the IDs are left
+                                // as they are.
                                 DataTable tableDatas = new DataTable();
                                 string region = "";
                                 // Single quotes are doubled so the description can go inside a
                                 // quoted SQL literal. For example, O'Brien becomes O''Brien.
                                 region = "Select LineID,RevisionID From LineIndex Where LineItemDesc = '" + Convert.ToString(cboLineItemList.SelectedValue).Replace("'", "''") + "'";
                                 tableDatas = clsObjectClass.objCommon.FillDataTable(region, clsGlobalVariables.objclsGlobalVariables.sProjectConnString);
-                                clsGlobalVariables.objclsGlobalVariables.G_iLineID = Convert.ToInt32(tableDatas.Rows[0][0]);
-                                clsGlobalVariables.objclsGlobalVariables.G_iRevisionID = Convert.ToInt32(tableDatas.Rows[0][1]);
-                                selectedItem = clsGlobalVariables.objclsGlobalVariables.G_iLineID + "[Rev " + clsGlobalVariables.objclsGlobalVariables.G_iRevisionID + "]";
+                                if (tableDatas.Rows.Count > 0)
+                                {
+                                    clsGlobalVariables.objclsGlobalVariables.G_iLineID = Convert.ToInt32(tableDatas.Rows[0][0]);
+                                    clsGlobalVariables.objclsGlobalVariables.G_iRevisionID = Convert.ToInt32(tableDatas.Rows[0][1]);
+                                    selectedItem = clsGlobalVariables.objclsGlobalVariables.G_iLineID + "[Rev " + clsGlobalVariables.objclsGlobalVariables.G_iRevisionID + "]";
+                                }
                             }
 
                             // set revisionid here
