@@ -100,6 +100,7 @@ namespace Bratemex
                                     // Failures while creating the project are reported and
                                     // swallowed, so execution continues to the title update and
                                     // the empty-name check below.
+                                    SGlobal.clsGlobalVariables.objclsGlobalVariables.G_sProjectName = "";
                                     MessageBox.Show("mnuNew : " + excep.Message);
                                 }
                             }
@@ -171,23 +172,25 @@ namespace Bratemex
                                 }
                                 catch (System.Exception excep)
                                 {
+                                    SGlobal.clsGlobalVariables.objclsGlobalVariables.G_sProjectName = "";
                                     MessageBox.Show("mnuNew : " + excep.Message);
                                 }
                             }
 
                             this.Title = sTitle + " : " + SGlobal.clsGlobalVariables.objclsGlobalVariables.G_sProjectName;
-                            // Leaving here when the dialog was cancelled also leaves
-                            // bInInitializeComponent set to true, since the reset below it is
+                            // Leaving here when the dialog was cancelled clears
+                            // bInInitializeComponent first, since the reset below it is
                             // skipped.
                             if (SGlobal.clsGlobalVariables.objclsGlobalVariables.G_sProjectName == "")
                             {
+                                bInInitializeComponent = false;
                                 return;
                             }
                         }
 
                         // The current selection is captured before the list is reloaded;
-                        // SelectedValue must be non-null here, or ToString throws.
-                        string sLineItem = cboLineItemList.SelectedValue.ToString();
+                        // a missing selection yields an empty string.
+                        string sLineItem = Convert.ToString(cboLineItemList.SelectedValue);
 
                         if (chkShowAllRev.IsChecked == false)
                         {
