@@ -138,6 +138,8 @@ namespace Bratemex
                         catch (Exception Ex)
                         {
                             MessageBox.Show("mnuNew : " + Ex.Message);
+                            SGlobal.clsGlobalVariables.objclsGlobalVariables.G_sProjectName = "";
+                            SGlobal.clsGlobalVariables.objclsGlobalVariables.G_sProjectFileName = "";
                         }
                     }
 
