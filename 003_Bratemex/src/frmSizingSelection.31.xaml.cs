@@ -29,6 +29,10 @@ namespace Bratemex
                 // yes/no prompt, and "No" restores the stored data in the form.
                 if (SGlobal.clsGlobalVariables.objclsGlobalVariables.G_bIsDataChanged)
                 {
+                    if (clsObjectClass.objclsSaveData == null)
+                    {
+                        clsObjectClass.clsSaveData_Instance();
+                    }
                     if ((SGlobal.clsGlobalVariables.objclsGlobalVariables.G_sProjectName != "") && (clsObjectClass.objclsSaveData.IsLineItemExist("sizing")))
                     {
                         frmSaveRevision objfrmSaveRevision = new frmSaveRevision();
@@ -242,6 +246,10 @@ namespace Bratemex
             {
                 // An existing line item goes through the revision dialog. A new one gets a yes/no
                 // prompt, and "No" leaves the edits unsaved before the form is reloaded below.
+                if (clsObjectClass.objclsSaveData == null)
+                {
+                    clsObjectClass.clsSaveData_Instance();
+                }
                 if ((SGlobal.clsGlobalVariables.objclsGlobalVariables.G_sProjectName != "") && (clsObjectClass.objclsSaveData.IsLineItemExist("sizing")))
                 {
                     frmSaveRevision objfrmSaveRevision = new frmSaveRevision();
