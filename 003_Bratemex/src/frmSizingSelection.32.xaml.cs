@@ -291,11 +291,10 @@ namespace Bratemex
                         // as unsaved-free. It is cleared again at the end for the same reason
                         // after the remaining UI updates.
                         SGlobal.clsGlobalVariables.objclsGlobalVariables.G_bIsDataChanged = false;
-                        if (comboConn.Visibility == System.Windows.Visibility.Visible)
+                        if (SGlobal.clsGlobalVariables.ValveFinder.Instance().sArticle != string.Empty)
                         {
-                            // comboConn visibility checked here is still the state set before the
-                            // visibility block below runs for the current article, so label text
-                            // and panel visibility are decided from different moments.
+                            // Label text follows the same article check that decides the panel
+                            // visibility in the block below.
                             lblArticle.Text = string.Format(SGlobal.clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, global::Bratemex.LanguageResources.Resource.resArticleDescription, SGlobal.clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
                             lblValveSelection.Text = string.Format(SGlobal.clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, global::Bratemex.LanguageResources.Resource.resValveSelection, SGlobal.clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
                         }
@@ -712,7 +711,7 @@ namespace Bratemex
                             LoadValveFinderData();
                         }
                         SGlobal.clsGlobalVariables.objclsGlobalVariables.G_bIsDataChanged = false;
-                        if (comboConn.Visibility == System.Windows.Visibility.Visible)
+                        if (SGlobal.clsGlobalVariables.ValveFinder.Instance().sArticle != string.Empty)
                         {
                             lblArticle.Text = string.Format(SGlobal.clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, global::Bratemex.LanguageResources.Resource.resArticleDescription, SGlobal.clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
                             lblValveSelection.Text = string.Format(SGlobal.clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, global::Bratemex.LanguageResources.Resource.resValveSelection, SGlobal.clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
