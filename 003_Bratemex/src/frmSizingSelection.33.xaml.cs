@@ -31,6 +31,10 @@ namespace Bratemex
             {
                 if (clsGlobalVariables.objclsGlobalVariables.G_bIsDataChanged == true)
                 {
+                    if (clsObjectClass.objclsSaveData == null)
+                    {
+                        clsObjectClass.clsSaveData_Instance();
+                    }
                     if (clsObjectClass.objclsSaveData.IsLineItemExist("sizing") == true)
                     {
                         frmSaveRevision objfrmSaveRevision = new frmSaveRevision();
@@ -52,7 +56,7 @@ namespace Bratemex
 
                 }
                 DataTable dtComboContent = ((DataView)cboLineItemList.ItemsSource).ToTable();
-                if (dtComboContent != null && dtComboContent.Rows.Count > 1)
+                if (dtComboContent != null && dtComboContent.Rows.Count > 1 && dtComboContent.Select("LineIDTemp > " + cboLineItemList.SelectedValue.ToString()).Length > 0)
                 {
                     // Picks the next line up: rows with a larger LineIDTemp, sorted ascending,
                     // first one taken. With ids 1, 2 and 5 and id 2 selected, this gives 5.
@@ -89,6 +93,10 @@ namespace Bratemex
             {
                 if (clsGlobalVariables.objclsGlobalVariables.G_bIsDataChanged == true)
                 {
+                    if (clsObjectClass.objclsSaveData == null)
+                    {
+                        clsObjectClass.clsSaveData_Instance();
+                    }
                     if (clsObjectClass.objclsSaveData.IsLineItemExist("sizing") == true)
                     {
                         frmSaveRevision objfrmSaveRevision = new frmSaveRevision();
@@ -131,13 +139,16 @@ namespace Bratemex
                         {
                             // Mirror of the Next step: the nearest smaller LineIDTemp. With ids 1,
                             // 2 and 5 and id 5 selected, this gives 2.
-                            sLineIDTemp = dtComboContent.Select("LineIDTemp < " + cboLineItemList.SelectedValue.ToString(), "LineIDTemp DESC")[0]["LineIDTemp"].ToString();
+                            DataRow[] drPrev = dtComboContent.Select("LineIDTemp < " + cboLineItemList.SelectedValue.ToString(), "LineIDTemp DESC");
+                            sLineIDTemp = drPrev.Length > 0 ? drPrev[0]["LineIDTemp"].ToString() : cboLineItemList.SelectedValue.ToString();
                         }
                         else
                         {
                             // After a reload, the id saved before clearing the combo is used
                             // instead of the current selection.
-                            sLineIDTemp = dtComboContent.Select("LineIDTemp < " + sLineIDTemp, "LineIDTemp DESC")[0]["LineIDTemp"].ToString();
+                            DataRow[] drPrev = dtComboContent.Select("LineIDTemp < " + sLineIDTemp, "LineIDTemp DESC");
+                            if (drPrev.Length > 0)
+                                sLineIDTemp = drPrev[0]["LineIDTemp"].ToString();
                         }
 
                         foreach (DataRow dr in dtComboContent.Rows)
