@@ -108,8 +108,8 @@ namespace Bratemex
                         try
                         {
                             // The project name, file name and line ID are assigned before the
-                            // template copy. If the copy fails, the catch only reports the error
-                            // and these values stay set.
+                            // template copy. If the copy fails, the catch reports the error and
+                            // clears the project name.
                             FileInfo myFileInfo = new FileInfo(f.FileName);
                             // Strips the extension for display, e.g. "Plant.mkp" becomes "Plant".
                             // Replace removes every ".mkp" occurrence, not only the trailing one.
@@ -139,6 +139,7 @@ namespace Bratemex
                         }
                         catch (Exception ex)
                         {
+                            SGlobal.clsGlobalVariables.objclsGlobalVariables.G_sProjectName = "";
                             System.Windows.MessageBox.Show("mnuNew : " + ex.Message);
                         }
                     }
@@ -278,7 +279,7 @@ namespace Bratemex
                         // In show-all-revisions mode the list is rebuilt and the previous text is
                         // reselected. Line and revision IDs are then looked up by that
                         // description. Single quotes are doubled so the description is a valid SQL
-                        // literal. Rows[0] requires at least one matching row.
+                        // literal. The IDs are updated only when a matching row is found.
                         string sLineID = cboLineItemList.Text;
                         bInInitializeComponent = true;
                         cboLineItemList.ItemsSource = null;
@@ -287,8 +288,11 @@ namespace Bratemex
                         cboLineItemList.SelectedValue = sLineID;
                         string sQ = "Select LineID,RevisionID From LineIndex Where LineItemDesc = '" + sLineID.Replace("'", "''") + "'";
                         DataTable dt = clsObjectClass.objCommon.FillDataTable(sQ, SGlobal.clsGlobalVariables.objclsGlobalVariables.sProjectConnString);
-                        SGlobal.clsGlobalVariables.objclsGlobalVariables.G_iLineID = Convert.ToInt32(dt.Rows[0][0]);
-                        SGlobal.clsGlobalVariables.objclsGlobalVariables.G_iRevisionID = Convert.ToInt32(dt.Rows[0][1]);
+                        if (dt != null && dt.Rows.Count > 0)
+                        {
+                            SGlobal.clsGlobalVariables.objclsGlobalVariables.G_iLineID = Convert.ToInt32(dt.Rows[0][0]);
+                            SGlobal.clsGlobalVariables.objclsGlobalVariables.G_iRevisionID = Convert.ToInt32(dt.Rows[0][1]);
+                        }
                         bInInitializeComponent = false;
                     }
                 }
