@@ -92,12 +92,12 @@ namespace Bratemex
                     }
                     else if (cboLineItemList.Items.Count > 0)
                     {
-                        //Save as
-                        mnuSaveAs.IsEnabled = true;
-                        mnuSaveAs.Background = new ImageBrush()
+                        //export to csv
+                        mnuExportToCsv.IsEnabled = true;
+                        mnuExportToCsv.Background = new ImageBrush()
                         {
                             ImageSource =
-                                 new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Save_As.png", UriKind.Relative)),
+                                 new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Export_to_CSV.png", UriKind.Relative)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
                         };
