@@ -242,7 +242,7 @@ namespace Bratemex
                 return string.Empty;
             string query = "Select PipeSizePrintDesc From PipeSize_Ref Where PipeSizeMM = " + pipeSizeValue.ToString(CultureInfo.InvariantCulture);
             System.Data.DataTable objDTable = clsObjectClass.objCommon.FillDataTable(query, clsGlobalVariables.objclsGlobalVariables.sInputConnString);
-            string result = objDTable.Rows[0][0].ToString();
+            string result = objDTable.Rows.Count > 0 ? objDTable.Rows[0][0].ToString() : string.Empty;
             return result;
         }
 
