@@ -39,7 +39,7 @@ namespace Bratemex
                 // The line and revision captured here are written back unchanged only in the final
                 // branch. The save-dialog branch reads both again after the dialog closes.
                 int iOldLineID = SGlobal.clsGlobalVariables.objclsGlobalVariables.G_iLineID;
-                int iOldRevID = clsObjectClass.objCommon.GetMaxRevId(SGlobal.clsGlobalVariables.objclsGlobalVariables.G_iLineID);
+                int iOldRevID = SGlobal.clsGlobalVariables.objclsGlobalVariables.G_iRevisionID;
                 // The wait cursor is set before any database work. The finally block always puts
                 // it back, even when an exception is shown.
                 Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
