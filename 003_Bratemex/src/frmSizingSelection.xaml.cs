@@ -397,7 +397,7 @@ namespace Bratemex
                 }
                 // The Open menu background is reset on every path that does not throw, whichever
                 // version branch was taken.
-                mnuLoad.Background = new System.Windows.Media.ImageBrush(new System.Windows.Media.Imaging.BitmapImage(new Uri(baseDir + "/Images/button_normal_Open.png", UriKind.Relative))) { Stretch = Stretch.None, TileMode = TileMode.None };
+                mnuLoad.Background = new System.Windows.Media.ImageBrush(new System.Windows.Media.Imaging.BitmapImage(new Uri(baseDir + "/Images/button_normal_Open.png", UriKind.Absolute))) { Stretch = Stretch.None, TileMode = TileMode.None };
 
 
             }
@@ -452,12 +452,12 @@ namespace Bratemex
                 }
                 else
                 {
-                    result = true;
-                    bProjectToOpen = true;
+                    result = !bIsVersionMsgShown;
+                    bProjectToOpen = !bIsVersionMsgShown;
                 }
 
 
-                mnuLoad.Background = new System.Windows.Media.ImageBrush(new System.Windows.Media.Imaging.BitmapImage(new Uri(baseDir + "/Images/button_normal_Open.png", UriKind.Relative))) { Stretch = Stretch.None, TileMode = TileMode.None };
+                mnuLoad.Background = new System.Windows.Media.ImageBrush(new System.Windows.Media.Imaging.BitmapImage(new Uri(baseDir + "/Images/button_normal_Open.png", UriKind.Absolute))) { Stretch = Stretch.None, TileMode = TileMode.None };
                 
             }
             catch (Exception ex)
