@@ -34,10 +34,14 @@ namespace Bratemex
         public bool isInternet = false;
 
         /// <summary>
-        /// Activated fires on every activation, so each one starts a fresh 3-second timer.
+        /// Activated fires on every activation, so only the first one starts the 3-second timer.
         /// </summary>
         private void Window_Activated(object sender, EventArgs e)
         {
+            if (timer != null)
+            {
+                return;
+            }
 
             timer = new DispatcherTimer();
             timer.Interval = TimeSpan.FromSeconds(3);
