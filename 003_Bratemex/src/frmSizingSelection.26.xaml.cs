@@ -109,6 +109,7 @@ namespace Bratemex
                                     }
                                     catch (Exception ex)
                                     {
+                                        clsGlobalVariables.objclsGlobalVariables.G_sProjectName = "";
                                         System.Windows.MessageBox.Show("mnuNew : " + ex.Message);
                                     }
                                 }
