@@ -149,7 +149,7 @@ namespace Bratemex
                             // longer appears active once the selection is cleared.
                             btnValvefinder.Background = new ImageBrush
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -248,7 +248,7 @@ namespace Bratemex
                             TreeViewApplicationType.Visibility = System.Windows.Visibility.Hidden;
                             btnValvefinder.Background = new ImageBrush
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -292,7 +292,7 @@ namespace Bratemex
                             TreeViewApplicationType.Visibility = System.Windows.Visibility.Hidden;
                             btnValvefinder.Background = new ImageBrush
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -372,7 +372,7 @@ namespace Bratemex
                             TreeViewApplicationType.Visibility = System.Windows.Visibility.Hidden;
                             btnValvefinder.Background = new ImageBrush
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -421,7 +421,7 @@ namespace Bratemex
                             TreeViewApplicationType.Visibility = System.Windows.Visibility.Hidden;
                             btnValvefinder.Background = new ImageBrush
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -519,7 +519,7 @@ namespace Bratemex
                                 TreeViewApplicationType.Visibility = System.Windows.Visibility.Hidden;
                                 btnValvefinder.Background = new ImageBrush
                                 {
-                                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };

@@ -37,11 +37,11 @@ namespace Bratemex
                     // text, so the caption and the resource string must match exactly.
                     if ((sender as Button).Content.ToString() == string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resReCalculate, clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol))
                     {
-                        (sender as Button).Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(this.baseDir + "/Images/button_normal_Recalculate.png", UriKind.Relative)) };
+                        (sender as Button).Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(this.baseDir + "/Images/button_normal_Recalculate.png", UriKind.Absolute)) };
                     }
                     else
                     {
-                        (sender as Button).Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(this.baseDir + "/Images/button_normal_Calculate.png", UriKind.Relative)) };
+                        (sender as Button).Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(this.baseDir + "/Images/button_normal_Calculate.png", UriKind.Absolute)) };
                     }
 
                     // This clears the hand cursor set in the mouse-move handler. Only the
@@ -50,11 +50,11 @@ namespace Bratemex
                     break;
 
                 case "btnDeleteAllInput":
-                    (sender as Button).Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(this.baseDir + "/Images/button_normal_Clear_Input.png", UriKind.Relative)) };
+                    (sender as Button).Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(this.baseDir + "/Images/button_normal_Clear_Input.png", UriKind.Absolute)) };
                     break;
 
                 case "btnValvefinder":
-                    (sender as Button).Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(this.baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)) };
+                    (sender as Button).Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(this.baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)) };
                     break;
             }
         }
@@ -73,11 +73,11 @@ namespace Bratemex
                     // must match the file on disk as it stands.
                     if ((sender as Button).Content.ToString() == string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resReCalculate, clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol))
                     {
-                        (sender as Button).Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(this.baseDir + "/Images/button_over_active_Realculate.png", UriKind.Relative)) };
+                        (sender as Button).Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(this.baseDir + "/Images/button_over_active_Realculate.png", UriKind.Absolute)) };
                     }
                     else
                     {
-                        (sender as Button).Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(this.baseDir + "/Images/button_over_active_Calculate.png", UriKind.Relative)) };
+                        (sender as Button).Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(this.baseDir + "/Images/button_over_active_Calculate.png", UriKind.Absolute)) };
                     }
 
                     // OverrideCursor applies to the whole application until it is cleared again in
@@ -86,11 +86,11 @@ namespace Bratemex
                     break;
 
                 case "btnDeleteAllInput":
-                    (sender as Button).Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(this.baseDir + "/Images/button_over_active_Clear_Input.png", UriKind.Relative)) };
+                    (sender as Button).Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(this.baseDir + "/Images/button_over_active_Clear_Input.png", UriKind.Absolute)) };
                     break;
 
                 case "btnValvefinder":
-                    (sender as Button).Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(this.baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Relative)) };
+                    (sender as Button).Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(this.baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Absolute)) };
                     break;
             }
         }

@@ -119,7 +119,7 @@ namespace Bratemex
             BorderArticle.Visibility = System.Windows.Visibility.Visible;
             btnValvefinder.Background = new ImageBrush()
             {
-              ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)),
+              ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)),
               Stretch = Stretch.None,
               TileMode = TileMode.None
             };

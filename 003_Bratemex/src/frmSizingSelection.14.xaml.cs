@@ -211,7 +211,7 @@ namespace Bratemex
                         {
                             btnCalculate.Background = new System.Windows.Media.ImageBrush
                             {
-                                ImageSource = new System.Windows.Media.Imaging.BitmapImage(new Uri(clsObjectClass.objfrmSizingSelection.baseDir + @"/Images/button_normal_Calculate.png", UriKind.Relative))
+                                ImageSource = new System.Windows.Media.Imaging.BitmapImage(new Uri(clsObjectClass.objfrmSizingSelection.baseDir + @"/Images/button_normal_Calculate.png", UriKind.Absolute))
                             };
                             // Width and margin are paired with each image, so the wider
                             // recalculate image sits further left.
@@ -222,7 +222,7 @@ namespace Bratemex
                         {
                             btnCalculate.Background = new System.Windows.Media.ImageBrush
                             {
-                                ImageSource = new System.Windows.Media.Imaging.BitmapImage(new Uri(clsObjectClass.objfrmSizingSelection.baseDir + @"/Images/button_normal_Recalculate.png", UriKind.Relative))
+                                ImageSource = new System.Windows.Media.Imaging.BitmapImage(new Uri(clsObjectClass.objfrmSizingSelection.baseDir + @"/Images/button_normal_Recalculate.png", UriKind.Absolute))
                             };
                             btnCalculate.Width = 93;
                             btnCalculate.Margin = new System.Windows.Thickness(97, 16, 0, 0);

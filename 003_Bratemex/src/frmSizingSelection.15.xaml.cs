@@ -75,7 +75,7 @@ namespace Bratemex
                             BorderArticle.Visibility = Visibility.Visible;
                             btnValvefinder.Background = new System.Windows.Media.ImageBrush()
                             {
-                                ImageSource = new System.Windows.Media.Imaging.BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)),
+                                ImageSource = new System.Windows.Media.Imaging.BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };

@@ -414,11 +414,11 @@ namespace Bratemex
                 {
                     // The URI is relative and built from the form's baseDir, so the image must
                     // exist at that path under the application folder.
-                    btnCalculate.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(clsObjectClass.objfrmSizingSelection.baseDir + "/Images/button_normal_Calculate.png", UriKind.Relative)) }; btnCalculate.Width = 79; btnCalculate.Margin = new Thickness { Left = 111, Right = 0, Top = 16, Bottom = 0 };
+                    btnCalculate.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(clsObjectClass.objfrmSizingSelection.baseDir + "/Images/button_normal_Calculate.png", UriKind.Absolute)) }; btnCalculate.Width = 79; btnCalculate.Margin = new Thickness { Left = 111, Right = 0, Top = 16, Bottom = 0 };
                 }
                 else
                 {
-                    btnCalculate.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(clsObjectClass.objfrmSizingSelection.baseDir + "/Images/button_normal_Recalculate.png", UriKind.Relative)) }; btnCalculate.Width = 93; btnCalculate.Margin = new Thickness { Left = 97, Right = 0, Top = 16, Bottom = 0 };
+                    btnCalculate.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(clsObjectClass.objfrmSizingSelection.baseDir + "/Images/button_normal_Recalculate.png", UriKind.Absolute)) }; btnCalculate.Width = 93; btnCalculate.Margin = new Thickness { Left = 97, Right = 0, Top = 16, Bottom = 0 };
                 }
 
                 // Basic mode loads only the Min and Max columns for pressures and velocity limits,
@@ -772,7 +772,7 @@ namespace Bratemex
                     BorderArticle.Visibility = System.Windows.Visibility.Visible;
                     // Sets the image even while the button is hidden, so it looks right when
                     // another fluid makes it visible again.
-                    btnValvefinder.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                    btnValvefinder.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                 }
                 else if (btnValvefinder.Visibility == System.Windows.Visibility.Hidden && SGlobal.clsGlobalVariables.Sizing.G_sFluidId != 31.ToString())
                 {

@@ -90,7 +90,7 @@ namespace Bratemex
                                 // it is open.
                                 btnValvefinder.Background = new ImageBrush
                                 {
-                                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
@@ -154,7 +154,7 @@ namespace Bratemex
                             TreeViewApplicationType.Visibility = System.Windows.Visibility.Hidden;
                             btnValvefinder.Background = new ImageBrush
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -216,7 +216,7 @@ namespace Bratemex
                                 TreeViewApplicationType.Visibility = System.Windows.Visibility.Hidden;
                                 btnValvefinder.Background = new ImageBrush
                                 {
-                                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
@@ -280,7 +280,7 @@ namespace Bratemex
                             TreeViewApplicationType.Visibility = System.Windows.Visibility.Hidden;
                             btnValvefinder.Background = new ImageBrush
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -368,7 +368,7 @@ namespace Bratemex
                                     TreeViewApplicationType.Visibility = System.Windows.Visibility.Visible;
                                     btnValvefinder.Background = new ImageBrush
                                     {
-                                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Relative)),
+                                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Absolute)),
                                         Stretch = Stretch.None,
                                         TileMode = TileMode.None
                                     };
@@ -413,7 +413,7 @@ namespace Bratemex
                         TreeViewApplicationType.Visibility = System.Windows.Visibility.Visible;
                         btnValvefinder.Background = new ImageBrush
                         {
-                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Relative)),
+                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Absolute)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
                         };
@@ -446,7 +446,7 @@ namespace Bratemex
                         txtTypeDescription.Visibility = System.Windows.Visibility.Hidden;
                         btnValvefinder.Background = new ImageBrush
                         {
-                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)),
+                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
                         };
@@ -480,7 +480,7 @@ namespace Bratemex
                     TreeViewApplicationType.Visibility = System.Windows.Visibility.Hidden;
                     btnValvefinder.Background = new ImageBrush
                     {
-                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)),
+                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)),
                         Stretch = Stretch.None,
                         TileMode = TileMode.None
                     };

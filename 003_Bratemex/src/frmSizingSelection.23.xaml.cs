@@ -76,7 +76,7 @@ namespace Bratemex
 
                        btnValvefinder.Background = new ImageBrush
                        {
-                           ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)),
+                           ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)),
                            Stretch = Stretch.None,
                            TileMode = TileMode.None
                        };
@@ -88,7 +88,7 @@ namespace Bratemex
                     // normal.
                     btnValvefinder.Background = new ImageBrush
                        {
-                           ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Relative)),
+                           ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Absolute)),
                            Stretch = Stretch.None,
                            TileMode = TileMode.None
                        };
@@ -270,7 +270,7 @@ namespace Bratemex
 
                     btnValvefinder.Background = new ImageBrush
                     {
-                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)),
+                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)),
                         Stretch = Stretch.None,
                         TileMode = TileMode.None
                     };
@@ -302,7 +302,7 @@ namespace Bratemex
         {
             mnuFlangeHelper.Background = new ImageBrush
             {
-                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Flange_Helper.png", UriKind.Relative)),
+                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Flange_Helper.png", UriKind.Absolute)),
                 Stretch = Stretch.None,
                 TileMode = TileMode.None
             };
@@ -333,7 +333,7 @@ namespace Bratemex
             // the normal image.
             mnuFlangeHelper.Background = new ImageBrush
             {
-                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Flange_Helper.png", UriKind.Relative)),
+                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Flange_Helper.png", UriKind.Absolute)),
                 Stretch = Stretch.None,
                 TileMode = TileMode.None
             };

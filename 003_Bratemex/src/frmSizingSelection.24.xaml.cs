@@ -28,7 +28,7 @@ namespace Bratemex
                 // The button shows its active image while the handler runs. Every path that leaves
                 // normally, whether by the early returns or the end of the try, sets the normal
                 // image back.
-                mnuSettings.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Project_Preferences.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                mnuSettings.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Project_Preferences.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                 // The fluid selection is captured before the preferences dialog and ClearAllData
                 // run. The branches below put it back afterwards.
                 string selcetedfluid = cmboxFluidName.SelectedValue.ToString();
@@ -99,7 +99,7 @@ namespace Bratemex
                     }
                     else
                     {
-                        mnuSettings.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Project_Preferences.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                        mnuSettings.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Project_Preferences.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                         return;
                     }
                 }
@@ -185,7 +185,7 @@ namespace Bratemex
                     }
                     else
                     {
-                        mnuSettings.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Project_Preferences.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                        mnuSettings.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Project_Preferences.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                         return;
                     }
                 }
@@ -243,11 +243,11 @@ namespace Bratemex
                             // Add, Copy and Delete are enabled again with their normal images once
                             // a line item exists.
                             mnuItemADD.IsEnabled = true;
-                            mnuItemADD.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                            mnuItemADD.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                             mnuItemCopy.IsEnabled = true;
-                            mnuItemCopy.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                            mnuItemCopy.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                             mnuItemDelete.IsEnabled = true;
-                            mnuItemDelete.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                            mnuItemDelete.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                         }
                         else
                         {
@@ -350,7 +350,7 @@ namespace Bratemex
                     clsGlobalVariables.Sizing.G_sFlowrateUOM = clsGlobalVariables.Sizing.G_sFlowrateUOM = cboFlowRateUOM.SelectedValue.ToString();
                 }
 
-                mnuSettings.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Project_Preferences.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                mnuSettings.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Project_Preferences.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
 
                 // For a named project, everything shown is rebuilt from stored data, so values
                 // entered under the old units are replaced.
@@ -400,7 +400,7 @@ namespace Bratemex
             }//Try
             catch (Exception ex)
             {
-                mnuSettings.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Project_Preferences.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                mnuSettings.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Project_Preferences.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                 frmMessageBox.ShowMsg
                 (
                     ex.Message,
@@ -418,7 +418,7 @@ namespace Bratemex
         /// <param name="e"></param>
         private void mnuPED_Click(object sender, RoutedEventArgs e)
         {
-            mnuPED.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_PED.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+            mnuPED.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_PED.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
 
             
             // The temperature is copied for the PED window only in project mode 1. The row holds
@@ -442,7 +442,7 @@ namespace Bratemex
             _frmPED.Owner = this;
             _frmPED.ShowDialog();
 
-            mnuPED.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_PED.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+            mnuPED.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_PED.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
         }
 
         private void mnuGraph_Click(object sender, RoutedEventArgs e)

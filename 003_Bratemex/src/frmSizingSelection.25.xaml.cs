@@ -116,15 +116,15 @@ namespace Bratemex
                         if (clsObjectClass.objclsSaveData.IsLineItemExist("LineIndex"))
                         {
                             mnuItemDelete.IsEnabled = true;
-                            mnuItemDelete.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                            mnuItemDelete.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                             mnuItemADD.IsEnabled = true;
-                            mnuItemADD.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                            mnuItemADD.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                             mnuItemCopy.IsEnabled = true;
-                            mnuItemCopy.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                            mnuItemCopy.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                             mnuSaveAs.IsEnabled = true;
-                            mnuSaveAs.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                            mnuSaveAs.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                             mnuExportToCsv.IsEnabled = true;
-                            mnuExportToCsv.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                            mnuExportToCsv.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                         }
                     }
                     else
@@ -375,22 +375,22 @@ namespace Bratemex
             // Cleared again after the report closes, whatever path ran above.
             bInInitializeComponent = false;
 
-            mnuReport.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Report.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+            mnuReport.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Report.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
 
             // The toolbar buttons are re-enabled after the report only when line items exist.
             // Otherwise they keep their current state.
             if (cboLineItemList.Items.Count > 0)
             {
                 mnuItemDelete.IsEnabled = true;
-                mnuItemDelete.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                mnuItemDelete.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                 mnuItemADD.IsEnabled = true;
-                mnuItemADD.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                mnuItemADD.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                 mnuItemCopy.IsEnabled = true;
-                mnuItemCopy.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                mnuItemCopy.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                 mnuSaveAs.IsEnabled = true;
-                mnuSaveAs.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                mnuSaveAs.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                 mnuExportToCsv.IsEnabled = true;
-                mnuExportToCsv.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                mnuExportToCsv.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
             }
 
             bIsNavigating = false;

@@ -36,7 +36,7 @@ namespace Bratemex
                 this.mnuNew.Background = new ImageBrush
                 {
                     ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_New.png",
-                    UriKind.Relative)),
+                    UriKind.Absolute)),
                     Stretch = Stretch.None,
                     TileMode = TileMode.None
                 };
@@ -138,14 +138,14 @@ namespace Bratemex
                             this.mnuSaveAs.IsEnabled = true;
                             this.mnuSaveAs.Background = new ImageBrush
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
                             this.mnuExportToCsv.IsEnabled = true;
                             this.mnuExportToCsv.Background = new ImageBrush
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -170,7 +170,7 @@ namespace Bratemex
                 this.mnuNew.Background = new ImageBrush
                 {
                     ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_New.png",
-                    UriKind.Relative)),
+                    UriKind.Absolute)),
                     Stretch = Stretch.None,
                     TileMode = TileMode.None
                 };
@@ -187,7 +187,7 @@ namespace Bratemex
                             this.mnuNew.Background = new ImageBrush
                             {
                                 ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_New.png",
-                                UriKind.Relative)),
+                                UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -248,7 +248,7 @@ namespace Bratemex
                             this.mnuQuickSizing.Background = new ImageBrush
                             {
                                 ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Quick_Sizing.png",
-UriKind.Relative)),
+UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -256,7 +256,7 @@ UriKind.Relative)),
                             this.MnuItm.Background = new ImageBrush
                             {
                                 ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Item.png",
-UriKind.Relative)),
+UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -264,14 +264,14 @@ UriKind.Relative)),
                             this.mnuItemsave.IsEnabled = true;
                             this.mnuItemsave.Background = new ImageBrush
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
                             this.btnSave.IsEnabled = true;
                             this.btnSave.Background = new ImageBrush
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_icon.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_icon.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -299,28 +299,28 @@ UriKind.Relative)),
                         this.mnuNew.Background = new ImageBrush
                         {
                             ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_New.png",
-UriKind.Relative)),
+UriKind.Absolute)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
                         };
                         this.MnuItm.Background = new ImageBrush
                         {
                             ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Item.png",
-                            UriKind.Relative)),
+                            UriKind.Absolute)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
                         };
                         mnuQuickSizing.Background = new ImageBrush
                         {
                             ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Quick_Sizing.png",
-UriKind.Relative)),
+UriKind.Absolute)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
                         };
                         mnuExportToCsv.IsEnabled = false;
                         mnuExportToCsv.Background = new ImageBrush
                         {
-                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Export_to_CSV.png", UriKind.Relative)),
+                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Export_to_CSV.png", UriKind.Absolute)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
                         };
@@ -380,13 +380,13 @@ UriKind.Relative)),
                             this.MnuItm.Background = new ImageBrush
                             {
                                 ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Item.png",
-                                UriKind.Relative)),
+                                UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
                             this.MnuPrj.Background = new ImageBrush
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Project.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Project.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -394,7 +394,7 @@ UriKind.Relative)),
                             this.mnuItemCompare.Background = new ImageBrush
                             {
                                 ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Compare_Revision.png",
-                                UriKind.Relative)),
+                                UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -449,7 +449,7 @@ UriKind.Relative)),
                             this.mnuQuickSizing.Background = new ImageBrush
                             {
                                 ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Quick_Sizing.png",
-UriKind.Relative)),
+UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -458,21 +458,21 @@ UriKind.Relative)),
                             this.mnuItemADD.Background = new ImageBrush
                             {
                                 ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png",
-UriKind.Relative)),
+UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
                             this.mnuItemCompare.IsEnabled = false;
                             this.mnuItemCompare.Background = new ImageBrush
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Compare_Revision.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Compare_Revision.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
                             this.mnuItemDelete.IsEnabled = false;
                             this.mnuItemDelete.Background = new ImageBrush
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Delete.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Delete.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -496,7 +496,7 @@ UriKind.Relative)),
                             this.mnuItemADD.Background = new ImageBrush
                             {
                                 ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png",
-                                UriKind.Relative)),
+                                UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -504,7 +504,7 @@ UriKind.Relative)),
                             this.mnuItemCopy.Background = new ImageBrush
                             {
                                 ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png",
-UriKind.Relative)),
+UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -512,14 +512,14 @@ UriKind.Relative)),
                             this.mnuItemDelete.Background = new ImageBrush
                             {
                                 ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png",
-                                UriKind.Relative)),
+                                UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
                             this.mnuSaveAs.IsEnabled = true;
                             this.mnuSaveAs.Background = new ImageBrush
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };

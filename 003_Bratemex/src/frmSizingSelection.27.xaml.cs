@@ -43,7 +43,7 @@ namespace Bratemex
                 mnuLoad.Background = new ImageBrush
                 {
 
-                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Open.png", UriKind.Relative)),
+                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Open.png", UriKind.Absolute)),
                     Stretch = Stretch.None,
                     TileMode = TileMode.None
                 };
@@ -135,7 +135,7 @@ namespace Bratemex
                                 mnuQuickSizing.Background = new ImageBrush
                                 {
 
-                                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Quick_Sizing.png", UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Quick_Sizing.png", UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
 
@@ -221,7 +221,7 @@ namespace Bratemex
                             this.mnuSaveAs.Background = new ImageBrush
                              {
 
-                                 ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Relative)),
+                                 ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Absolute)),
                                  Stretch = Stretch.None,
                                  TileMode = TileMode.None
 
@@ -247,7 +247,7 @@ namespace Bratemex
                             btnCalculate.Content = string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resCalculate,clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol);
                             btnCalculate.Background = (ImageBrush)new ImageBrush
                              {
-                                 ImageSource = new BitmapImage(new Uri(clsObjectClass.objfrmSizingSelection.baseDir + "/Images/button_normal_Calculate.png", UriKind.Relative))   
+                                 ImageSource = new BitmapImage(new Uri(clsObjectClass.objfrmSizingSelection.baseDir + "/Images/button_normal_Calculate.png", UriKind.Absolute))   
                              };
 
                             btnCalculate.Width = 79;
@@ -287,7 +287,7 @@ namespace Bratemex
                             mnuLoad.Background = new ImageBrush
                             {
 
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Open.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Open.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -337,7 +337,7 @@ namespace Bratemex
                                     clsGlobalVariables.objclsGlobalVariables.G_sProjectName = previousprjname;
                                     mnuLoad.Background = new ImageBrush
                                     {
-                                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Open.png", UriKind.Relative)),
+                                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Open.png", UriKind.Absolute)),
                                         Stretch = Stretch.None,
                                         TileMode = TileMode.None
                                     };
@@ -366,7 +366,7 @@ namespace Bratemex
                                 this.mnuItemsave.IsEnabled = true;
                                 this.mnuItemsave.Background = new ImageBrush
                                 {
-                                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save.png", UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save.png", UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
@@ -374,7 +374,7 @@ namespace Bratemex
                                 this.btnSave.IsEnabled = true;
                                 this.btnSave.Background = new ImageBrush
                                 {
-                                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_icon.png", UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_icon.png", UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
@@ -382,7 +382,7 @@ namespace Bratemex
                                 this.mnuQuickSizing.IsEnabled = true;
                                 this.mnuQuickSizing.Background = new ImageBrush
                                 {
-                                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Quick_Sizing.png", UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Quick_Sizing.png", UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
@@ -390,7 +390,7 @@ namespace Bratemex
                                 this.MnuItm.IsEnabled = true;
                                 this.MnuItm.Background = new ImageBrush
                                 {
-                                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Item.png", UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Item.png", UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
@@ -486,7 +486,7 @@ namespace Bratemex
                             {
                                 btnValvefinder.Background = new ImageBrush
                                 {
-                                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
@@ -495,7 +495,7 @@ namespace Bratemex
                             {
                                 btnValvefinder.Background = new ImageBrush
                                 {
-                                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
@@ -507,7 +507,7 @@ namespace Bratemex
                             {
                                 btnValvefinder.Background = new ImageBrush
                                 {
-                                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
@@ -516,7 +516,7 @@ namespace Bratemex
                             {
                                 btnValvefinder.Background = new ImageBrush
                                 {
-                                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
@@ -538,7 +538,7 @@ namespace Bratemex
                         this.mnuSaveAs.IsEnabled = false;
                         this.mnuSaveAs.Background = new ImageBrush
                         {
-                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Save_As.png", UriKind.Relative)),
+                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Save_As.png", UriKind.Absolute)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
                         };
@@ -572,7 +572,7 @@ namespace Bratemex
                         this.mnuItemCompare.IsEnabled = true;
                         this.mnuItemCompare.Background = new ImageBrush
                          {
-                             ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Compare_Revision.png", UriKind.Relative)),
+                             ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Compare_Revision.png", UriKind.Absolute)),
                              Stretch = Stretch.None,
                              TileMode = TileMode.None
                          };
@@ -582,7 +582,7 @@ namespace Bratemex
                         this.mnuItemCompare.IsEnabled = false;
                         this.mnuItemCompare.Background = new ImageBrush
                         {
-                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Compare_Revision.png", UriKind.Relative)),
+                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Compare_Revision.png", UriKind.Absolute)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
                         };
@@ -594,14 +594,14 @@ namespace Bratemex
                         this.mnuItemDelete.IsEnabled = true;
                         this.mnuItemDelete.Background = new ImageBrush
                          {
-                             ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Relative)),
+                             ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Absolute)),
                              Stretch = Stretch.None,
                              TileMode = TileMode.None
                          };
                         this.mnuSaveAs.IsEnabled = true;
                         this.mnuSaveAs.Background = new ImageBrush
                         {
-                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Relative)),
+                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Absolute)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
                         };
@@ -609,14 +609,14 @@ namespace Bratemex
                         this.mnuItemCopy.IsEnabled = true;
                         this.mnuItemCopy.Background = new ImageBrush
                         {
-                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Relative)),
+                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Absolute)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
                         };
                         this.mnuExportToCsv.IsEnabled = true;
                         this.mnuExportToCsv.Background = new ImageBrush
                         {
-                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Relative)),
+                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Absolute)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
                         };
@@ -641,28 +641,28 @@ namespace Bratemex
                         this.mnuItemADD.IsEnabled = true;
                         this.mnuItemADD.Background = new ImageBrush
                         {
-                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Relative)),
+                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Absolute)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
                         };
                         this.mnuItemCopy.IsEnabled = true;
                         this.mnuItemCopy.Background = new ImageBrush
                         {
-                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Relative)),
+                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Absolute)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
                         };
                         this.mnuItemDelete.IsEnabled = true;
                         this.mnuItemDelete.Background = new ImageBrush
                         {
-                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Relative)),
+                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Absolute)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
                         };
                         this.mnuSaveAs.IsEnabled = true;
                         this.mnuSaveAs.Background = new ImageBrush
                         {
-                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Relative)),
+                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Absolute)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
 
@@ -819,7 +819,7 @@ namespace Bratemex
                 mnuLoad.Background = new ImageBrush
                 {
 
-                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Open.png", UriKind.Relative)),
+                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Open.png", UriKind.Absolute)),
                     Stretch = Stretch.None,
                     TileMode = TileMode.None
                 };
@@ -831,7 +831,7 @@ namespace Bratemex
                     this.mnuExportToCsv.IsEnabled = true;
                     this.mnuExportToCsv.Background = new ImageBrush
                     {
-                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Relative)),
+                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Absolute)),
                         Stretch = Stretch.None,
                         TileMode = TileMode.None
                     };
@@ -841,7 +841,7 @@ namespace Bratemex
                     this.mnuExportToCsv.IsEnabled = false;
                     this.mnuExportToCsv.Background = new ImageBrush
                     {
-                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Export_to_CSV.png", UriKind.Relative)),
+                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Export_to_CSV.png", UriKind.Absolute)),
                         Stretch = Stretch.None,
                         TileMode = TileMode.None
                     };
@@ -878,7 +878,7 @@ namespace Bratemex
 
                     this.btnValvefinder.Background = new ImageBrush
                         {
-                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Relative)),
+                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Absolute)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
                         };
@@ -906,7 +906,7 @@ namespace Bratemex
 
                     this.btnValvefinder.Background = new ImageBrush
                     {
-                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)),
+                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)),
                         Stretch = Stretch.None,
                         TileMode = TileMode.None
                     };

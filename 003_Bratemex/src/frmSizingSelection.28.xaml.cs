@@ -30,7 +30,7 @@ namespace Bratemex
             IsMsgShown = false;
 
             {
-                mnuItemADD.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(@"" + baseDir + "/Images/button_over_active_Add.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                mnuItemADD.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(@"" + baseDir + "/Images/button_over_active_Add.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                 
                 // Prompting happens only when there are unsaved changes or no project yet;
                 // otherwise the form is reset straight away.
@@ -233,7 +233,7 @@ namespace Bratemex
                 // Compare, Save As and CSV export are disabled and both Save controls are enabled,
                 // each with a matching image.
                 txtQuickSizing.Visibility = Visibility.Hidden;
-                mnuQuickSizing.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(@"" + baseDir + "/Images/button_normal_Quick_Sizing.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };                
+                mnuQuickSizing.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(@"" + baseDir + "/Images/button_normal_Quick_Sizing.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };                
                     
                 cboLineItemList.Visibility = Visibility.Visible;
                 chkShowAllRev.Visibility = Visibility.Visible;
@@ -241,15 +241,15 @@ namespace Bratemex
                 btnPrevious.Visibility = Visibility.Hidden;
 
                 mnuItemADD.IsEnabled = false;
-                mnuItemADD.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(@"" + baseDir + "/Images/button_disable_Add.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                mnuItemADD.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(@"" + baseDir + "/Images/button_disable_Add.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                 mnuItemCopy.IsEnabled = false;
-                mnuItemCopy.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(@"" + baseDir + "/Images/button_disable_Copy.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                mnuItemCopy.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(@"" + baseDir + "/Images/button_disable_Copy.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                 mnuItemDelete.IsEnabled = false;
-                mnuItemDelete.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(@"" + baseDir + "/Images/button_disable_Delete.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                mnuItemDelete.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(@"" + baseDir + "/Images/button_disable_Delete.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                 mnuItemsave.IsEnabled = true;
-                mnuItemsave.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(@"" + baseDir + "/Images/button_normal_Save.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                mnuItemsave.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(@"" + baseDir + "/Images/button_normal_Save.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                 btnSave.IsEnabled = true;
-                btnSave.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(@"" + baseDir + "/Images/button_normal_Save_icon.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                btnSave.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(@"" + baseDir + "/Images/button_normal_Save_icon.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
 
                 // The next line ID is one above the highest stored ID, e.g. a maximum of 4 gives
                 // 5; the revision number restarts at 0 for the new item.
@@ -273,7 +273,7 @@ namespace Bratemex
 
                 bIsDataLoaded = true;
                 mnuItemCompare.IsEnabled = false;
-                mnuItemCompare.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(@"" + baseDir + "/Images/button_disable_Compare_Revision.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                mnuItemCompare.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(@"" + baseDir + "/Images/button_disable_Compare_Revision.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                 // An editable but read-only combo box can show the synthesized label for the
                 // unsaved item while still blocking typed input.
                 cboLineItemList.IsEditable = true;
@@ -305,10 +305,10 @@ namespace Bratemex
                 txtblkType.Visibility = brdType.Visibility = txtblkType.Visibility = brdApplication.Visibility = Visibility.Hidden;
                 txtArtDescription.Visibility = TreeViewApplicationType.Visibility = txtTypeDescription.Visibility = TreeViewApplicationType.Visibility = Visibility.Hidden;
                 mnuSaveAs.IsEnabled = false;
-                mnuSaveAs.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(@"" + baseDir + "/Images/button_disable_Save_As.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                mnuSaveAs.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(@"" + baseDir + "/Images/button_disable_Save_As.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                 mnuExportToCsv.IsEnabled = false;
-                mnuExportToCsv.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(@"" + baseDir + "/Images/button_disable_Export_to_CSV.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
-                btnValvefinder.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(@"" + baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                mnuExportToCsv.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(@"" + baseDir + "/Images/button_disable_Export_to_CSV.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
+                btnValvefinder.Background = new ImageBrush() { ImageSource = new BitmapImage(new Uri(@"" + baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                 //Reset the valve family to the preferred regulator type when a new item is added
                 comboxRegulatorType.SelectedValue = (SGlobal.clsGlobalVariables.UserPreferances.Instance().sRegulatorID == null) ? comboxRegulatorType.SelectedValue : SGlobal.clsGlobalVariables.UserPreferances.Instance().sRegulatorID;
                 // The selected value must convert to an integer, since Convert.ToInt32 throws on

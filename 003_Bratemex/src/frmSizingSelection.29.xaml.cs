@@ -55,7 +55,7 @@ namespace Bratemex
             }
 
 
-            mnuItemsave.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Save.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+            mnuItemsave.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Save.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
 
             if (clsObjectClass.objclsSaveData == null)
             {
@@ -143,7 +143,7 @@ namespace Bratemex
                         }
                     }
 
-                    mnuItemsave.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                    mnuItemsave.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
 
                     if (SGlobal.clsGlobalVariables.objclsGlobalVariables.G_sProjectName != "" &&
                         SGlobal.clsGlobalVariables.objclsGlobalVariables.G_sProjectName != string.Empty)
@@ -163,7 +163,7 @@ namespace Bratemex
                 if (SGlobal.clsGlobalVariables.objclsGlobalVariables.bQuickSizing)
                 {
                     txtQuickSizing.Visibility = Visibility.Hidden;
-                    mnuQuickSizing.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Quick_Sizing.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                    mnuQuickSizing.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Quick_Sizing.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
 
                     cboLineItemList.Visibility = Visibility.Visible;
                     chkShowAllRev.Visibility = Visibility.Visible;
@@ -174,7 +174,7 @@ namespace Bratemex
                     mnuItemADD.IsEnabled = true;
                     mnuItemADD.Background = new ImageBrush
                     {
-                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Relative)),
+                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Absolute)),
                         Stretch = Stretch.None,
                         TileMode = TileMode.None
                     };
@@ -315,7 +315,7 @@ namespace Bratemex
                 mnuItemCompare.IsEnabled = true;
                 mnuItemCompare.Background = new ImageBrush
                 {
-                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Compare_Revision.png", UriKind.Relative)),
+                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Compare_Revision.png", UriKind.Absolute)),
                     Stretch = Stretch.None,
                     TileMode = TileMode.None
                 };
@@ -325,7 +325,7 @@ namespace Bratemex
                 mnuItemCompare.IsEnabled = false;
                 mnuItemCompare.Background = new ImageBrush
                 {
-                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Compare_Revision.png", UriKind.Relative)),
+                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Compare_Revision.png", UriKind.Absolute)),
                     Stretch = Stretch.None,
                     TileMode = TileMode.None
                 };
@@ -338,7 +338,7 @@ namespace Bratemex
                 mnuItemDelete.IsEnabled = true;
                 mnuItemDelete.Background = new ImageBrush
                 {
-                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Relative)),
+                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Absolute)),
                     Stretch = Stretch.None,
                     TileMode = TileMode.None
                 };
@@ -346,14 +346,14 @@ namespace Bratemex
                 mnuItemCopy.IsEnabled = true;
                 mnuItemCopy.Background = new ImageBrush
                 {
-                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Relative)),
+                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Absolute)),
                     Stretch = Stretch.None,
                     TileMode = TileMode.None
                 };
                 mnuSaveAs.IsEnabled = true;
                 mnuSaveAs.Background = new ImageBrush
                 {
-                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Relative)),
+                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Absolute)),
                     Stretch = Stretch.None,
                     TileMode = TileMode.None
                 };
@@ -361,7 +361,7 @@ namespace Bratemex
                 mnuExportToCsv.IsEnabled = true;
                 mnuExportToCsv.Background = new ImageBrush
                 {
-                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Relative)),
+                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Absolute)),
                     Stretch = Stretch.None,
                     TileMode = TileMode.None
                 };
@@ -370,12 +370,12 @@ namespace Bratemex
             // Quick sizing ends after any save path, including the revision dialog path.
             SGlobal.clsGlobalVariables.objclsGlobalVariables.bQuickSizing = false;
 
-            mnuItemsave.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+            mnuItemsave.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
             bIsLineItemAdded = false;
             mnuItemADD.IsEnabled = true;
             mnuItemADD.Background = new ImageBrush
             {
-                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Relative)),
+                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Absolute)),
                 Stretch = Stretch.None,
                 TileMode = TileMode.None
             };
@@ -388,7 +388,7 @@ namespace Bratemex
         /// </summary>
         private void mnuItemCompare_Click(object sender, RoutedEventArgs e)
         {
-            mnuItemCompare.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Compare_Revision.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+            mnuItemCompare.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Compare_Revision.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
 
             if (SGlobal.clsGlobalVariables.objclsGlobalVariables.G_bIsDataChanged)
             {
@@ -489,10 +489,10 @@ namespace Bratemex
                 }
 
                 mnuItemsave.IsEnabled = true;
-                mnuItemsave.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                mnuItemsave.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
 
                 btnSave.IsEnabled = true;
-                btnSave.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_icon.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                btnSave.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_icon.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
             }
 
             // Valve-finder data is cleared first so data from the previous item is not left
@@ -536,7 +536,7 @@ namespace Bratemex
                 txtArtDescription.Visibility = Visibility.Visible;
                 TreeViewApplicationType.Visibility = Visibility.Visible;
                 txtTypeDescription.Visibility = Visibility.Visible;
-                btnValvefinder.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                btnValvefinder.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
             }
             else
             {
@@ -556,14 +556,14 @@ namespace Bratemex
                 TreeViewApplicationType.Visibility = Visibility.Hidden;
                 txtTypeDescription.Visibility = Visibility.Hidden;
 
-                btnValvefinder.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                btnValvefinder.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
             }
 
             EnableDisableNextPrev();
             // The reload above fills the controls from stored data, so the changed flag is reset
             // afterwards.
             SGlobal.clsGlobalVariables.objclsGlobalVariables.G_bIsDataChanged = false;
-            mnuItemCompare.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Compare_Revision.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+            mnuItemCompare.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Compare_Revision.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
         }
         #endregion
     }

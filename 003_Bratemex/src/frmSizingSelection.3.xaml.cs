@@ -33,7 +33,7 @@ namespace Bratemex
                     // same string; the else branch is what normally runs.
                     if (btnCalculate.Content.ToString() == string.Format(SGlobal.clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resCalculate, SGlobal.clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol))
                     {
-                        btnCalculate.Background = new System.Windows.Media.ImageBrush { ImageSource = new System.Windows.Media.Imaging.BitmapImage(new Uri(clsObjectClass.objfrmSizingSelection.baseDir + "/Images/button_normal_Calculate.png", UriKind.Relative)) };
+                        btnCalculate.Background = new System.Windows.Media.ImageBrush { ImageSource = new System.Windows.Media.Imaging.BitmapImage(new Uri(clsObjectClass.objfrmSizingSelection.baseDir + "/Images/button_normal_Calculate.png", UriKind.Absolute)) };
                         btnCalculate.Width = 79;
                         // Width and margin go with each image: 79 + 111 = 190 and 93 + 97 = 190,
                         // so the right edge of the button stays at the same place.
@@ -41,7 +41,7 @@ namespace Bratemex
                     }
                     else
                     {
-                        btnCalculate.Background = new System.Windows.Media.ImageBrush { ImageSource = new System.Windows.Media.Imaging.BitmapImage(new Uri(clsObjectClass.objfrmSizingSelection.baseDir + "/Images/button_normal_Recalculate.png", UriKind.Relative)) };
+                        btnCalculate.Background = new System.Windows.Media.ImageBrush { ImageSource = new System.Windows.Media.Imaging.BitmapImage(new Uri(clsObjectClass.objfrmSizingSelection.baseDir + "/Images/button_normal_Recalculate.png", UriKind.Absolute)) };
                         btnCalculate.Width = 93;
                         btnCalculate.Margin = new System.Windows.Thickness(97, 16, 0, 0);
                     }
@@ -298,13 +298,13 @@ namespace Bratemex
 
                 if (btnCalculate.Content.ToString() == string.Format(SGlobal.clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resCalculate, SGlobal.clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol))
                 {
-                    btnCalculate.Background = new System.Windows.Media.ImageBrush { ImageSource = new System.Windows.Media.Imaging.BitmapImage(new Uri(clsObjectClass.objfrmSizingSelection.baseDir + "/Images/button_normal_Calculate.png", UriKind.Relative)) };
+                    btnCalculate.Background = new System.Windows.Media.ImageBrush { ImageSource = new System.Windows.Media.Imaging.BitmapImage(new Uri(clsObjectClass.objfrmSizingSelection.baseDir + "/Images/button_normal_Calculate.png", UriKind.Absolute)) };
                     btnCalculate.Width = 79;
                     btnCalculate.Margin = new System.Windows.Thickness(111, 16, 0, 0);
                 }
                 else
                 {
-                    btnCalculate.Background = new System.Windows.Media.ImageBrush { ImageSource = new System.Windows.Media.Imaging.BitmapImage(new Uri(clsObjectClass.objfrmSizingSelection.baseDir + "/Images/button_normal_Recalculate.png", UriKind.Relative)) };
+                    btnCalculate.Background = new System.Windows.Media.ImageBrush { ImageSource = new System.Windows.Media.Imaging.BitmapImage(new Uri(clsObjectClass.objfrmSizingSelection.baseDir + "/Images/button_normal_Recalculate.png", UriKind.Absolute)) };
                     btnCalculate.Width = 93;
                     btnCalculate.Margin = new System.Windows.Thickness(97, 16, 0, 0);
                 }

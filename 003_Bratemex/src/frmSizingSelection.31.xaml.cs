@@ -23,7 +23,7 @@ namespace Bratemex
                 // Reset at the start of each copy so a message suppressed earlier does not
                 // suppress one raised during this copy.
                 IsMsgShown = false;
-                mnuItemCopy.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Copy.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                mnuItemCopy.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Copy.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                 // Unsaved edits get a chance to be saved before the copy. An existing line item in
                 // a named project goes through the revision dialog. Otherwise the user gets a
                 // yes/no prompt, and "No" restores the stored data in the form.
@@ -209,22 +209,22 @@ namespace Bratemex
                 // After a copy the project holds at least one saved line item, so Delete is always
                 // enabled.
                 mnuItemDelete.IsEnabled = true;
-                mnuItemDelete.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                mnuItemDelete.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                 // Compare is offered only when IsCompareRevisionEnable reports that the current
                 // line item allows it.
                 if (clsObjectClass.objclquaroDorSelection.IsCompareRevisionEnable())
                 {
                     mnuItemCompare.IsEnabled = true;
-                    mnuItemCompare.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Compare_Revision.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                    mnuItemCompare.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Compare_Revision.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                 }
                 else
                 {
                     mnuItemCompare.IsEnabled = false;
-                    mnuItemCompare.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Compare_Revision.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                    mnuItemCompare.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Compare_Revision.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                 }
                 EnableDisableNextPrev();
                 bInInitializeComponent = false;
-                mnuItemCopy.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                mnuItemCopy.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
 
             }
             catch (Exception ex)
@@ -238,7 +238,7 @@ namespace Bratemex
 
         private void mnuExportToCsv_Click(object sender, RoutedEventArgs e)
         {
-            mnuExportToCsv.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Export_to_CSV.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+            mnuExportToCsv.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Export_to_CSV.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
             System.Windows.Forms.DialogResult result;
             // Saving is offered before export only inside a named project with unsaved edits, so
             // the CSV reflects what the user chose to keep.
@@ -297,13 +297,13 @@ namespace Bratemex
 
                         bIsLineItemAdded = false;
                         mnuItemADD.IsEnabled = true;
-                        mnuItemADD.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                        mnuItemADD.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                         mnuItemCopy.IsEnabled = true;
-                        mnuItemCopy.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                        mnuItemCopy.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                         mnuItemDelete.IsEnabled = true;
-                        mnuItemDelete.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                        mnuItemDelete.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                         mnuSaveAs.IsEnabled = true;
-                        mnuSaveAs.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                        mnuSaveAs.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                     }
                     else
                     {
@@ -338,7 +338,7 @@ namespace Bratemex
                 }
                 SGlobal.clsGlobalVariables.objclsGlobalVariables.G_bIsDataChanged = false;
             }
-            mnuExportToCsv.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+            mnuExportToCsv.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
         }
     }
 }

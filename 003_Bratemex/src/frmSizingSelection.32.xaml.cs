@@ -111,7 +111,7 @@ namespace Bratemex
                                         mnuItemADD.IsEnabled = true;
                                         mnuItemADD.Background = new ImageBrush()
                                         {
-                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Relative)),
+                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Absolute)),
                                             Stretch = Stretch.None,
                                             TileMode = TileMode.None
                                         };
@@ -120,14 +120,14 @@ namespace Bratemex
                                         mnuItemDelete.IsEnabled = true;
                                         mnuItemDelete.Background = new ImageBrush()
                                         {
-                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Relative)),
+                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Absolute)),
                                             Stretch = Stretch.None,
                                             TileMode = TileMode.None
                                         };
                                         mnuItemCopy.IsEnabled = true;
                                         mnuItemCopy.Background = new ImageBrush()
                                         {
-                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Relative)),
+                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Absolute)),
                                             Stretch = Stretch.None,
                                             TileMode = TileMode.None
                                         };
@@ -135,7 +135,7 @@ namespace Bratemex
                                         mnuSaveAs.IsEnabled = true;
                                         mnuSaveAs.Background = new ImageBrush()
                                         {
-                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Relative)),
+                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Absolute)),
                                             Stretch = Stretch.None,
                                             TileMode = TileMode.None
                                         };
@@ -143,7 +143,7 @@ namespace Bratemex
                                         mnuExportToCsv.IsEnabled = true;
                                         mnuExportToCsv.Background = new ImageBrush()
                                         {
-                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Relative)),
+                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Absolute)),
                                             Stretch = Stretch.None,
                                             TileMode = TileMode.None
                                         };
@@ -178,7 +178,7 @@ namespace Bratemex
                                         mnuItemADD.IsEnabled = true;
                                         mnuItemADD.Background = new ImageBrush()
                                         {
-                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Relative)),
+                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Absolute)),
                                             Stretch = Stretch.None,
                                             TileMode = TileMode.None
                                         };
@@ -187,14 +187,14 @@ namespace Bratemex
                                         mnuItemDelete.IsEnabled = true;
                                         mnuItemDelete.Background = new ImageBrush()
                                         {
-                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Relative)),
+                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Absolute)),
                                             Stretch = Stretch.None,
                                             TileMode = TileMode.None
                                         };
                                         mnuItemCopy.IsEnabled = true;
                                         mnuItemCopy.Background = new ImageBrush()
                                         {
-                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Relative)),
+                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Absolute)),
                                             Stretch = Stretch.None,
                                             TileMode = TileMode.None
                                         };
@@ -202,7 +202,7 @@ namespace Bratemex
                                         mnuSaveAs.IsEnabled = true;
                                         mnuSaveAs.Background = new ImageBrush()
                                         {
-                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Relative)),
+                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Absolute)),
                                             Stretch = Stretch.None,
                                             TileMode = TileMode.None
                                         };
@@ -210,7 +210,7 @@ namespace Bratemex
                                         mnuExportToCsv.IsEnabled = true;
                                         mnuExportToCsv.Background = new ImageBrush()
                                         {
-                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Relative)),
+                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Absolute)),
                                             Stretch = Stretch.None,
                                             TileMode = TileMode.None
                                         };
@@ -311,7 +311,7 @@ namespace Bratemex
                             mnuItemCompare.IsEnabled = true;
                             mnuItemCompare.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Compare_Revision.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Compare_Revision.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -321,7 +321,7 @@ namespace Bratemex
                             mnuItemCompare.IsEnabled = false;
                             mnuItemCompare.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Compare_Revision.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Compare_Revision.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -349,7 +349,7 @@ namespace Bratemex
                             txtTypeDescription.Visibility = System.Windows.Visibility.Visible;
                             btnValvefinder.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -374,7 +374,7 @@ namespace Bratemex
                             txtTypeDescription.Visibility = System.Windows.Visibility.Hidden;
                             btnValvefinder.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -411,7 +411,7 @@ namespace Bratemex
                         {
                             btnValvefinder.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -420,7 +420,7 @@ namespace Bratemex
                         {
                             btnValvefinder.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -433,7 +433,7 @@ namespace Bratemex
                             mnuItemDelete.IsEnabled = true;
                             mnuItemDelete.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -444,7 +444,7 @@ namespace Bratemex
                             mnuItemADD.IsEnabled = true;
                             mnuItemADD.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -453,7 +453,7 @@ namespace Bratemex
                             mnuItemCopy.IsEnabled = true;
                             mnuItemCopy.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -462,7 +462,7 @@ namespace Bratemex
                             mnuSaveAs.IsEnabled = true;
                             mnuSaveAs.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -471,7 +471,7 @@ namespace Bratemex
                             mnuExportToCsv.IsEnabled = true;
                             mnuExportToCsv.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -550,7 +550,7 @@ namespace Bratemex
                                         mnuItemADD.IsEnabled = true;
                                         mnuItemADD.Background = new ImageBrush()
                                         {
-                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Relative)),
+                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Absolute)),
                                             Stretch = Stretch.None,
                                             TileMode = TileMode.None
                                         };
@@ -559,14 +559,14 @@ namespace Bratemex
                                         mnuItemDelete.IsEnabled = true;
                                         mnuItemDelete.Background = new ImageBrush()
                                         {
-                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Relative)),
+                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Absolute)),
                                             Stretch = Stretch.None,
                                             TileMode = TileMode.None
                                         };
                                         mnuItemCopy.IsEnabled = true;
                                         mnuItemCopy.Background = new ImageBrush()
                                         {
-                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Relative)),
+                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Absolute)),
                                             Stretch = Stretch.None,
                                             TileMode = TileMode.None
                                         };
@@ -574,7 +574,7 @@ namespace Bratemex
                                         mnuSaveAs.IsEnabled = true;
                                         mnuSaveAs.Background = new ImageBrush()
                                         {
-                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Relative)),
+                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Absolute)),
                                             Stretch = Stretch.None,
                                             TileMode = TileMode.None
                                         };
@@ -582,7 +582,7 @@ namespace Bratemex
                                         mnuExportToCsv.IsEnabled = true;
                                         mnuExportToCsv.Background = new ImageBrush()
                                         {
-                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Relative)),
+                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Absolute)),
                                             Stretch = Stretch.None,
                                             TileMode = TileMode.None
                                         };
@@ -609,7 +609,7 @@ namespace Bratemex
                                         mnuItemADD.IsEnabled = true;
                                         mnuItemADD.Background = new ImageBrush()
                                         {
-                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Relative)),
+                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Absolute)),
                                             Stretch = Stretch.None,
                                             TileMode = TileMode.None
                                         };
@@ -618,14 +618,14 @@ namespace Bratemex
                                         mnuItemDelete.IsEnabled = true;
                                         mnuItemDelete.Background = new ImageBrush()
                                         {
-                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Relative)),
+                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Absolute)),
                                             Stretch = Stretch.None,
                                             TileMode = TileMode.None
                                         };
                                         mnuItemCopy.IsEnabled = true;
                                         mnuItemCopy.Background = new ImageBrush()
                                         {
-                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Relative)),
+                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Absolute)),
                                             Stretch = Stretch.None,
                                             TileMode = TileMode.None
                                         };
@@ -633,7 +633,7 @@ namespace Bratemex
                                         mnuSaveAs.IsEnabled = true;
                                         mnuSaveAs.Background = new ImageBrush()
                                         {
-                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Relative)),
+                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Absolute)),
                                             Stretch = Stretch.None,
                                             TileMode = TileMode.None
                                         };
@@ -641,7 +641,7 @@ namespace Bratemex
                                         mnuExportToCsv.IsEnabled = true;
                                         mnuExportToCsv.Background = new ImageBrush()
                                         {
-                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Relative)),
+                                            ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Absolute)),
                                             Stretch = Stretch.None,
                                             TileMode = TileMode.None
                                         };
@@ -726,7 +726,7 @@ namespace Bratemex
                             mnuItemCompare.IsEnabled = true;
                             mnuItemCompare.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Compare_Revision.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Compare_Revision.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -736,7 +736,7 @@ namespace Bratemex
                             mnuItemCompare.IsEnabled = false;
                             mnuItemCompare.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Compare_Revision.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Compare_Revision.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -762,7 +762,7 @@ namespace Bratemex
                             txtTypeDescription.Visibility = System.Windows.Visibility.Visible;
                             btnValvefinder.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -787,7 +787,7 @@ namespace Bratemex
                             txtTypeDescription.Visibility = System.Windows.Visibility.Hidden;
                             btnValvefinder.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -813,7 +813,7 @@ namespace Bratemex
                         {
                             btnValvefinder.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -822,7 +822,7 @@ namespace Bratemex
                         {
                             btnValvefinder.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -835,7 +835,7 @@ namespace Bratemex
                             mnuItemDelete.IsEnabled = true;
                             mnuItemDelete.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -846,7 +846,7 @@ namespace Bratemex
                             mnuItemADD.IsEnabled = true;
                             mnuItemADD.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -855,7 +855,7 @@ namespace Bratemex
                             mnuItemCopy.IsEnabled = true;
                             mnuItemCopy.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -864,7 +864,7 @@ namespace Bratemex
                             mnuSaveAs.IsEnabled = true;
                             mnuSaveAs.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -873,7 +873,7 @@ namespace Bratemex
                             mnuExportToCsv.IsEnabled = true;
                             mnuExportToCsv.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };

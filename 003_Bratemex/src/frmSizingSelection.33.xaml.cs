@@ -77,7 +77,7 @@ namespace Bratemex
                 clsGlobalVariables.objclsGlobalVariables.G_bIsDataChanged = false;
                 EnableDisableNextPrev();
                 mnuItemDelete.IsEnabled = true;
-                mnuItemDelete.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                mnuItemDelete.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
             }
         }
 
@@ -204,12 +204,12 @@ namespace Bratemex
                         if (clsObjectClass.objclquaroDorSelection.IsCompareRevisionEnable() == true)
                         {
                             mnuItemCompare.IsEnabled = true;
-                            mnuItemCompare.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Compare_Revision.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                            mnuItemCompare.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Compare_Revision.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                         }
                         else
                         {
                             mnuItemCompare.IsEnabled = false;
-                            mnuItemCompare.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Compare_Revision.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                            mnuItemCompare.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Compare_Revision.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                         }
                     }
                 }
@@ -219,7 +219,7 @@ namespace Bratemex
                 clsObjectClass.objclquaroDorSelection.SetPEDData();
                 EnableDisableNextPrev();
                 mnuItemDelete.IsEnabled = true;
-                mnuItemDelete.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                mnuItemDelete.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
             }
 
         }
@@ -299,7 +299,7 @@ namespace Bratemex
         }
         private void btnPressureLoss_Click(object sender, RoutedEventArgs e)
         {
-            btnPressureLoss.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Pressure_Loss.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+            btnPressureLoss.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Pressure_Loss.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
             txtBPresssureWarning.Visibility = Visibility.Hidden;
             // WarningsId holds comma-terminated ids. Removing "5," and "6," matches hiding the
             // pressure warning above.
@@ -339,14 +339,14 @@ namespace Bratemex
                 clsObjectClass.objfrmPressureLoss = null;
             }
 
-            btnPressureLoss.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Pressure_Loss.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+            btnPressureLoss.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Pressure_Loss.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
         }
 
        
 
         private void btnGraph_Click(object sender, RoutedEventArgs e)
         {
-            btnGraph.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_diagram_Icon.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+            btnGraph.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_diagram_Icon.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
             // The diagram needs a valve Kvs and both valve pressures. A zero in any of them means
             // no valve has been chosen.
             if (clsGlobalVariables.objclsGlobalVariables.G_dValveKvs == 0
@@ -363,7 +363,7 @@ namespace Bratemex
                 objfrmGraph.Owner = this;
                 objfrmGraph.ShowDialog();
             }
-            btnGraph.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_diagram_Icon.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+            btnGraph.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_diagram_Icon.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
         }
         private void txtTagNo_TextChanged(object sender, TextChangedEventArgs e)
         {

@@ -39,7 +39,7 @@ namespace Bratemex
             // the cancel return.
             btnSave.Background = new ImageBrush
             {
-                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Save_icon.png", UriKind.Relative)),
+                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Save_icon.png", UriKind.Absolute)),
                 Stretch = System.Windows.Media.Stretch.None,
                 TileMode = System.Windows.Media.TileMode.None,
             };
@@ -145,7 +145,7 @@ namespace Bratemex
                     }
                     btnSave.Background = new ImageBrush
                     {
-                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_icon.png", UriKind.Relative)),
+                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_icon.png", UriKind.Absolute)),
                         Stretch = System.Windows.Media.Stretch.None,
                         TileMode = System.Windows.Media.TileMode.None,
 
@@ -169,7 +169,7 @@ namespace Bratemex
                     txtQuickSizing.Visibility = Visibility.Hidden;
                     mnuQuickSizing.Background = new ImageBrush
                     {
-                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Quick_Sizing.png", UriKind.Relative)),
+                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Quick_Sizing.png", UriKind.Absolute)),
                         Stretch = System.Windows.Media.Stretch.None,
                         TileMode = System.Windows.Media.TileMode.None,
                     };
@@ -187,7 +187,7 @@ namespace Bratemex
                     mnuItemADD.IsEnabled = true;
                     mnuItemADD.Background = new ImageBrush
                     {
-                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Relative)),
+                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Absolute)),
                         Stretch = System.Windows.Media.Stretch.None,
                         TileMode = System.Windows.Media.TileMode.None,
                     };
@@ -314,7 +314,7 @@ namespace Bratemex
                 mnuItemCompare.IsEnabled = true;
                 mnuItemCompare.Background = new ImageBrush
                 {
-                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Compare_Revision.png", UriKind.Relative)),
+                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Compare_Revision.png", UriKind.Absolute)),
                     Stretch = System.Windows.Media.Stretch.None,
                     TileMode = System.Windows.Media.TileMode.None,
                 };
@@ -324,7 +324,7 @@ namespace Bratemex
                 mnuItemCompare.IsEnabled = false;
                 mnuItemCompare.Background = new ImageBrush
                 {
-                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Compare_Revision.png", UriKind.Relative)),
+                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Compare_Revision.png", UriKind.Absolute)),
                     Stretch = System.Windows.Media.Stretch.None,
                     TileMode = System.Windows.Media.TileMode.None,
                 };
@@ -337,28 +337,28 @@ namespace Bratemex
                 mnuItemDelete.IsEnabled = true;
                 mnuItemDelete.Background = new ImageBrush
                 {
-                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Relative)),
+                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Absolute)),
                     Stretch = System.Windows.Media.Stretch.None,
                     TileMode = System.Windows.Media.TileMode.None,
                 };
                 mnuItemCopy.IsEnabled = true;
                 mnuItemCopy.Background = new ImageBrush
                 {
-                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Relative)),
+                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Absolute)),
                     Stretch = System.Windows.Media.Stretch.None,
                     TileMode = System.Windows.Media.TileMode.None,
                 };
                 mnuSaveAs.IsEnabled = true;
                 mnuSaveAs.Background = new ImageBrush
                 {
-                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Relative)),
+                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_As.png", UriKind.Absolute)),
                     Stretch = System.Windows.Media.Stretch.None,
                     TileMode = System.Windows.Media.TileMode.None,
                 };
                 mnuExportToCsv.IsEnabled = true;
                 mnuExportToCsv.Background = new ImageBrush
                 {
-                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Relative)),
+                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Export_to_CSV.png", UriKind.Absolute)),
                     Stretch = System.Windows.Media.Stretch.None,
                     TileMode = System.Windows.Media.TileMode.None,
                 };
@@ -373,7 +373,7 @@ namespace Bratemex
             {
                 btnValvefinder.Background = new ImageBrush
                 {
-                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Relative)),
+                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Absolute)),
                     Stretch = System.Windows.Media.Stretch.None,
                     TileMode = System.Windows.Media.TileMode.None,
                 };
@@ -382,14 +382,14 @@ namespace Bratemex
             {
                 btnValvefinder.Background = new ImageBrush
                 {
-                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)),
+                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)),
                     Stretch = System.Windows.Media.Stretch.None,
                     TileMode = System.Windows.Media.TileMode.None,
                 };
             }
             btnSave.Background = new ImageBrush
             {
-                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_icon.png", UriKind.Relative)),
+                ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Save_icon.png", UriKind.Absolute)),
                 Stretch = System.Windows.Media.Stretch.None,
                 TileMode = System.Windows.Media.TileMode.None,
             };
@@ -409,7 +409,7 @@ namespace Bratemex
                 txtQuickSizing.Visibility = Visibility.Visible;
                 mnuQuickSizing.Background = new ImageBrush
                 {
-                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Quick_Sizing.png", UriKind.Relative)),
+                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Quick_Sizing.png", UriKind.Absolute)),
                     Stretch = System.Windows.Media.Stretch.None,
                     TileMode = System.Windows.Media.TileMode.None,
                 };
@@ -421,21 +421,21 @@ namespace Bratemex
                 mnuItemADD.IsEnabled = false;
                 mnuItemADD.Background = new ImageBrush
                 {
-                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Add.png", UriKind.Relative)),
+                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Add.png", UriKind.Absolute)),
                     Stretch = System.Windows.Media.Stretch.None,
                     TileMode = System.Windows.Media.TileMode.None,
                 };
 
                 MnuItm.Background = new ImageBrush
                 {
-                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Item.png", UriKind.Relative)),
+                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Item.png", UriKind.Absolute)),
                     Stretch = System.Windows.Media.Stretch.None,
                     TileMode = System.Windows.Media.TileMode.None,
                 };
                 mnuItemCopy.IsEnabled = false;
                 mnuItemCopy.Background = new ImageBrush
                 {
-                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Copy.png", UriKind.Relative)),
+                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Copy.png", UriKind.Absolute)),
                     Stretch = System.Windows.Media.Stretch.None,
                     TileMode = System.Windows.Media.TileMode.None,
                 };
@@ -443,7 +443,7 @@ namespace Bratemex
                 mnuItemDelete.IsEnabled = false;
                 mnuItemDelete.Background = new ImageBrush
                 {
-                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Delete.png", UriKind.Relative)),
+                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Delete.png", UriKind.Absolute)),
                     Stretch = System.Windows.Media.Stretch.None,
                     TileMode = System.Windows.Media.TileMode.None,
                 };
@@ -455,7 +455,7 @@ namespace Bratemex
                     SetMenueVisibility(false, false, false);
                     MnuItm.Background = new ImageBrush
                     {
-                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Item.png", UriKind.Relative)),
+                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Item.png", UriKind.Absolute)),
                         Stretch = System.Windows.Media.Stretch.None,
                         TileMode = System.Windows.Media.TileMode.None,
                     };
@@ -465,13 +465,13 @@ namespace Bratemex
                     SetMenueVisibility(false, true, false);
                     MnuPrj.Background = new ImageBrush
                     {
-                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Project.png", UriKind.Relative)),
+                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Project.png", UriKind.Absolute)),
                         Stretch = System.Windows.Media.Stretch.None,
                         TileMode = System.Windows.Media.TileMode.None,
                     };
                     MnuItm.Background = new ImageBrush
                     {
-                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Item.png", UriKind.Relative)),
+                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Item.png", UriKind.Absolute)),
                         Stretch = System.Windows.Media.Stretch.None,
                         TileMode = System.Windows.Media.TileMode.None,
                     };
@@ -482,7 +482,7 @@ namespace Bratemex
                 txtQuickSizing.Visibility = Visibility.Hidden;
                 mnuQuickSizing.Background = new ImageBrush
                 {
-                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Quick_Sizing.png", UriKind.Relative)),
+                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Quick_Sizing.png", UriKind.Absolute)),
                     Stretch = System.Windows.Media.Stretch.None,
                     TileMode = System.Windows.Media.TileMode.None,
                 };
@@ -507,7 +507,7 @@ namespace Bratemex
                     mnuItemADD.IsEnabled = true;
                     mnuItemADD.Background = new ImageBrush
                     {
-                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Relative)),
+                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Add.png", UriKind.Absolute)),
                         Stretch = System.Windows.Media.Stretch.None,
                         TileMode = System.Windows.Media.TileMode.None,
                     };
@@ -515,7 +515,7 @@ namespace Bratemex
                     mnuItemCopy.IsEnabled = true;
                     mnuItemCopy.Background = new ImageBrush
                     {
-                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Relative)),
+                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Copy.png", UriKind.Absolute)),
                         Stretch = System.Windows.Media.Stretch.None,
                         TileMode = System.Windows.Media.TileMode.None,
                     };
@@ -523,7 +523,7 @@ namespace Bratemex
                     mnuItemDelete.IsEnabled = true;
                     mnuItemDelete.Background = new ImageBrush
                     {
-                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Relative)),
+                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Delete.png", UriKind.Absolute)),
                         Stretch = System.Windows.Media.Stretch.None,
                         TileMode = System.Windows.Media.TileMode.None,
                     };
@@ -533,14 +533,14 @@ namespace Bratemex
                     mnuItemADD.IsEnabled = false;
                     mnuItemADD.Background = new ImageBrush
                     {
-                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Add.png", UriKind.Relative)),
+                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Add.png", UriKind.Absolute)),
                         Stretch = System.Windows.Media.Stretch.None,
                         TileMode = System.Windows.Media.TileMode.None,
                     };
                     mnuItemCopy.IsEnabled = false;
                     mnuItemCopy.Background = new ImageBrush
                     {
-                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Copy.png", UriKind.Relative)),
+                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Copy.png", UriKind.Absolute)),
                         Stretch = System.Windows.Media.Stretch.None,
                         TileMode = System.Windows.Media.TileMode.None,
                     };
@@ -548,14 +548,14 @@ namespace Bratemex
                     mnuItemDelete.IsEnabled = false;
                     mnuItemDelete.Background = new ImageBrush
                     {
-                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Delete.png", UriKind.Relative)),
+                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Delete.png", UriKind.Absolute)),
                         Stretch = System.Windows.Media.Stretch.None,
                         TileMode = System.Windows.Media.TileMode.None,
                     };
                     mnuItemCompare.IsEnabled = false;
                     mnuItemCompare.Background = new ImageBrush
                     {
-                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Compare_Revision.png", UriKind.Relative)),
+                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_disable_Compare_Revision.png", UriKind.Absolute)),
                         Stretch = System.Windows.Media.Stretch.None,
                         TileMode = System.Windows.Media.TileMode.None,
                     };
@@ -609,7 +609,7 @@ namespace Bratemex
                 SetMenueVisibility(true, false, false);
                 MnuPrj.Background = new ImageBrush
                 {
-                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Project.png", UriKind.Relative)),
+                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Project.png", UriKind.Absolute)),
                     Stretch = System.Windows.Media.Stretch.None,
                     TileMode = System.Windows.Media.TileMode.None,
                 };
@@ -624,7 +624,7 @@ namespace Bratemex
                 mnuExit.Visibility = Visibility.Hidden;
                 MnuPrj.Background = new ImageBrush
                 {
-                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Project.png", UriKind.Relative)),
+                    ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Project.png", UriKind.Absolute)),
                     Stretch = System.Windows.Media.Stretch.None,
                     TileMode = System.Windows.Media.TileMode.None,
                 };
@@ -637,7 +637,7 @@ namespace Bratemex
                 {
                     mnuQuickSizing.Background = new ImageBrush
                     {
-                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Quick_Sizing.png", UriKind.Relative)),
+                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Quick_Sizing.png", UriKind.Absolute)),
                         Stretch = System.Windows.Media.Stretch.None,
                         TileMode = System.Windows.Media.TileMode.None,
                     };
@@ -646,7 +646,7 @@ namespace Bratemex
                 {
                     mnuQuickSizing.Background = new ImageBrush
                     {
-                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Quick_Sizing.png", UriKind.Relative)),
+                        ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Quick_Sizing.png", UriKind.Absolute)),
                         Stretch = System.Windows.Media.Stretch.None,
                         TileMode = System.Windows.Media.TileMode.None,
                     };

@@ -21,7 +21,7 @@ namespace Bratemex
                 MnuPrj.Background = new ImageBrush()
                 {
                     ImageSource =
-                        new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Project.png", UriKind.Relative)),
+                        new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Project.png", UriKind.Absolute)),
                     Stretch = Stretch.None,
                     TileMode = TileMode.None
                 };
@@ -32,7 +32,7 @@ namespace Bratemex
                     MnuItm.Background = new ImageBrush()
                     {
                         ImageSource =
-                             new BitmapImage(new Uri(baseDir + @"/Images/button_disable_Item.png", UriKind.Relative)),
+                             new BitmapImage(new Uri(baseDir + @"/Images/button_disable_Item.png", UriKind.Absolute)),
                         Stretch = Stretch.None,
                         TileMode = TileMode.None
                     };
@@ -41,7 +41,7 @@ namespace Bratemex
                     mnuSaveAs.Background = new ImageBrush()
                     {
                         ImageSource =
-                             new BitmapImage(new Uri(baseDir + @"/Images/button_disable_Save_As.png", UriKind.Relative)),
+                             new BitmapImage(new Uri(baseDir + @"/Images/button_disable_Save_As.png", UriKind.Absolute)),
                         Stretch = Stretch.None,
                         TileMode = TileMode.None
                     };
@@ -50,7 +50,7 @@ namespace Bratemex
                     mnuExportToCsv.Background = new ImageBrush()
                     {
                         ImageSource =
-                             new BitmapImage(new Uri(baseDir + @"/Images/button_disable_Export_to_CSV.png", UriKind.Relative)),
+                             new BitmapImage(new Uri(baseDir + @"/Images/button_disable_Export_to_CSV.png", UriKind.Absolute)),
                         Stretch = Stretch.None,
                         TileMode = TileMode.None
                     };
@@ -64,7 +64,7 @@ namespace Bratemex
                         MnuItm.Background = new ImageBrush()
                         {
                             ImageSource =
-                                 new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Item.png", UriKind.Relative)),
+                                 new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Item.png", UriKind.Absolute)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
                         };
@@ -73,7 +73,7 @@ namespace Bratemex
                         mnuSaveAs.Background = new ImageBrush()
                         {
                             ImageSource =
-                                 new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Save_As.png", UriKind.Relative)),
+                                 new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Save_As.png", UriKind.Absolute)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
                         };
@@ -85,7 +85,7 @@ namespace Bratemex
                         mnuExportToCsv.Background = new ImageBrush()
                         {
                             ImageSource =
-                                 new BitmapImage(new Uri(baseDir + @"/Images/button_disable_Export_to_CSV.png", UriKind.Relative)),
+                                 new BitmapImage(new Uri(baseDir + @"/Images/button_disable_Export_to_CSV.png", UriKind.Absolute)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
                         };
@@ -97,7 +97,7 @@ namespace Bratemex
                         mnuExportToCsv.Background = new ImageBrush()
                         {
                             ImageSource =
-                                 new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Export_to_CSV.png", UriKind.Relative)),
+                                 new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Export_to_CSV.png", UriKind.Absolute)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
                         };
@@ -109,7 +109,7 @@ namespace Bratemex
                         mnuExportToCsv.Background = new ImageBrush()
                         {
                             ImageSource =
-                                 new BitmapImage(new Uri(baseDir + @"/Images/button_disable_Export_to_CSV.png", UriKind.Relative)),
+                                 new BitmapImage(new Uri(baseDir + @"/Images/button_disable_Export_to_CSV.png", UriKind.Absolute)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
                         };
@@ -119,7 +119,7 @@ namespace Bratemex
                 MnuUti.Background = new ImageBrush()
                 {
                     ImageSource =
-                        new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Utilities.png", UriKind.Relative)),
+                        new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Utilities.png", UriKind.Absolute)),
                     Stretch = Stretch.None,
                     TileMode = TileMode.None
                 };
@@ -128,7 +128,7 @@ namespace Bratemex
                     mnuQuickSizing.Background = new ImageBrush()
                     {
                         ImageSource =
-                            new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Quick_Sizing.png", UriKind.Relative)),
+                            new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Quick_Sizing.png", UriKind.Absolute)),
                         Stretch = Stretch.None,
                         TileMode = TileMode.None
                     };
@@ -138,7 +138,7 @@ namespace Bratemex
                     mnuQuickSizing.Background = new ImageBrush()
                     {
                         ImageSource =
-                            new BitmapImage(new Uri(baseDir + @"/Images/button_over_active_Quick_Sizing.png", UriKind.Relative)),
+                            new BitmapImage(new Uri(baseDir + @"/Images/button_over_active_Quick_Sizing.png", UriKind.Absolute)),
                         Stretch = Stretch.None,
                         TileMode = TileMode.None
                     };
@@ -147,14 +147,14 @@ namespace Bratemex
                 MnuPrj.Background = new ImageBrush()
                 {
                     ImageSource =
-                        new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Project.png", UriKind.Relative)),
+                        new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Project.png", UriKind.Absolute)),
                     Stretch = Stretch.None,
                     TileMode = TileMode.None
                 };
                 mnuReport.Background = new ImageBrush()
                 {
                     ImageSource =
-                        new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Report.png", UriKind.Relative)),
+                        new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Report.png", UriKind.Absolute)),
                     Stretch = Stretch.None,
                     TileMode = TileMode.None
                 };
@@ -165,7 +165,7 @@ namespace Bratemex
                         (sender as System.Windows.Controls.Button).Background = new ImageBrush()
                         {
                             ImageSource =
-                                new BitmapImage(new Uri(baseDir + @"/Images/button_over_active_Project.png", UriKind.Relative)),
+                                new BitmapImage(new Uri(baseDir + @"/Images/button_over_active_Project.png", UriKind.Absolute)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
                         };                        
@@ -174,7 +174,7 @@ namespace Bratemex
                         (sender as System.Windows.Controls.Button).Background = new ImageBrush()
                         {
                             ImageSource =
-                                new BitmapImage(new Uri(baseDir + @"/Images/button_over_active_Item.png", UriKind.Relative)),
+                                new BitmapImage(new Uri(baseDir + @"/Images/button_over_active_Item.png", UriKind.Absolute)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
                         };                        
@@ -183,7 +183,7 @@ namespace Bratemex
                         (sender as System.Windows.Controls.Button).Background = new ImageBrush()
                         {
                             ImageSource =
-                                new BitmapImage(new Uri(baseDir + @"/Images/button_over_active_Utilities.png", UriKind.Relative)),
+                                new BitmapImage(new Uri(baseDir + @"/Images/button_over_active_Utilities.png", UriKind.Absolute)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
                         };
@@ -194,7 +194,7 @@ namespace Bratemex
                             (sender as System.Windows.Controls.Button).Background = new ImageBrush()
                             {
                                 ImageSource =
-                                    new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Quick_Sizing.png", UriKind.Relative)),
+                                    new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Quick_Sizing.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -204,7 +204,7 @@ namespace Bratemex
                             (sender as System.Windows.Controls.Button).Background = new ImageBrush()
                             {
                                 ImageSource =
-                                    new BitmapImage(new Uri(baseDir + @"/Images/button_over_active_Quick_Sizing.png", UriKind.Relative)),
+                                    new BitmapImage(new Uri(baseDir + @"/Images/button_over_active_Quick_Sizing.png", UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -214,7 +214,7 @@ namespace Bratemex
                         (sender as System.Windows.Controls.Button).Background = new ImageBrush()
                         {
                             ImageSource =
-                                new BitmapImage(new Uri(baseDir + @"/Images/button_over_active_Report.png", UriKind.Relative)),
+                                new BitmapImage(new Uri(baseDir + @"/Images/button_over_active_Report.png", UriKind.Absolute)),
                             Stretch = Stretch.None,
                             TileMode = TileMode.None
                         };
@@ -247,7 +247,7 @@ namespace Bratemex
                 MnuItm.Background = new ImageBrush()
                 {
                     ImageSource =
-                        new BitmapImage(new Uri(baseDir + @"/Images/button_over_active_Item.png", UriKind.Relative)),
+                        new BitmapImage(new Uri(baseDir + @"/Images/button_over_active_Item.png", UriKind.Absolute)),
                     Stretch = Stretch.None,
                     TileMode = TileMode.None
                 };
@@ -267,7 +267,7 @@ namespace Bratemex
                 MnuItm.Background = new ImageBrush()
                 {
                     ImageSource =
-                        new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Item.png", UriKind.Relative)),
+                        new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Item.png", UriKind.Absolute)),
                     Stretch = Stretch.None,
                     TileMode = TileMode.None
                 };
@@ -278,7 +278,7 @@ namespace Bratemex
                     mnuQuickSizing.Background = new ImageBrush()
                     {
                         ImageSource =
-                            new BitmapImage(new Uri(baseDir + @"/Images/button_over_active_Quick_Sizing.png", UriKind.Relative)),
+                            new BitmapImage(new Uri(baseDir + @"/Images/button_over_active_Quick_Sizing.png", UriKind.Absolute)),
                         Stretch = Stretch.None,
                         TileMode = TileMode.None
                     };
@@ -287,7 +287,7 @@ namespace Bratemex
                     mnuQuickSizing.Background = new ImageBrush()
                     {
                         ImageSource =
-                            new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Quick_Sizing.png", UriKind.Relative)),
+                            new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Quick_Sizing.png", UriKind.Absolute)),
                         Stretch = Stretch.None,
                         TileMode = TileMode.None
                     };
@@ -311,7 +311,7 @@ namespace Bratemex
                 MnuUti.Background = new ImageBrush()
                 {
                     ImageSource =
-                        new BitmapImage(new Uri(baseDir + @"/Images/button_over_active_Utilities.png", UriKind.Relative)),
+                        new BitmapImage(new Uri(baseDir + @"/Images/button_over_active_Utilities.png", UriKind.Absolute)),
                     Stretch = Stretch.None,
                     TileMode = TileMode.None
                 };
@@ -328,7 +328,7 @@ namespace Bratemex
                 MnuUti.Background = new ImageBrush()
                 {
                     ImageSource =
-                        new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Utilities.png", UriKind.Relative)),
+                        new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Utilities.png", UriKind.Absolute)),
                     Stretch = Stretch.None,
                     TileMode = TileMode.None
                 };
@@ -339,7 +339,7 @@ namespace Bratemex
                     mnuQuickSizing.Background = new ImageBrush()
                     {
                         ImageSource =
-                            new BitmapImage(new Uri(baseDir + @"/Images/button_over_active_Quick_Sizing.png", UriKind.Relative)),
+                            new BitmapImage(new Uri(baseDir + @"/Images/button_over_active_Quick_Sizing.png", UriKind.Absolute)),
                         Stretch = Stretch.None,
                         TileMode = TileMode.None
                     };
@@ -348,7 +348,7 @@ namespace Bratemex
                     mnuQuickSizing.Background = new ImageBrush()
                     {
                         ImageSource =
-                            new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Quick_Sizing.png", UriKind.Relative)),
+                            new BitmapImage(new Uri(baseDir + @"/Images/button_normal_Quick_Sizing.png", UriKind.Absolute)),
                         Stretch = Stretch.None,
                         TileMode = TileMode.None
                     };

@@ -324,11 +324,11 @@ namespace Bratemex
         {
             try
             {
-                btnSafetyValve.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Safety_Valve.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                btnSafetyValve.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Safety_Valve.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                 frmSafetyValve objSafety = new frmSafetyValve();
                 objSafety.Owner = this;
                 objSafety.ShowDialog();
-                btnSafetyValve.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Safety_Valve.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                btnSafetyValve.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Safety_Valve.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                 // The data-changed flag is set whenever the dialog closes, whether or not anything
                 // was edited in it.
                 clsGlobalVariables.objclsGlobalVariables.G_bIsDataChanged = true;
@@ -416,20 +416,20 @@ namespace Bratemex
             {
                 // Image paths are built relative to baseDir, so the Images folder has to be
                 // present under it.
-                MnuPrj.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Project.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
-                MnuUti.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Utilities.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                MnuPrj.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Project.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
+                MnuUti.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Utilities.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
 
                 // The valve finder button shows its active image while the material combo is
                 // visible, and its normal image otherwise.
                 if (comboMaterial.Visibility == Visibility.Visible)
                 {
-                    btnValvefinder.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                    btnValvefinder.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Valve_Finder.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                 }
                 else
                 {
-                    btnValvefinder.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                    btnValvefinder.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_normal_Valve_Finder.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
                 }
-                MnuItm.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Item.png", UriKind.Relative)), Stretch = Stretch.None, TileMode = TileMode.None };
+                MnuItm.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(baseDir + "/Images/button_over_active_Item.png", UriKind.Absolute)), Stretch = Stretch.None, TileMode = TileMode.None };
 
             }
             catch (Exception fil)

@@ -150,7 +150,7 @@ namespace Bratemex
                             mnuItemCompare.IsEnabled = true;
                             mnuItemCompare.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Compare_Revision" + ".png"), UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Compare_Revision" + ".png"), UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -160,7 +160,7 @@ namespace Bratemex
                             mnuItemCompare.IsEnabled = false;
                             mnuItemCompare.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_disable_Compare_Revision" + ".png"), UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_disable_Compare_Revision" + ".png"), UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -179,7 +179,7 @@ namespace Bratemex
                             TreeViewApplicationType.Visibility = txtTypeDescription.Visibility = Visibility.Visible;
                             btnValvefinder.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_over_active_Valve_Finder" + ".png"), UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_over_active_Valve_Finder" + ".png"), UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -195,7 +195,7 @@ namespace Bratemex
                             TreeViewApplicationType.Visibility = txtTypeDescription.Visibility = Visibility.Hidden;
                             btnValvefinder.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Valve_Finder" + ".png"), UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Valve_Finder" + ".png"), UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -229,7 +229,7 @@ namespace Bratemex
                         {
                             btnValvefinder.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_over_active_Valve_Finder" + ".png"), UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_over_active_Valve_Finder" + ".png"), UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -238,7 +238,7 @@ namespace Bratemex
                         {
                             btnValvefinder.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Valve_Finder" + ".png"), UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Valve_Finder" + ".png"), UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -252,7 +252,7 @@ namespace Bratemex
                             mnuItemDelete.IsEnabled = true;
                             mnuItemDelete.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Delete" + ".png"), UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Delete" + ".png"), UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -264,28 +264,28 @@ namespace Bratemex
                             mnuItemADD.IsEnabled = true;
                             mnuItemADD.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Add" + ".png"), UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Add" + ".png"), UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
                             mnuItemCopy.IsEnabled = true;
                             mnuItemCopy.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Copy" + ".png"), UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Copy" + ".png"), UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
                             mnuSaveAs.IsEnabled = true;
                             mnuSaveAs.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Save_As" + ".png"), UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Save_As" + ".png"), UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
                             mnuExportToCsv.IsEnabled = true;
                             mnuExportToCsv.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Export_to_CSV" + ".png"), UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Export_to_CSV" + ".png"), UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -333,7 +333,7 @@ namespace Bratemex
                                 mnuItemADD.IsEnabled = true;
                                 mnuItemADD.Background = new ImageBrush()
                                 {
-                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Add" + ".png"), UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Add" + ".png"), UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
@@ -341,28 +341,28 @@ namespace Bratemex
                                 mnuItemDelete.IsEnabled = true;
                                 mnuItemDelete.Background = new ImageBrush()
                                 {
-                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Delete" + ".png"), UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Delete" + ".png"), UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
                                 mnuItemCopy.IsEnabled = true;
                                 mnuItemCopy.Background = new ImageBrush()
                                 {
-                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Copy" + ".png"), UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Copy" + ".png"), UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
                                 mnuSaveAs.IsEnabled = true;
                                 mnuSaveAs.Background = new ImageBrush()
                                 {
-                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Save_As" + ".png"), UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Save_As" + ".png"), UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
                                 mnuExportToCsv.IsEnabled = true;
                                 mnuExportToCsv.Background = new ImageBrush()
                                 {
-                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Export_to_CSV" + ".png"), UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Export_to_CSV" + ".png"), UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
@@ -403,7 +403,7 @@ namespace Bratemex
                                 mnuItemADD.IsEnabled = true;
                                 mnuItemADD.Background = new ImageBrush()
                                 {
-                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Add" + ".png"), UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Add" + ".png"), UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
@@ -411,28 +411,28 @@ namespace Bratemex
                                 mnuItemDelete.IsEnabled = true;
                                 mnuItemDelete.Background = new ImageBrush()
                                 {
-                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Delete" + ".png"), UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Delete" + ".png"), UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
                                 mnuItemCopy.IsEnabled = true;
                                 mnuItemCopy.Background = new ImageBrush()
                                 {
-                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Copy" + ".png"), UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Copy" + ".png"), UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
                                 mnuSaveAs.IsEnabled = true;
                                 mnuSaveAs.Background = new ImageBrush()
                                 {
-                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Save_As" + ".png"), UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Save_As" + ".png"), UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
                                 mnuExportToCsv.IsEnabled = true;
                                 mnuExportToCsv.Background = new ImageBrush()
                                 {
-                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Export_to_CSV" + ".png"), UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Export_to_CSV" + ".png"), UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
@@ -505,7 +505,7 @@ namespace Bratemex
                                 mnuItemCompare.IsEnabled = true;
                                 mnuItemCompare.Background = new ImageBrush()
                                 {
-                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Compare_Revision" + ".png"), UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Compare_Revision" + ".png"), UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
@@ -515,7 +515,7 @@ namespace Bratemex
                                 mnuItemCompare.IsEnabled = false;
                                 mnuItemCompare.Background = new ImageBrush()
                                 {
-                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_disable_Compare_Revision" + ".png"), UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_disable_Compare_Revision" + ".png"), UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
@@ -532,7 +532,7 @@ namespace Bratemex
                                 TreeViewApplicationType.Visibility = txtTypeDescription.Visibility = Visibility.Visible;
                                 btnValvefinder.Background = new ImageBrush()
                                 {
-                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_over_active_Valve_Finder" + ".png"), UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_over_active_Valve_Finder" + ".png"), UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
@@ -548,7 +548,7 @@ namespace Bratemex
                                 TreeViewApplicationType.Visibility = txtTypeDescription.Visibility = Visibility.Hidden;
                                 btnValvefinder.Background = new ImageBrush()
                                 {
-                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Valve_Finder" + ".png"), UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Valve_Finder" + ".png"), UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
@@ -578,7 +578,7 @@ namespace Bratemex
                             {
                                 btnValvefinder.Background = new ImageBrush()
                                 {
-                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_over_active_Valve_Finder" + ".png"), UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_over_active_Valve_Finder" + ".png"), UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
@@ -587,7 +587,7 @@ namespace Bratemex
                             {
                                 btnValvefinder.Background = new ImageBrush()
                                 {
-                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Valve_Finder" + ".png"), UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Valve_Finder" + ".png"), UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
@@ -600,7 +600,7 @@ namespace Bratemex
                                 mnuItemDelete.IsEnabled = true;
                                 mnuItemDelete.Background = new ImageBrush()
                                 {
-                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Delete" + ".png"), UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Delete" + ".png"), UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
@@ -609,28 +609,28 @@ namespace Bratemex
                                 mnuItemADD.IsEnabled = true;
                                 mnuItemADD.Background = new ImageBrush()
                                 {
-                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Add" + ".png"), UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Add" + ".png"), UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
                                 mnuItemCopy.IsEnabled = true;
                                 mnuItemCopy.Background = new ImageBrush()
                                 {
-                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Copy" + ".png"), UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Copy" + ".png"), UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
                                 mnuSaveAs.IsEnabled = true;
                                 mnuSaveAs.Background = new ImageBrush()
                                 {
-                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Save_As" + ".png"), UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Save_As" + ".png"), UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
                                 mnuExportToCsv.IsEnabled = true;
                                 mnuExportToCsv.Background = new ImageBrush()
                                 {
-                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Export_to_CSV" + ".png"), UriKind.Relative)),
+                                    ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Export_to_CSV" + ".png"), UriKind.Absolute)),
                                     Stretch = Stretch.None,
                                     TileMode = TileMode.None
                                 };
@@ -724,7 +724,7 @@ namespace Bratemex
                             mnuItemCompare.IsEnabled = true;
                             mnuItemCompare.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Compare_Revision" + ".png"), UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Compare_Revision" + ".png"), UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -734,7 +734,7 @@ namespace Bratemex
                             mnuItemCompare.IsEnabled = false;
                             mnuItemCompare.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_disable_Compare_Revision" + ".png"), UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_disable_Compare_Revision" + ".png"), UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -752,7 +752,7 @@ namespace Bratemex
                             TreeViewApplicationType.Visibility = txtTypeDescription.Visibility = Visibility.Visible;
                             btnValvefinder.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_over_active_Valve_Finder" + ".png"), UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_over_active_Valve_Finder" + ".png"), UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -768,7 +768,7 @@ namespace Bratemex
                             TreeViewApplicationType.Visibility = txtTypeDescription.Visibility = Visibility.Hidden;
                             btnValvefinder.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Valve_Finder" + ".png"), UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Valve_Finder" + ".png"), UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -795,7 +795,7 @@ namespace Bratemex
                         {
                             btnValvefinder.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_over_active_Valve_Finder" + ".png"), UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_over_active_Valve_Finder" + ".png"), UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -804,7 +804,7 @@ namespace Bratemex
                         {
                             btnValvefinder.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Valve_Finder" + ".png"), UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Valve_Finder" + ".png"), UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -816,7 +816,7 @@ namespace Bratemex
                             mnuItemDelete.IsEnabled = true;
                             mnuItemDelete.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Delete" + ".png"), UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Delete" + ".png"), UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
@@ -825,28 +825,28 @@ namespace Bratemex
                             mnuItemADD.IsEnabled = true;
                             mnuItemADD.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Add" + ".png"), UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Add" + ".png"), UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
                             mnuItemCopy.IsEnabled = true;
                             mnuItemCopy.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Copy" + ".png"), UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Copy" + ".png"), UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
                             mnuSaveAs.IsEnabled = true;
                             mnuSaveAs.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Save_As" + ".png"), UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Save_As" + ".png"), UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };
                             mnuExportToCsv.IsEnabled = true;
                             mnuExportToCsv.Background = new ImageBrush()
                             {
-                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Export_to_CSV" + ".png"), UriKind.Relative)),
+                                ImageSource = new BitmapImage(new Uri((baseDir + "/Images/" + "button_normal_Export_to_CSV" + ".png"), UriKind.Absolute)),
                                 Stretch = Stretch.None,
                                 TileMode = TileMode.None
                             };

@@ -75,13 +75,13 @@ namespace Bratemex
                 // to it, so the Calculate image and layout are the ones applied.
                 if (btnCalculate.Content.ToString() == string.Format(clsGlobalVariables.objclsGlobalVariables.PrefmyLangCultureInfo, LanguageResources.Resource.resCalculate, clsGlobalVariables.objclsGlobalVariables.sPrefLangCultureSymbol))
                 {
-                    btnCalculate.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(clsObjectClass.objfrmSizingSelection.baseDir + "/Images/button_normal_Calculate.png", UriKind.Relative)) };
+                    btnCalculate.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(clsObjectClass.objfrmSizingSelection.baseDir + "/Images/button_normal_Calculate.png", UriKind.Absolute)) };
                     btnCalculate.Width = 79;
                     btnCalculate.Margin = new Thickness(111, 16, 0, 0);
                 }
                 else
                 {
-                    btnCalculate.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(clsObjectClass.objfrmSizingSelection.baseDir + "/Images/button_normal_Recalculate.png", UriKind.Relative)) };
+                    btnCalculate.Background = new ImageBrush { ImageSource = new BitmapImage(new Uri(clsObjectClass.objfrmSizingSelection.baseDir + "/Images/button_normal_Recalculate.png", UriKind.Absolute)) };
                     btnCalculate.Width = 93;
                     btnCalculate.Margin = new Thickness(97, 16, 0, 0);
                 }
