@@ -34,6 +34,14 @@ namespace Bratemex.Tests
             Assert.Equal(36.0, uc.convertFlowRatetoM3H(10, "l/s"), 6);
             // 100 Nm3/h at 2.0265 bar a and 273.15 K is 50 m3/h actual, 100 kg/h at 2 kg/m3.
             Assert.Equal(100.0, uc.convertGasFlowRateToKgh(100, "Nm3/h", 2, 273.15, 2.0265, 1), 6);
+            // Absolute pascals and atmospheres keep the atmosphere between gauge and absolute.
+            Assert.Equal(0.0, uc.ConvertPressure(101325, "pa abs", "psig"), 3);
+            Assert.Equal(1.0, uc.ConvertPressure(0, "psig", "atm"), 4);
+            Assert.Equal(101325.0, uc.ConvertPressure(0, "psig", "pa abs"), 0);
+            Assert.Equal(373.15, uc.convertTemperatureToDegK(212, "°F"), 6);
+            // 1 MMscfd is 1e6/24 scfh at 0.0346 kg per scf of SpGr 1.
+            Assert.Equal(1.44167, uc.convertGasFlowRateToth(1, "MMscfd", 1, 288.15, 1.01325, 1), 5);
+            Assert.Equal(16.0185, uc.convertDensityToKgM3AtInlet(1, "lb/ft3 1 bar a, 0 C", 273, 1), 4);
         }
 
         [Fact]
