@@ -29,10 +29,10 @@ namespace Bratemex.Tests
         [Fact]
         public void Start_StartupUriNamesTheSplashScreenPage()
         {
-            string sStartupUri = XDocument.Load(Path.Combine(sRoot, "003_Bratemex", "src", "App.xaml")).Root.Attribute("StartupUri").Value;
+            string sStartupUri = XDocument.Load(Path.Combine(sRoot, "Bratemex", "src", "App.xaml")).Root.Attribute("StartupUri").Value;
             // The test runs from bin/<Configuration>/net48, as the program is built beside it.
             string sConfiguration = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory).Parent.Name;
-            Assembly program = Assembly.LoadFile(Path.Combine(sRoot, "003_Bratemex", "bin", sConfiguration, "net48", "Bratemex.exe"));
+            Assembly program = Assembly.LoadFile(Path.Combine(sRoot, "Bratemex", "bin", sConfiguration, "net48", "Bratemex.exe"));
             List<string> pages = new List<string>();
             using (ResourceReader reader = new ResourceReader(program.GetManifestResourceStream("Bratemex.g.resources")))
             {
@@ -47,7 +47,7 @@ namespace Bratemex.Tests
         [Fact]
         public void Reports_EveryFieldTheSheetsShowIsDeclared()
         {
-            string[] sheets = Directory.GetFiles(Path.Combine(sRoot, "003_Bratemex", "src", "Report"), "*.rdlc");
+            string[] sheets = Directory.GetFiles(Path.Combine(sRoot, "Bratemex", "src", "Report"), "*.rdlc");
             Assert.Equal(4, sheets.Length);
             foreach (string sSheet in sheets)
             {
