@@ -417,7 +417,7 @@ namespace Bratemex
                 string sProjectVersion = objclscommon.GetProjectVersionS("Version", SGlobal.clsGlobalVariables.objclsGlobalVariables.sProjectConnString);
                 
                 // An unreadable project version gives 0, which always counts as older than the
-                // application and so returns true.
+                // application and so returns true unless the database check refused the project.
                 iProjVersion = GetVersionNoFromString(sProjectVersion);
                 iAppVersion = GetVersionNoFromString(SGlobal.clsGlobalVariables.objclsGlobalVariables.G_sAppVersion);
 
