@@ -52,7 +52,8 @@ namespace Bratemex
         }
 
         /// <summary>
-        /// Replaces every local row with the server rows. Returns false if the delete or any insert
+        /// Replaces every local row with the server rows. Returns false, with the table untouched,
+        /// when the server reports an error or no rows; also false if the delete or any insert
         /// fails, leaving the table partly filled.
         /// </summary>
         public bool UpdateLocalCompatibility()
