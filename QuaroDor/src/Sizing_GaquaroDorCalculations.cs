@@ -1312,10 +1312,6 @@ namespace QuaroDor
             double siftingMu = 0;
             double KvModified = 0;
             double FLModified=0;
-            // valveLine is forced to "Initial Calculation" on the caller's structure, not on a
-            // copy. From here on, the FL/Xt lookups and the Fd branch below always treat the run
-            // as an initial calculation, and the caller sees the changed value.
-            _sizingDataFromUserInput.valveLine = "Initial Calculation";
 
             try
             {

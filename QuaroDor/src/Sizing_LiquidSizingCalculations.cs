@@ -635,10 +635,8 @@ namespace QuaroDor
                     if (!_sizingParameters.IsForLeakage)
                     {
                         bool nFlag = true;
-                        // The valve line is cleared here, so the test just below always takes the
-                        // first branch: Fd is forced to 1 and the database lookups in the else
-                        // part are never reached.
-                        _sizingDataFromUserInput.valveLine = "";
+                        // An initial calculation has no valve-specific data, so Fd is taken as 1;
+                        // a real valve line looks FL and Fd up for the Cv found above.
                         if (_sizingDataFromUserInput.valveLine == "" || _sizingDataFromUserInput.valveLine == "Initial Calculation")
                         {
                             _sizingParameters.Fd = 1;
