@@ -102,8 +102,9 @@ namespace Bratemex
             double slambda = 0;
             try
             {
-                Lambda = 2;
-                // The regime test uses the starting Lambda of 2, not a converged value.
+                // The regime test Re·sqrt(Lambda)·k/D > 200 starts from the fully rough Lambda,
+                // which also seeds the Colebrook-White passes.
+                Lambda = Math.Pow((1 / ((2 * Math.Log10(D_meters / k) + 1.14))), 2);
                 value = (Reynoldsnumber * Math.Sqrt(Lambda) * (k / D_meters));
                 if (value <= 200)
                 {
