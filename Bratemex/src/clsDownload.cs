@@ -61,7 +61,7 @@ namespace Bratemex
                 //Call function to Execute given Query
                 sQuery = "DELETE FROM VeriantGenerator_Data";
           
-                clsObjectClass.objCommon.ExecuteQuery(sQuery, SGlobal.clsGlobalVariables.objclsGlobalVariables.sInputConnString);
+                clsObjectClass.objCommon.ExecuteQuery(sQuery, conn, objTrx);
               
 
 
@@ -221,7 +221,7 @@ namespace Bratemex
                 sQuery = "SELECT MAX(MaterialID) FROM Material_Ref";
                 MaterialID = System.Convert.ToInt32(clsObjectClass.objCommon.GetQueryValue(sQuery, conn, objTrs));
                 sQuery = "SELECT * FROM Material_Ref WHERE MaterialID > " + MaterialID;
-                Materialdt = clsObjectClass.objCommon.FillDataTable(sQuery, ref conn, ref objTrs);
+                Materialdt = clsObjectClass.objCommon.FillDataTable(sQuery, strExcelConnString);
 
                 if (Materialdt != null)
                 {
@@ -261,7 +261,7 @@ namespace Bratemex
                 sQuery = "SELECT MAX(ConnectionID) FROM Connection_Ref";
                 ConnectionID = System.Convert.ToInt32(clsObjectClass.objCommon.GetQueryValue(sQuery, conn, objTrs));
                 sQuery = "SELECT * FROM Connection_Ref WHERE ConnectionID > " + ConnectionID;
-                Connectiondt = clsObjectClass.objCommon.FillDataTable(sQuery, ref conn, ref objTrs);
+                Connectiondt = clsObjectClass.objCommon.FillDataTable(sQuery, strExcelConnString);
 
                 if (Connectiondt != null)
                 {
