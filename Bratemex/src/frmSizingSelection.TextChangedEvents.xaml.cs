@@ -18,7 +18,7 @@ namespace Bratemex
     {
         #region Combo box and Text box events
         /// <summary>
-        /// Selecting the Critical Pressure/Molecular Wt for Norm(Value 2) based on Selection of Critical Pressure/Molecular Wt for Max(Value 3)
+        /// Changing the text in the Max Critical Pressure/Molecular Wt text box
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -32,16 +32,16 @@ namespace Bratemex
                 {
                     if (this.isCalculatedFlg == true)
                     {
-                        // The Max value change is checked against the stored Norm value,
-                        // arrcriticalPressureOrMoleculatwt[2, 0], and marks the Norm box for
+                        // The Max value change is checked against the stored Max value,
+                        // arrcriticalPressureOrMoleculatwt[2, 0], and marks the Max box for
                         // recalculation.
-                        if (this.txtCriticalPressureOrMolecularWt2.Text != arrcriticalPressureOrMoleculatwt[2, 0])
+                        if (this.txtCriticalPressureOrMolecularWt3.Text != arrcriticalPressureOrMoleculatwt[2, 0])
                         {
                             // A null stored value means nothing has been recorded for this column
                             // yet, so there is nothing to compare against.
                             if (arrcriticalPressureOrMoleculatwt[2, 0] != null)
                             {
-                                SetBtnRecalculate_Txtbox(this.txtCriticalPressureOrMolecularWt2);
+                                SetBtnRecalculate_Txtbox(this.txtCriticalPressureOrMolecularWt3);
                             }
                         }
                     }
