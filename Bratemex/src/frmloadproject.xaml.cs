@@ -23,10 +23,9 @@ namespace Bratemex
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            string[] PrjName = GetProjectName();
-
             try
             {
+                string[] PrjName = GetProjectName();
                 // Each project gets an icon followed by its label; the WrapPanel keeps them in
                 // that order as pairs.
                 foreach (string FileName in PrjName)
@@ -65,9 +64,8 @@ namespace Bratemex
         private string[] GetProjectName()
         {
             DirectoryInfo dirFile = new DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\ValvePilot");
-            // GetFiles throws if the ValvePilot folder under Documents is missing, and
-            // Window_Loaded calls this outside its try block, so that exception is not caught
-            // there.
+            // GetFiles throws if the ValvePilot folder under Documents is missing; Window_Loaded
+            // reports that in its catch and shows no projects.
             FileInfo[] Lstfiles = dirFile.GetFiles("*.mkp", SearchOption.TopDirectoryOnly);           
 
             // File names keep their ".mkp" extension, so clicking a label puts the full file name
