@@ -25,8 +25,8 @@ namespace QuaroDor
                 CreateDoc();
             }
             /// <summary>
-            /// Leaves app, workbook and worksheet null, so InsertData on such an instance throws
-            /// inside its try and writes nothing until CreateDoc is called.
+            /// Leaves app, workbook and worksheet null, so InsertData on such an instance throws to
+            /// its caller and writes nothing until CreateDoc is called.
             /// </summary>
             public clsExcelBase(bool isCreateDoc)
             {
@@ -58,8 +58,8 @@ namespace QuaroDor
             {
                 try
                 {
-                    // Row and Col are 1-based, as Excel cells are; a zero row or column throws and
-                    // the whole call is skipped.
+                    // Row and Col are 1-based, as Excel cells are; a zero row or column throws to
+                    // the caller.
                     worksheet.Cells[be.Row, be.Col] = be.Text;
 
                     // The A1-style addresses win when both are non-empty; otherwise the object
@@ -86,9 +86,9 @@ namespace QuaroDor
                     workSheet_range.NumberFormat = be.Format;
 
                 }
-                catch (Exception Ex)
+                catch (Exception)
                 {
-                    Ex.ToString();
+                    throw;
                 }
             }
             /// <summary>

@@ -111,6 +111,23 @@ namespace Bratemex.Tests
         }
 
         [Fact]
+        public void Excel_InsertData_FailedWriteReachesTheCaller()
+        {
+            // A writer whose workbook was never created can't write the cell; the caller is told.
+            clsExcel.clsExcelBase excel = new clsExcel.clsExcelBase(false);
+            bool bThrown = false;
+            try
+            {
+                excel.InsertData(new clsExcel.clsExcelBE(1, 1, "P1", "A1", "A1", "", false, 10));
+            }
+            catch (NullReferenceException)
+            {
+                bThrown = true;
+            }
+            Assert.True(bThrown);
+        }
+
+        [Fact]
         public void Thermo_CompressibilityFactor()
         {
             // Redlich-Kwong at Tr = 1.5, Pr = 1: the real root of
