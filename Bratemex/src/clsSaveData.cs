@@ -1198,7 +1198,7 @@ namespace Bratemex
         /// Function Name: Deletedata(string sTableName)
         /// Parameter    : table name string
         /// Return Type  : void
-        /// Purpose      : Prepares the delete command for the project's rows of a table
+        /// Purpose      : Deletes the project's rows of a table
         /// </summary>
         public void Deletedata(string sTableName)
         {
@@ -1211,6 +1211,9 @@ namespace Bratemex
                 objOleDBCmd.Connection = conn1;
                 objOleDBCmd.CommandType = CommandType.Text;
                 objOleDBCmd.CommandText = sQuery;
+                conn1.Open();
+                objOleDBCmd.ExecuteNonQuery();
+                conn1.Close();
             }
             catch (Exception ex)
             {
