@@ -582,10 +582,11 @@ namespace Bratemex
                             // keeps 5 decimals and only the box is shortened. Rounding before
                             // storing would make each unit change compound the loss.
                             txtInletPressure1.Text = Math.Round(Convert.ToDouble(txtInletPressure1.Text), GetNoOfDecimalPoints(Convert.ToDouble(txtInletPressure1.Text))).ToString();
-                            // This conversion runs only for Liquid1 and only when the label shows
-                            // vapour pressure. For other fluid types the box holds a quantity that
-                            // is not a pressure.
-                            if (txtVapourPressure1.Text != "" && lblVapourPressureOrSpecificheatratio.Text == "Vapour Pressure,Pv " && SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid1))
+                            // This conversion runs only for Liquid1 and Liquid2, whose labels follow
+                            // the pressure unit below, and only when the label shows vapour
+                            // pressure. For other fluid types the box holds a quantity that is not
+                            // a pressure.
+                            if (txtVapourPressure1.Text != "" && lblVapourPressureOrSpecificheatratio.Text == "Vapour Pressure,Pv " && (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid1) || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid2)))
                             {
                                 // Vapour pressure has no stored-unit array, so it converts from
                                 // sPrevInletPressureUom. That field must still hold the old unit
@@ -594,7 +595,7 @@ namespace Bratemex
                             }
                             // Critical pressure shares a box with molecular weight. The exact
                             // label text check ensures only a pressure gets unit-converted.
-                            if (txtCriticalPressureOrMolecularWt1.Text != "" && lblCriticalPressureOrMolecularwt.Text == "Critical Pressure,Pc " && SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid1))
+                            if (txtCriticalPressureOrMolecularWt1.Text != "" && lblCriticalPressureOrMolecularwt.Text == "Critical Pressure,Pc " && (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid1) || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid2)))
                             {
                                 txtCriticalPressureOrMolecularWt1.Text = Math.Round(ConvertPressure(Convert.ToDouble(txtCriticalPressureOrMolecularWt1.Text), sPrevInletPressureUom, cboInletPressureUOM.SelectedValue.ToString()), 5).ToString();
                             }
@@ -606,11 +607,11 @@ namespace Bratemex
                             arrInletPressure[1, 0] = txtInletPressure2.Text;
                             arrInletPressure[1, 1] = cboInletPressureUOM.SelectedValue.ToString();
                             txtInletPressure2.Text = Math.Round(Convert.ToDouble(txtInletPressure2.Text), GetNoOfDecimalPoints(Convert.ToDouble(txtInletPressure2.Text))).ToString();
-                            if (txtVapourPressure2.Text != "" && lblVapourPressureOrSpecificheatratio.Text == "Vapour Pressure,Pv " && SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid1))
+                            if (txtVapourPressure2.Text != "" && lblVapourPressureOrSpecificheatratio.Text == "Vapour Pressure,Pv " && (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid1) || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid2)))
                             {
                                 txtVapourPressure2.Text = Math.Round(ConvertPressure(Convert.ToDouble(txtVapourPressure2.Text), sPrevInletPressureUom, cboInletPressureUOM.SelectedValue.ToString()), 5).ToString();
                             }
-                            if (txtCriticalPressureOrMolecularWt2.Text != "" && lblCriticalPressureOrMolecularwt.Text == "Critical Pressure,Pc " && SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid1))
+                            if (txtCriticalPressureOrMolecularWt2.Text != "" && lblCriticalPressureOrMolecularwt.Text == "Critical Pressure,Pc " && (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid1) || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid2)))
                             {
                                 txtCriticalPressureOrMolecularWt2.Text = Math.Round(ConvertPressure(Convert.ToDouble(txtCriticalPressureOrMolecularWt2.Text), sPrevInletPressureUom, cboInletPressureUOM.SelectedValue.ToString()), 5).ToString();
                             }
@@ -626,11 +627,11 @@ namespace Bratemex
                             arrInletPressure[2, 0] = txtInletPressure3.Text;
                             arrInletPressure[2, 1] = cboInletPressureUOM.SelectedValue.ToString();
                             txtInletPressure3.Text = Math.Round(Convert.ToDouble(txtInletPressure3.Text), GetNoOfDecimalPoints(Convert.ToDouble(txtInletPressure3.Text))).ToString();
-                            if (txtVapourPressure3.Text != "" && lblVapourPressureOrSpecificheatratio.Text == "Vapour Pressure,Pv " && SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid1))
+                            if (txtVapourPressure3.Text != "" && lblVapourPressureOrSpecificheatratio.Text == "Vapour Pressure,Pv " && (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid1) || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid2)))
                             {
                                 txtVapourPressure3.Text = Math.Round(ConvertPressure(Convert.ToDouble(txtVapourPressure3.Text), sPrevInletPressureUom, cboInletPressureUOM.SelectedValue.ToString()), 5).ToString();
                             }
-                            if (txtCriticalPressureOrMolecularWt3.Text != "" && lblCriticalPressureOrMolecularwt.Text == "Critical Pressure,Pc " && SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid1))
+                            if (txtCriticalPressureOrMolecularWt3.Text != "" && lblCriticalPressureOrMolecularwt.Text == "Critical Pressure,Pc " && (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid1) || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid2)))
                             {
                                 txtCriticalPressureOrMolecularWt3.Text = Math.Round(ConvertPressure(Convert.ToDouble(txtCriticalPressureOrMolecularWt3.Text), sPrevInletPressureUom, cboInletPressureUOM.SelectedValue.ToString()), 5).ToString();
                             }
