@@ -159,6 +159,7 @@ namespace Bratemex
                 string sTProjName = clsGlobalVariables.objclsGlobalVariables.G_sProjectName;
                 int intLineID = clsGlobalVariables.objclsGlobalVariables.G_iLineID;
                 int intRevID = clsGlobalVariables.objclsGlobalVariables.G_iRevisionID;
+                string sTProjFileName = clsGlobalVariables.objclsGlobalVariables.G_sProjectFileName;
 
                 fileDialog = new System.Windows.Forms.SaveFileDialog();
                 //Filter only .mkp files when opening the dialog
@@ -329,11 +330,18 @@ UriKind.Absolute)),
                     catch (Exception ex)
                     {
                         // A message that contains the new file name is treated as a file-level
-                        // error, such as a locked or in-use file. The earlier project name is
-                        // restored and the method exits before the screen is reset.
+                        // error, such as a locked or in-use file. The earlier project's name, file
+                        // name and line are restored, its file locked again, and the method exits
+                        // before the screen is reset.
                         if (ex.Message.ToString().Contains(clsGlobalVariables.objclsGlobalVariables.G_sProjectFileName.ToString()))
                         {
                             frmMessageBox.ShowMsg(ex.Message.ToString(), "ValvePilot", frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Info);
+                            clsGlobalVariables.objclsGlobalVariables.G_sProjectFileName = sTProjFileName;
+                            clsGlobalVariables.objclsGlobalVariables.G_iLineID = intLineID;
+                            if (clsGlobalVariables.objclsGlobalVariables.sProjectFilePath != null)
+                            {
+                                clsObjectClass.objCommon.LockProject(clsGlobalVariables.objclsGlobalVariables.sProjectConnString);
+                            }
                             // In quick-sizing mode there was no real project, so the name is
                             // cleared rather than restored.
                             if (clsGlobalVariables.objclsGlobalVariables.bQuickSizing)
