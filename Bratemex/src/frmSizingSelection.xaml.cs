@@ -412,7 +412,7 @@ namespace Bratemex
         {
             try
             {
-                // The version read here goes through the same digit-joining conversion as the
+                // The version read here goes through the same part-by-part conversion as the
                 // database version, so both compare as integers.
                 string sProjectVersion = objclscommon.GetProjectVersionS("Version", SGlobal.clsGlobalVariables.objclsGlobalVariables.sProjectConnString);
                 
@@ -468,8 +468,9 @@ namespace Bratemex
         }
 
         /// <summary>
-        /// The string becomes an integer by removing the V or v and every separator, then joining
-        /// the digits. For example, "V2.1.3" and "v2,1,3" both give 213. An empty string gives 0.
+        /// The string becomes an integer by removing the V or v and reading the parts between the
+        /// separators (GetVersionNoFromParts). For example, "V2.1.3" and "v2,1,3" both give
+        /// 2001003. An empty string gives 0.
         /// So does a string with neither "." nor ",". So does one with a separator but no V or v.
         /// </summary>
         private int GetVersionNoFromString(string sProjectVersion)
@@ -489,17 +490,17 @@ namespace Bratemex
                         // If both "V" and "v" appear, the second test overwrites the first, and
                         // each test removes only its own letter.
                         if (sProjectVersion.Contains("V"))
-                            iVersionsNo = Convert.ToInt32(sProjectVersion.Replace("V", "").Replace(".", ""));
+                            iVersionsNo = GetVersionNoFromParts(sProjectVersion.Replace("V", "").Split('.'));
                         if (sProjectVersion.Contains("v"))
-                            iVersionsNo = Convert.ToInt32(sProjectVersion.Replace("v", "").Replace(".", ""));
+                            iVersionsNo = GetVersionNoFromParts(sProjectVersion.Replace("v", "").Split('.'));
 
                     }
                     else if (sProjectVersion.Contains(","))
                     {
                         if (sProjectVersion.Contains("V"))
-                            iVersionsNo = Convert.ToInt32(sProjectVersion.Replace("V", "").Replace(",", ""));
+                            iVersionsNo = GetVersionNoFromParts(sProjectVersion.Replace("V", "").Split(','));
                         if (sProjectVersion.Contains("v"))
-                            iVersionsNo = Convert.ToInt32(sProjectVersion.Replace("v", "").Replace(",", ""));
+                            iVersionsNo = GetVersionNoFromParts(sProjectVersion.Replace("v", "").Split(','));
                     }
                 }
 
@@ -509,6 +510,22 @@ namespace Bratemex
                 // If the parse fails, a message is shown and 0 is returned. A 0 then compares as
                 // lower than any real application version.
                 frmMessageBox.ShowMsg("GetVersionNoFromString(): " + ex.ToString(), "Sizing Selection Error", frmMessageBox.MessageBoxButtons.OK, frmMessageBox.MessageBoxIcons.Error, true);
+            }
+            return iVersionsNo;
+        }
+
+        /// <summary>
+        /// Each of the first three parts takes three digits, so "2.1.10" (2001010) ranks above
+        /// "2.1.3" (2001003), and a missing part counts as 0: "2.1" equals "2.1.0".
+        /// </summary>
+        private int GetVersionNoFromParts(string[] sParts)
+        {
+            int iVersionsNo = 0;
+            for (int i = 0; i < 3; i++)
+            {
+                iVersionsNo = iVersionsNo * 1000;
+                if (i < sParts.Length)
+                    iVersionsNo = iVersionsNo + Convert.ToInt32(sParts[i]);
             }
             return iVersionsNo;
         }
