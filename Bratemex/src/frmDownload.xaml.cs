@@ -128,7 +128,9 @@ namespace Bratemex
                 webClient.DownloadFileCompleted += this.Completed;
                 webClient.DownloadProgressChanged += this.ProgressChanged;
 
-                Uri uri = urlAddress.StartsWith("http://", StringComparison.OrdinalIgnoreCase)
+                // A link that names its scheme is kept, so an https link from the server stays
+                // encrypted; a bare host and path get http.
+                Uri uri = urlAddress.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || urlAddress.StartsWith("https://", StringComparison.OrdinalIgnoreCase)
                  ? new Uri(urlAddress)
                  : new Uri("http://" + urlAddress);
                 tm.Elapsed += new System.Timers.ElapsedEventHandler(OnTimedEvent);
