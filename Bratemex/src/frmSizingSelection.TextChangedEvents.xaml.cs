@@ -563,6 +563,9 @@ namespace Bratemex
                 // A column is converted only when its box is non-empty. Empty columns keep their
                 // stored value and unit untouched.
                 double tempvalue = 0;
+                // Liquid1 and Liquid2 hold vapour and critical pressures, whose values and labels
+                // follow the inlet pressure unit.
+                bool bIsLiquidPressure = SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid1) || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid2);
                 if (bIsDataLoaded == true)
                 {
                     SGlobal.clsGlobalVariables.objclsGlobalVariables.ResetMachineCurrentCulture();
@@ -582,11 +585,10 @@ namespace Bratemex
                             // keeps 5 decimals and only the box is shortened. Rounding before
                             // storing would make each unit change compound the loss.
                             txtInletPressure1.Text = Math.Round(Convert.ToDouble(txtInletPressure1.Text), GetNoOfDecimalPoints(Convert.ToDouble(txtInletPressure1.Text))).ToString();
-                            // This conversion runs only for Liquid1 and Liquid2, whose labels follow
-                            // the pressure unit below, and only when the label shows vapour
-                            // pressure. For other fluid types the box holds a quantity that is not
-                            // a pressure.
-                            if (txtVapourPressure1.Text != "" && lblVapourPressureOrSpecificheatratio.Text == "Vapour Pressure,Pv " && (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid1) || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid2)))
+                            // This conversion runs only for Liquid1 and Liquid2, and only when the
+                            // label shows vapour pressure. For other fluid types the box holds a
+                            // quantity that is not a pressure.
+                            if (txtVapourPressure1.Text != "" && lblVapourPressureOrSpecificheatratio.Text == "Vapour Pressure,Pv " && bIsLiquidPressure)
                             {
                                 // Vapour pressure has no stored-unit array, so it converts from
                                 // sPrevInletPressureUom. That field must still hold the old unit
@@ -595,7 +597,7 @@ namespace Bratemex
                             }
                             // Critical pressure shares a box with molecular weight. The exact
                             // label text check ensures only a pressure gets unit-converted.
-                            if (txtCriticalPressureOrMolecularWt1.Text != "" && lblCriticalPressureOrMolecularwt.Text == "Critical Pressure,Pc " && (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid1) || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid2)))
+                            if (txtCriticalPressureOrMolecularWt1.Text != "" && lblCriticalPressureOrMolecularwt.Text == "Critical Pressure,Pc " && bIsLiquidPressure)
                             {
                                 txtCriticalPressureOrMolecularWt1.Text = Math.Round(ConvertPressure(Convert.ToDouble(txtCriticalPressureOrMolecularWt1.Text), sPrevInletPressureUom, cboInletPressureUOM.SelectedValue.ToString()), 5).ToString();
                             }
@@ -607,11 +609,11 @@ namespace Bratemex
                             arrInletPressure[1, 0] = txtInletPressure2.Text;
                             arrInletPressure[1, 1] = cboInletPressureUOM.SelectedValue.ToString();
                             txtInletPressure2.Text = Math.Round(Convert.ToDouble(txtInletPressure2.Text), GetNoOfDecimalPoints(Convert.ToDouble(txtInletPressure2.Text))).ToString();
-                            if (txtVapourPressure2.Text != "" && lblVapourPressureOrSpecificheatratio.Text == "Vapour Pressure,Pv " && (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid1) || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid2)))
+                            if (txtVapourPressure2.Text != "" && lblVapourPressureOrSpecificheatratio.Text == "Vapour Pressure,Pv " && bIsLiquidPressure)
                             {
                                 txtVapourPressure2.Text = Math.Round(ConvertPressure(Convert.ToDouble(txtVapourPressure2.Text), sPrevInletPressureUom, cboInletPressureUOM.SelectedValue.ToString()), 5).ToString();
                             }
-                            if (txtCriticalPressureOrMolecularWt2.Text != "" && lblCriticalPressureOrMolecularwt.Text == "Critical Pressure,Pc " && (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid1) || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid2)))
+                            if (txtCriticalPressureOrMolecularWt2.Text != "" && lblCriticalPressureOrMolecularwt.Text == "Critical Pressure,Pc " && bIsLiquidPressure)
                             {
                                 txtCriticalPressureOrMolecularWt2.Text = Math.Round(ConvertPressure(Convert.ToDouble(txtCriticalPressureOrMolecularWt2.Text), sPrevInletPressureUom, cboInletPressureUOM.SelectedValue.ToString()), 5).ToString();
                             }
@@ -627,11 +629,11 @@ namespace Bratemex
                             arrInletPressure[2, 0] = txtInletPressure3.Text;
                             arrInletPressure[2, 1] = cboInletPressureUOM.SelectedValue.ToString();
                             txtInletPressure3.Text = Math.Round(Convert.ToDouble(txtInletPressure3.Text), GetNoOfDecimalPoints(Convert.ToDouble(txtInletPressure3.Text))).ToString();
-                            if (txtVapourPressure3.Text != "" && lblVapourPressureOrSpecificheatratio.Text == "Vapour Pressure,Pv " && (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid1) || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid2)))
+                            if (txtVapourPressure3.Text != "" && lblVapourPressureOrSpecificheatratio.Text == "Vapour Pressure,Pv " && bIsLiquidPressure)
                             {
                                 txtVapourPressure3.Text = Math.Round(ConvertPressure(Convert.ToDouble(txtVapourPressure3.Text), sPrevInletPressureUom, cboInletPressureUOM.SelectedValue.ToString()), 5).ToString();
                             }
-                            if (txtCriticalPressureOrMolecularWt3.Text != "" && lblCriticalPressureOrMolecularwt.Text == "Critical Pressure,Pc " && (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid1) || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid2)))
+                            if (txtCriticalPressureOrMolecularWt3.Text != "" && lblCriticalPressureOrMolecularwt.Text == "Critical Pressure,Pc " && bIsLiquidPressure)
                             {
                                 txtCriticalPressureOrMolecularWt3.Text = Math.Round(ConvertPressure(Convert.ToDouble(txtCriticalPressureOrMolecularWt3.Text), sPrevInletPressureUom, cboInletPressureUOM.SelectedValue.ToString()), 5).ToString();
                             }
@@ -678,7 +680,7 @@ namespace Bratemex
                         sResult = Convert.ToString(clsObjectClass.objCommon.GetQueryValue(sql, SGlobal.clsGlobalVariables.objclsGlobalVariables.objOleDbConnInput));
 
                         lblOutletPressureUOM.Text = sResult;
-                        if (SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid1) || SGlobal.clsGlobalVariables.Sizing.G_sInputFluidType == Convert.ToString(clsGlobalVariables.e_FluidType.Liquid2))
+                        if (bIsLiquidPressure)
                         {
                             // The vapour and critical pressure labels show the inlet unit only for
                             // liquids. For gas those boxes hold other quantities with their own
